@@ -1,0 +1,24 @@
+namespace Alsanor.RoadToGlory.Commands
+{
+	using strange.extensions.command.impl;
+	using Alsanor.Foundation.Json;
+	using Alsanor.RoadToGlory.Backend;
+	using Alsanor.RoadToGlory.Economy;
+	using Alsanor.RoadToGlory.Models;
+	using Alsanor.RoadToGlory.Net.Http;
+	using Alsanor.RoadToGlory.Parser;
+	using Alsanor.RoadToGlory.Signals;
+	using Alsanor.RoadToGlory.Support;
+	using Alsanor.RoadToGlory.Teams;
+	using Alsanor.RoadToGlory.Tracking;
+
+	public class FlushBackendRequests : Command
+	{
+		[Inject] public IBackendService BackendService { get; set; }
+
+		public override void Execute ()
+		{
+			BackendService.FlushRequests ();
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace Alsanor.RoadToGlory.Util
+{
+    public static class AssertUtil
+    {
+        public static void Assert(bool condition, string message = "")
+        {
+        }
+    }
+}

@@ -1,0 +1,30 @@
+namespace Alsanor.RoadToGlory.View
+{
+	using UI;
+	using Common.Extensions;
+	using RoadToGlory.Mediators;
+	using RoadToGlory.View.UI;
+	using RoadToGlory.Widgets;
+	using TMPro;
+	using UnityEngine;
+	using UnityEngine.UI;
+
+	/// <summary>
+	/// This view holds the league and cup competition views.
+	/// </summary>
+	public class CompetitionsView : MediatorView
+	{
+		public Button LeagueTiersInfoButton;
+		public LeagueTierProgressView LeagueTierProgressView;
+
+		public LeagueView LeagueView;
+		public CupView CupView;
+		public TextMeshProUGUI LeagueHeaderLabel;
+		public TextMeshProUGUI CupHeaderLabel;
+
+		public void OnValidate()
+		{
+		}
+
+	}
+}

@@ -1,0 +1,7 @@
+namespace Alsanor.RoadToGlory.Announcer
+{
+    public class SummaryGenerator
+    {
+
+    }
+}

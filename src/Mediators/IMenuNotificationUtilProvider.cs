@@ -1,0 +1,5 @@
+namespace Alsanor.RoadToGlory.Mediators {
+    public interface IMenuNotificationUtilProvider {
+        IMenuNotificationUtil MenuNotificationUtil { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Alsanor.RoadToGlory.Mediators
+{
+	public class ReleasePlayerConfirmPayload
+	{
+		public bool IsInActiveTeam;
+		public int CoinCost;
+	}
+}

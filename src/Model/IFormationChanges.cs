@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Alsanor.RoadToGlory.Model
+{
+    public interface IFormationChanges
+    {
+        IList<string> GetSubbedInPlayersPositions();
+    }
+}

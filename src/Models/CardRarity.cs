@@ -1,0 +1,7 @@
+namespace Alsanor.RoadToGlory.Models {
+    public enum CardRarity {
+        Normal,
+        Rare,
+        Legendary
+    }
+}

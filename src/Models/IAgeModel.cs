@@ -1,0 +1,8 @@
+namespace Alsanor.RoadToGlory.Models
+{
+    public interface IAgeModel {
+        void AddConfig(AgeConfig config);
+
+        AgeConfig GetConfigForAge(int age);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Alsanor.RoadToGlory.Models {
+    public interface IContractsModel 
+    {
+        void AddContractForType(CompetitionType type, Contract contract);
+        Contract GetContractForType(CompetitionType type);
+    }
+}

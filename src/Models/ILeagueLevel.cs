@@ -1,0 +1,8 @@
+namespace Alsanor.RoadToGlory.Models {
+    public interface ILeagueLevel
+    {
+        int Level { get; set; }
+        float Gold { get; set; }
+        float Silver { get; set; }
+    }
+}

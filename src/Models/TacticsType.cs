@@ -1,0 +1,11 @@
+namespace Alsanor.RoadToGlory.Models {
+    public enum TacticsType {
+        none,
+        highpressing,
+        possession,
+        counter,
+        wing,
+        crowd,
+        balanced
+    }
+}

@@ -1,0 +1,9 @@
+namespace Alsanor.RoadToGlory.Net.Http {
+    public interface IBackendHost
+    {
+        string Url { get; }
+        string ConfigUrl { get; }
+
+        string GetProductionEndpoint();
+    }
+}

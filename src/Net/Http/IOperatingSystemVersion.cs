@@ -1,0 +1,7 @@
+namespace Alsanor.RoadToGlory.Net.Http 
+{
+    public interface IOperatingSystemVersion
+    {
+        string Version { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Net;
+
+namespace Alsanor.RoadToGlory.Net.Http {
+    public interface IRequestExceptionResponse {
+        HttpStatusCode StatusCode { get; set; }
+
+        string Body { get; set; }
+    }
+}

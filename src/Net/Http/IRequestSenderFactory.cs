@@ -1,0 +1,5 @@
+namespace Alsanor.RoadToGlory.Net.Http {
+    public interface IRequestSenderFactory {
+        IRequestSender CreateRequestSender();
+    }
+}

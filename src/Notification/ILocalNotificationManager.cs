@@ -1,0 +1,6 @@
+namespace Alsanor.RoadToGlory.Notification {
+    public interface ILocalNotificationManager {
+        void ScheduleNotifications();
+        void CancelNotifications();
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using LitJson;
+
+namespace Alsanor.RoadToGlory.Parser
+{
+    public interface IFormationParser
+    {
+        Dictionary<string, GridPoint> ParseFormation(JsonData data);
+    }
+}

@@ -1,0 +1,7 @@
+using LitJson;
+
+namespace Alsanor.RoadToGlory.Parser {
+    public interface IGameStateParser {
+        void Parse(JsonData gameState);
+    }
+}

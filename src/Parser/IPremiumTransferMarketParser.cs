@@ -1,0 +1,9 @@
+using LitJson;
+
+namespace Alsanor.RoadToGlory.Parser
+{
+    public interface IPremiumTransferMarketParser
+    {
+        void Parse(JsonData data);
+    }
+}

@@ -1,0 +1,7 @@
+using LitJson;
+
+namespace Alsanor.RoadToGlory.Parser {
+    public interface IUserCustomizationDataParser {
+        void Parse(JsonData response);
+    }
+}

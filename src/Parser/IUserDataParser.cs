@@ -1,0 +1,7 @@
+using LitJson;
+
+namespace Alsanor.RoadToGlory.Parser {
+    public interface IUserDataParser {
+        void Parse(JsonData jsonData);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Alsanor.RoadToGlory.Teams
+{
+    public interface ICardTrainingUtil
+    {
+        int TokenCostToSkipTraining(TeamPlayerData player);
+    }
+}

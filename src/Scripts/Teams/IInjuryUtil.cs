@@ -1,0 +1,7 @@
+namespace Alsanor.RoadToGlory.Teams
+{
+    public interface IInjuryUtil
+    {
+        int RequiredInjuryTokenForPlayer(TeamPlayerData player);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Alsanor.RoadToGlory.Teams
+{
+    public enum PlayerQuality
+    {
+        Bronze,
+        Silver,
+        Gold
+    }
+}

@@ -1,0 +1,12 @@
+namespace Alsanor.RoadToGlory.Teams
+{
+    public enum StatsType
+    {
+        Pass,
+        Intercept,
+        Scoring,
+        Blocking,
+        Control,
+        Tackling
+    }
+}

@@ -1,0 +1,9 @@
+namespace Alsanor.RoadToGlory.Tracking
+{
+    public enum CustomizationTrackingType
+    {
+        Emblem,
+        HomeJersey,
+        AwayJersey
+    }
+}

@@ -1,0 +1,7 @@
+namespace Alsanor.RoadToGlory.Tracking.ExtendedFunnel
+{
+    public interface IExtendedFunnelMatchResultTracker
+    {
+        void StartTracking();
+    }
+}

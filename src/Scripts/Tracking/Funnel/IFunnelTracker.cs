@@ -1,0 +1,9 @@
+namespace Alsanor.RoadToGlory.Tracking.Funnel
+{
+    public interface IFunnelTracker
+    {
+        void StartTracking();
+
+        void StopTracking();
+    }
+}

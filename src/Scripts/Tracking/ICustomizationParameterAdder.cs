@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Alsanor.RoadToGlory.Tracking
+{
+    public interface ICustomizationParameterAdder
+    {
+        Dictionary<string, object> AddParameters(CustomizationTrackingType type, int itemId);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Alsanor.RoadToGlory.Tracking
+{
+    public interface IMultiStepTutorialParameterAdder
+    {
+        Dictionary<string, object> AddParameters(string name, int step, MultiStepTutorialAction action);
+    }
+}

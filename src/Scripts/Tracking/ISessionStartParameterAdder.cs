@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Alsanor.RoadToGlory.Tracking
+{
+    public interface ISessionStartParameterAdder
+    {
+        void AddParameters(Dictionary<string, object> data);
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Alsanor.RoadToGlory.Transfer
+{
+    public interface IPremiumTransferMarket : ITransferMarket<PremiumTransferMarketPlayer>
+    {
+        void BuyPlayer(PremiumTransferMarketPlayer player);
+
+        DateTime GetExpiryDate();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Alsanor.RoadToGlory.Transfer
+{
+    public interface ITransferMarketNotificationUpdater
+    {
+        void Initialize();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Alsanor.RoadToGlory.Transfer
+{
+    public enum PremiumStatus
+    {
+        NotBought,
+        Bought
+    }
+}

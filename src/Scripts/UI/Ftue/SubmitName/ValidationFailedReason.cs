@@ -1,0 +1,11 @@
+namespace Alsanor.RoadToGlory.UI.Ftue.SubmitName
+{
+    public enum ValidationFailedReason
+    {
+        //Errors raised on client after perform a validation
+        ValidationFailedBelowMinChars,
+        ValidationFailedAboveMaxChars,
+        ValidationFailedErrorSpaces,
+        ValidationFailedErrorSpecial
+    }
+}

@@ -1,0 +1,7 @@
+namespace Alsanor.RoadToGlory.UI
+{
+    public interface IFeatureTutorialEffectFactory
+    {
+       void AddEffectsToCurrentView();
+    }
+}

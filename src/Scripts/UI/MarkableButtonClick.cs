@@ -1,0 +1,4 @@
+namespace Alsanor.RoadToGlory.UI
+{
+    public delegate void MarkableButtonClick (MarkablePlayer mark);
+}

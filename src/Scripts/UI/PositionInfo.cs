@@ -1,0 +1,10 @@
+namespace Alsanor.RoadToGlory.UI
+{
+	using Teams;
+	using UnityEngine;
+	
+	public class PositionInfo : MonoBehaviour
+	{
+		public PlayerTypes type;
+	}
+}

@@ -1,0 +1,8 @@
+namespace Alsanor.RoadToGlory.UI
+{
+    public enum SlotGroupAlignment
+    {
+        Horizontal,
+        Vertical
+    }
+}

@@ -1,0 +1,12 @@
+using Alsanor.RoadToGlory.Teams;
+using Alsanor.RoadToGlory.UI;
+
+namespace Alsanor.RoadToGlory.UIExtensions
+{
+    public interface IPlayerTrainingTableViewDataSource
+    {
+        void HighlightPlayerWithTraining(StatXpGain cardXp);
+        void InitializeTableView(TableView playerTableView);
+        void RemoveTableView();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Alsanor.RoadToGlory.Util
+{
+    public enum AttackingDirection
+    {
+        Up,
+        Down
+    }
+}

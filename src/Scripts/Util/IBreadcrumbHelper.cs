@@ -1,0 +1,7 @@
+namespace Alsanor.RoadToGlory.Util
+{
+    public interface IBreadcrumbHelper
+    {
+        void AddBreadcrumb(string breadcrumb);
+    }
+}

@@ -1,0 +1,10 @@
+using Alsanor.RoadToGlory.Models;
+
+namespace Alsanor.RoadToGlory.Util
+{
+    public interface ICardUtil
+    {
+        CardType GetBaseType(CardType card);
+        CardRarity GetSpecialType(CardType card);
+    }
+}

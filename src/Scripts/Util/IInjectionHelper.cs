@@ -1,0 +1,10 @@
+using System;
+
+namespace Alsanor.RoadToGlory.Util
+{
+    public interface  IInjectionHelper
+    {
+        T CreateNewAndInject<T> ()where T:new();
+        object CreateNewAndInject (Type t);
+    }
+}

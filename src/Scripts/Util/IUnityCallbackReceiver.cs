@@ -1,0 +1,9 @@
+using System;
+
+namespace Alsanor.RoadToGlory.Util
+{
+    public interface IUnityCallbackReceiver
+    {
+        Action OnLateUpdate { get; set; }
+    }
+}

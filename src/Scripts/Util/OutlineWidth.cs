@@ -1,0 +1,9 @@
+namespace Alsanor.RoadToGlory.Util
+{
+    public enum OutlineWidth
+    {
+        Thin,
+        Medium,
+        Thick
+    }
+}

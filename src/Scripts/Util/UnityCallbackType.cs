@@ -1,0 +1,7 @@
+namespace Alsanor.RoadToGlory.Util
+{
+    public enum UnityCallbackType
+    {
+        LateUpdate
+    }
+}

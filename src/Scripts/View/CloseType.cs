@@ -1,0 +1,8 @@
+namespace Alsanor.RoadToGlory.View
+{
+    public enum CloseType
+    {
+        Cancel,
+        Ok
+    }
+}

@@ -1,0 +1,7 @@
+namespace Alsanor.RoadToGlory.View
+{
+    public interface IResourcePathResolver
+    {
+        string GetPathForScreen(ViewType viewType);
+    }
+}

@@ -1,0 +1,5 @@
+namespace Alsanor.RoadToGlory.Service {
+    public interface IFacebookService {
+        void NotifyActivation();
+    }
+}

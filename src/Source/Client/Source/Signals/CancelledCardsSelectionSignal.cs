@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+using strange.extensions.signal.impl;
+using Alsanor.RoadToGlory.Models;
+
+public class CancelledCardsSelectionSignal : Signal<List<CardType>>
+{
+}

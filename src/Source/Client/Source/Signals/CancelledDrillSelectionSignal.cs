@@ -1,0 +1,6 @@
+using strange.extensions.signal.impl;
+using Alsanor.RoadToGlory.Models;
+
+public class CancelledDrillSelectionSignal : Signal<DrillType>
+{
+}

@@ -1,0 +1,6 @@
+using strange.extensions.signal.impl;
+using Alsanor.RoadToGlory.View;
+
+public class DisplayTooltipSignal : Signal<TooltipConfiguration>
+{
+}

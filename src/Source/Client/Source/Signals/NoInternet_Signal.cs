@@ -1,0 +1,6 @@
+using Assets.Sources.Model;
+using strange.extensions.signal.impl;
+
+public class NoInternetSignal : Signal<FailedBackendRequest>
+{
+}

@@ -1,0 +1,6 @@
+using strange.extensions.signal.impl;
+using Alsanor.RoadToGlory.Transfer;
+
+public class UserActivelyBidOnPlayerSignal : Signal<BiddingTransferMarketPlayer>
+{
+}

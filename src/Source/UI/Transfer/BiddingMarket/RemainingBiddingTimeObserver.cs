@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Assets.Sources.UI.Transfer
+{
+	public class RemainingBiddingTimeObserver : IRemainingBiddingTimeObserver
+	{
+	}
+}

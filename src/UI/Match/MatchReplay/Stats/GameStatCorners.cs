@@ -1,0 +1,19 @@
+using Alsanor.RoadToGlory.Game;
+
+namespace Alsanor.RoadToGlory.UI.Matches.PostMatch
+{
+    public class GameStatCorners : GameStat
+    {
+        public override void UpdateStats(GameEvent gameEvent)
+        {
+            base.UpdateStats(gameEvent);
+
+            if (gameEvent.GameEventType == GameEventType.Corner)
+            {
+                IncrementCounters(gameEvent.IsHomeTeam);
+            }
+
+            UpdateStats(_homeCounter, _awayCounter, true);
+        }
+    }
+}
