@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Substance.Collections.Immutable;
 
 namespace Alsanor.RoadToGlory.Models {
     public interface ITeamsModel {

@@ -1,5 +1,4 @@
 using System;
-using Substance.Collections.Immutable;
 
 namespace Alsanor.RoadToGlory.Notification
 {

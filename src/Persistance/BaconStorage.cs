@@ -1,7 +1,4 @@
-using FullSerializer;
 using UnityEngine;
-using Alsanor.Foundation.Json;
-using Alsanor.Foundation.Storage;
 
 namespace Alsanor.RoadToGlory.Persistance {
     public interface IBaconStorage {

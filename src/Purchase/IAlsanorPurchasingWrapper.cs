@@ -1,5 +1,4 @@
 using System;
-using Alsanor.European.Unity.Foundation.Networking;
 using Alsanor.Services.InAppPurchase;
 using Alsanor.Services.InAppPurchase.Configuration;
 

@@ -6,7 +6,6 @@ using Alsanor.RoadToGlory.Model;
 using Alsanor.RoadToGlory.Models;
 using Alsanor.RoadToGlory.Persistance;
 using Alsanor.RoadToGlory.Service;
-using Alsanor.RoadToGlory.United;
 using Alsanor.RoadToGlory.User;
 using Alsanor.RoadToGlory.Util;
 using Alsanor.RoadToGlory.View;
@@ -231,7 +230,7 @@ namespace Alsanor.RoadToGlory.UI.Cheating
 
 		private void OnSkipTutorialButtonClicked()
 		{
-			if (TacticsModel.SelectedTactic.Type == TacticsType.idle)
+			if (TacticsModel.SelectedTactic.Type == TacticsType.none)
 				TacticsModel.SetSelectedTacticByType(TacticsType.highpressing);
 
 			UserController.CompleteFTUE();

@@ -6,11 +6,8 @@ using Alsanor.RoadToGlory.Popup;
 using Alsanor.RoadToGlory.Teams;
 using Alsanor.RoadToGlory.Tracking;
 using Alsanor.RoadToGlory.Transfer;
-using Alsanor.RoadToGlory.Trophies;
 using Alsanor.RoadToGlory.UI;
 using Alsanor.RoadToGlory.View;
-using Alsanor.Surge;
-using Alsanor.Strange.Core;
 using Alsanor.Strange.Mediators;
 
 namespace Alsanor.RoadToGlory.Mediators

@@ -1,14 +1,10 @@
 using System;
-using Alsanor.Foundation.Json;
 using Alsanor.RoadToGlory.Ftue;
 using Alsanor.RoadToGlory.LocalStorage;
 using Alsanor.RoadToGlory.Localization;
 using Alsanor.RoadToGlory.Models;
-using Alsanor.RoadToGlory.Services;
-using Alsanor.RoadToGlory.Stadium;
 using Alsanor.RoadToGlory.Teams;
 using Alsanor.RoadToGlory.View;
-using Alsanor.RoadToGlory.View.FormationView;
 using Alsanor.RoadToGlory.User;
 
 namespace Alsanor.RoadToGlory.Commands

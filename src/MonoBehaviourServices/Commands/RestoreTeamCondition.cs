@@ -1,6 +1,4 @@
-using Alsanor.RoadToGlory.Communication;
 using Alsanor.RoadToGlory.Commands;
-using Alsanor.RoadToGlory.Targets;
 using Alsanor.RoadToGlory.Localization;
 using Alsanor.RoadToGlory.Models;
 using Alsanor.RoadToGlory.Parser;
@@ -11,6 +9,7 @@ using strange.extensions.command.api;
 using strange.extensions.command.impl;
 using UnityEngine;
 using Alsanor.RoadToGlory.Net.Http;
+using Alsanor.RoadToGlory.Teams;
 
 namespace Alsanor.RoadToGlory.Commands {
 	public class RestoreTeamCondition : PostCommand {

@@ -1,4 +1,3 @@
-using Alsanor.RoadToGlory.Communication;
 using Alsanor.RoadToGlory.Commands;
 using Alsanor.RoadToGlory.Models;
 using Alsanor.RoadToGlory.Teams;

@@ -1,8 +1,6 @@
 using Alsanor.RoadToGlory.Models;
-using Alsanor.RoadToGlory.Communication;
 using Alsanor.RoadToGlory.Commands;
 using Alsanor.RoadToGlory.Tracking;
-using Alsanor.RoadToGlory.Tournament;
 
 namespace Alsanor.RoadToGlory.Commands {
 	public class SendSkipDrill : PostCommand {

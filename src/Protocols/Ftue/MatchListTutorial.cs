@@ -8,9 +8,6 @@ using Alsanor.RoadToGlory.Models;
 using Alsanor.RoadToGlory.Persistance;
 using Alsanor.RoadToGlory.Tickable;
 using Alsanor.RoadToGlory.UI;
-using Alsanor.RoadToGlory.UI.Components;
-using Alsanor.RoadToGlory.UI.FTUE;
-using Alsanor.RoadToGlory.UI.HomeScreen;
 using Alsanor.RoadToGlory.Util;
 using Alsanor.RoadToGlory.View;
 

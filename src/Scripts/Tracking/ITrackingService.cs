@@ -18,7 +18,7 @@ namespace Alsanor.RoadToGlory.Tracking
 
         void TrackExtendedFunnel(string stepName, object[] args = null);
 
-        void TrackEvent(string name, object[] args = null);
+        void TrackEvent(string name, params object[] args);
 
         void TrackPurchase(ShopPurchase shopPurchase, PurchaseAction action);
 

@@ -3,7 +3,7 @@ using Alsanor.RoadToGlory.UI;
 
 namespace Alsanor.RoadToGlory.UIExtensions
 {
-    public interface IPlayerTrainingTableViewDataSource
+    public interface IPlayerTrainingTableViewDataSource : ITableViewDataSource
     {
         void HighlightPlayerWithTraining(StatXpGain cardXp);
         void InitializeTableView(TableView playerTableView);

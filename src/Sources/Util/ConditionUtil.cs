@@ -6,7 +6,6 @@ using Alsanor.RoadToGlory.Teams;
 
 namespace Alsanor.RoadToGlory.Util
 {
-    using Alsanor.RoadToGlory.Annotations;
 
     public class ConditionUtil : IConditionUtil
     {

@@ -2,7 +2,6 @@ namespace Assets.Sources.Util
 {
     using System;
 
-    using Alsanor.RoadToGlory.Annotations;
     using Alsanor.RoadToGlory.Economy;
     using Alsanor.RoadToGlory.Economy.Payment;
     using Alsanor.RoadToGlory.Models;

@@ -4,7 +4,6 @@ namespace Alsanor.RoadToGlory.Util
 
     using strange.extensions.injector.api;
 
-    using Alsanor.RoadToGlory.Annotations;
 
     public class InjectionHelper : IInjectionHelper
     {

@@ -1,7 +1,6 @@
 using System;
 using Alsanor.RoadToGlory.Economy;
 using Alsanor.RoadToGlory.Localization;
-using Alsanor.RoadToGlory.Subscription;
 using Alsanor.RoadToGlory.Teams;
 using Alsanor.RoadToGlory.Tracking;
 using Alsanor.RoadToGlory.User;
@@ -15,7 +14,6 @@ using Alsanor.RoadToGlory.Assets;
 
 using Alsanor.RoadToGlory.Util.Extensions;
 using Alsanor.RoadToGlory.View;
-using Alsanor.RoadToGlory.Overlay;
 using TMPro;
 
 namespace Alsanor.RoadToGlory.Mediators
@@ -213,7 +211,7 @@ namespace Alsanor.RoadToGlory.Mediators
 			UpdateCondition(false);
 			view.PlayerInfoBoxView.PlayerNameLabel.text = _playerData.lastName;
 			view.PlayerInfoBoxView.PlayerPosition.Setup(_playerData.position, false);
-			StarRatingRenderer.Render(view.PlayerInfoBoxView.RatingQualityView, _playerData, renderPotential: false);
+			StarRatingRenderer.Render(view.PlayerInfoBoxView.RatingQualityView, _playerData, smallBackground: false);
 
 			view.PlayerInfoBoxView.ConditionExplanationContainer.gameObject.SetActive(_playerData.condition < 100f);
 			view.PlayerInfoBoxView.ConditionExplanationLabel.text = localization.GetText("squad_condition");

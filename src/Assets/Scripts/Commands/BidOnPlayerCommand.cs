@@ -37,7 +37,7 @@ namespace Alsanor.RoadToGlory.Commands
         {
             var status = EconomyModel.GetCurrencyStatus(BiddingTransferMarketPlayer.NextBidInCoins,
                 BiddingTransferMarketPlayer.NextBidInTokens);
-            if (status != CurrencyStatus.Sufficient)
+            if (status != CurrencyStatus.Affordable)
             {
                 Failure(status);
                 return;

@@ -1,7 +1,6 @@
 using Alsanor.RoadToGlory.LocalStorage;
 using Alsanor.RoadToGlory.View;
 using UnityEngine;
-using Alsanor.RoadToGlory.View.JoinProcess;
 
 namespace Alsanor.RoadToGlory.Commands
 {

@@ -1,4 +1,3 @@
-using Alsanor.RoadToGlory.Economy.Backend;
 using Alsanor.RoadToGlory.Net.Http;
 using Alsanor.RoadToGlory.Parser;
 using Alsanor.RoadToGlory.Persistance;

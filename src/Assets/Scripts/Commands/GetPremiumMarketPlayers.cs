@@ -1,10 +1,8 @@
-using Alsanor.RoadToGlory.Economy.Backend;
 using Alsanor.RoadToGlory.Net.Http;
 using Alsanor.RoadToGlory.Parser;
 using Alsanor.RoadToGlory.Persistance;
 using Alsanor.RoadToGlory.Teams;
 using Alsanor.RoadToGlory.Transfer;
-using Alsanor.RoadToGlory.Transfer.Predictors;
 
 namespace Alsanor.RoadToGlory.Commands
 {

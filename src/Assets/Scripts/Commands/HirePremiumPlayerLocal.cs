@@ -6,7 +6,6 @@ using Alsanor.RoadToGlory.Models;
 using Alsanor.RoadToGlory.Teams;
 using Alsanor.RoadToGlory.Transfer;
 using Alsanor.RoadToGlory.View;
-using Alsanor.RoadToGlory.View.TransferMarketView;
 
 namespace Alsanor.RoadToGlory.Commands
 {

@@ -1,6 +1,4 @@
-using Alsanor.RoadToGlory.Communication;
 using Alsanor.RoadToGlory.Commands;
-using Alsanor.RoadToGlory.Targets;
 using Alsanor.RoadToGlory.Localization;
 using Alsanor.RoadToGlory.Parser;
 using Alsanor.RoadToGlory.Models;

@@ -1,6 +1,4 @@
 using LitJson;
-using Alsanor.RoadToGlory.Communication;
-using Alsanor.RoadToGlory.Constants;
 using Alsanor.RoadToGlory.Commands;
 using Alsanor.RoadToGlory.Localization;
 using Alsanor.RoadToGlory.Models;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Alsanor.RoadToGlory.Communication;
 using Alsanor.RoadToGlory.Commands;
 using Alsanor.RoadToGlory.Localization;
 using Alsanor.RoadToGlory.Models;

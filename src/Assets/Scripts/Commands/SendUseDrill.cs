@@ -1,8 +1,6 @@
 using Alsanor.RoadToGlory.Models;
 using Alsanor.RoadToGlory.Model;
-using Alsanor.RoadToGlory.Communication;
 using Alsanor.RoadToGlory.Tracking;
-using Alsanor.RoadToGlory.Event.DailyCooldown;
 using LitJson;
 
 namespace Alsanor.RoadToGlory.Commands {

@@ -1,5 +1,4 @@
 using Alsanor.RoadToGlory.Mediators;
-using Alsanor.RoadToGlory.Mediators.Views;
 using Alsanor.RoadToGlory.Transfer;
 using Alsanor.RoadToGlory.Util;
 using Alsanor.RoadToGlory.View;

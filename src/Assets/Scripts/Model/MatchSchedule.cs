@@ -19,12 +19,12 @@ namespace Alsanor.RoadToGlory.Models
 	    {
 	        if (playerScore > opponentScore)
 	        {
-	            return MatchResult.Win;
+	            return MatchResult.PlayerWon;
 	        }
 	        
 	        if (opponentScore > playerScore)
 	        {
-	            return MatchResult.Loss;
+	            return MatchResult.PlayerLost;
 	        }
 
 	        return MatchResult.Draw;

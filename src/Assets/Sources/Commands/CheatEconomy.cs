@@ -4,7 +4,6 @@ using Alsanor.RoadToGlory.Net.Http;
 using Alsanor.RoadToGlory.User;
 using Alsanor.RoadToGlory.Parser;
 using strange.extensions.command.impl;
-using Alsanor.RoadToGlory.Squad;
 
 namespace Alsanor.RoadToGlory.Commands
 {

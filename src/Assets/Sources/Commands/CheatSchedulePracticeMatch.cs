@@ -3,7 +3,6 @@ using Alsanor.RoadToGlory.Net.Http;
 using Alsanor.RoadToGlory.Models;
 using Alsanor.RoadToGlory.Parser;
 using strange.extensions.command.impl;
-using Alsanor.Foundation.Json;
 
 namespace Alsanor.RoadToGlory.Commands
 {

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Alsanor.RoadToGlory.User;
-using Alsanor.RoadToGlory.Postmatch;
-using Alsanor.RoadToGlory.Storage;
 using Alsanor.RoadToGlory.Teams;
 using Alsanor.RoadToGlory.Util;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Util;
 using Alsanor.RoadToGlory.User;
 
 namespace Alsanor.RoadToGlory.Models
@@ -14,7 +13,7 @@ namespace Alsanor.RoadToGlory.Models
 		public IUserController UserController { get; set; }
 
 		[Inject]
-		public Assets.Sources.Util.IInflationCalculator InflationCalculator { get; set; }
+		public global::Assets.Sources.Util.IInflationCalculator InflationCalculator { get; set; }
 
 		public RewardsVO CupChampionsReward { get; set; }
 

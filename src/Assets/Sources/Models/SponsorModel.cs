@@ -1,5 +1,4 @@
 using System.Linq;
-using Assets.Sources.Teams;
 using System.Collections.Generic;
 using Alsanor.RoadToGlory.Economy;
 using Alsanor.RoadToGlory.Util;

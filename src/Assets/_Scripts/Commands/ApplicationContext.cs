@@ -7,7 +7,6 @@ using strange.framework.api;
 using strange.extensions.injector.api;
 using strange.extensions.implicitBind;
 using Alsanor.RoadToGlory.Commands;
-using Alsanor.Services.BaconPlatform.RoadToGlory;
 using IUsageStatistics = Alsanor.RoadToGlory.Model.IUsageStatistics;
 
 

@@ -10,14 +10,11 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Alsanor.RoadToGlory;
-using Alsanor.RoadToGlory.Config;
 using Alsanor.RoadToGlory.Mediators;
 using Alsanor.RoadToGlory.Model;
-using Alsanor.RoadToGlory.Model.Util;
 using Alsanor.RoadToGlory.Service;
 using Alsanor.RoadToGlory.Util;
 using Alsanor.RoadToGlory.View;
-using Alsanor.Services.BaconPlatform.RoadToGlory;
 using Alsanor.Services.ErrorAnalytics;
 using Alsanor.Strange.Mediators;
 

@@ -1,5 +1,6 @@
 using Alsanor.RoadToGlory.Commands.Tracking;
 using Alsanor.RoadToGlory.User;
+using Alsanor.RoadToGlory.Commands.Transfer;
 
 namespace Alsanor.RoadToGlory.Commands
 {

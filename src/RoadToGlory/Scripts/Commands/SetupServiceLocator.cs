@@ -1,14 +1,9 @@
-using Alsanor.RoadToGlory.Animations;
-using Alsanor.RoadToGlory.Animations.Components;
 using Alsanor.RoadToGlory.Assets;
 using Alsanor.RoadToGlory.Audio;
 using Alsanor.RoadToGlory.Localization;
 using Alsanor.RoadToGlory.Persistance;
 using Alsanor.RoadToGlory.UI;
-using Alsanor.RoadToGlory.UI.MiniProfile;
-using Alsanor.RoadToGlory.UI.MatchSchedule;
 using Alsanor.RoadToGlory.UI.Util;
-using Alsanor.RoadToGlory.UI.TeamView;
 using Alsanor.RoadToGlory.Util;
 
 namespace Alsanor.RoadToGlory.Commands

@@ -1,5 +1,4 @@
 using strange.extensions.command.impl;
-using Alsanor.RoadToGlory.Models.Match;
 using Alsanor.RoadToGlory.Net.Http;
 using Alsanor.RoadToGlory.Parser;
 

@@ -13,7 +13,6 @@ using Alsanor.RoadToGlory.User;
 using Alsanor.RoadToGlory.View;
 using UnityEngine;
 using Assets.Sources.Helper;
-using Constants = Alsanor.RoadToGlory.Constants;
 using Timer = Assets.Sources.Helper.Timer;
 using Alsanor.RoadToGlory.Util.Extensions;
 

@@ -8,7 +8,6 @@ using Alsanor.RoadToGlory.Tickable;
 using Alsanor.RoadToGlory.UI;
 using Alsanor.RoadToGlory.Ftue;
 using Alsanor.RoadToGlory.Localization;
-using Alsanor.RoadToGlory.Club;
 using Alsanor.RoadToGlory.Service;
 using Alsanor.RoadToGlory.User;
 using Alsanor.RoadToGlory.View;
@@ -16,7 +15,6 @@ using Alsanor.RoadToGlory.View;
 using System.Collections.Generic;
 using UnityEngine;
 
-using Constants = Alsanor.RoadToGlory.Constants;
 using strange.extensions.signal.impl;
 
 namespace Alsanor.RoadToGlory.Mediators {

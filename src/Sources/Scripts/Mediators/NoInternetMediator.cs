@@ -7,7 +7,6 @@ using UnityEngine.UI;
 using Alsanor.RoadToGlory.Localization;
 using Alsanor.RoadToGlory.Net.Http;
 using Alsanor.RoadToGlory.View;
-using Constants = Alsanor.RoadToGlory.Constants;
 using Alsanor.RoadToGlory.Util.Extensions;
 
 namespace Alsanor.RoadToGlory.Mediators
@@ -39,13 +38,13 @@ namespace Alsanor.RoadToGlory.Mediators
     }
 
     private void OnRetryButtonClicked() {
-      var failedBackendRequest = payload as Assets.Sources.Model.FailedBackendRequest;
+      var failedBackendRequest = payload as global::Assets.Sources.Model.FailedBackendRequest;
       ViewManager.CloseView(this);
 
       Job.make(RetryBackendRequest(failedBackendRequest), true);
     }
 
-    IEnumerator RetryBackendRequest(Assets.Sources.Model.FailedBackendRequest failedBackendRequest) {
+    IEnumerator RetryBackendRequest(global::Assets.Sources.Model.FailedBackendRequest failedBackendRequest) {
       yield return new WaitForSeconds(0.5f);
       BackendService.RepeatRequest(failedBackendRequest.Request);
       AuctionService.Connect();

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
 using UnityEngine;
-using Alsanor.RoadToGlory.Annotations;
+using JetBrains.Annotations;
 using Alsanor.RoadToGlory.Assets;
 using Alsanor.RoadToGlory.Model;
 using Alsanor.RoadToGlory.Models;

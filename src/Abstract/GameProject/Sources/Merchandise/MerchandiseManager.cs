@@ -102,7 +102,7 @@ namespace Alsanor.RoadToGlory.Manager {
 
             } else if (isTicking == false){
                 isTicking = true;
-                TickEngine.Add(this, 1.0f, persist: false);
+                TickEngine.Add(this, 1.0f, false);
 
                 NotificationManager.ResetNotificationCountForType(InGameNotification.dashboard_collect_merch);
             }

@@ -1,14 +1,5 @@
 namespace Alsanor.RoadToGlory.Models {
 
-    public enum CompetitionType {
-        league = 1,
-        cup = 2,
-        amateur_league = 3,
-        practice_local = 4,
-        practice_national = 5,
-        practice_international = 6,
-    }
-
     public static class CompetitionTypeExtensions {
 
         private static readonly System.Collections.Generic.Dictionary<CompetitionType, string> _localization = new System.Collections.Generic.Dictionary<CompetitionType, string>() {

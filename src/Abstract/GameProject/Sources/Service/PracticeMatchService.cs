@@ -1,7 +1,6 @@
 using strange.extensions.signal.impl;
 using System;
 using Alsanor.RoadToGlory.Models;
-using Alsanor.RoadToGlory.Service.Signals;
 
 namespace Alsanor.RoadToGlory.Service {
     public class PracticeMatchService : IPracticeMatchService {

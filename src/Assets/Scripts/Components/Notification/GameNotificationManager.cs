@@ -4,29 +4,6 @@ using System.Linq;
 
 namespace Alsanor.RoadToGlory.Notification
 {
-    public enum InGameNotification
-    {
-        dashboard_collect_sponsor,
-        squad_player_injured,
-        squad_player_red_carded, 
-        squad_player_new,
-        matches_prepare,
-        matches_view_result,
-        trainingcamp_new_skills_available,
-        matches_watch_live,
-        squad_transfers_bidding_result_lose,
-        squad_transfers_bidding_result_win,
-        store_no_money,
-        matches_tournament_info,
-        bonuscode,
-        squad_transfers_purchase_first_player,
-        cards_new,
-        management_setup_customization,
-        international_matches_tournament_info,
-        international_matches_prepare,
-        market_scout,
-    }
-
     public class GameNotificationManager : IGameNotificationManager
     {
         public event Action OnGlobalNotificationCountDidChange;
@@ -115,12 +92,12 @@ namespace Alsanor.RoadToGlory.Notification
 
         void UpdateSignedSponsors()
         {
-            SetNotificationCountForTypeTo(InGameNotification.store_no_money, SponsorModel.HasAnySponsorSigned() ? 0 : 1);
+            SetNotificationCountForTypeTo(InGameNotification.management_unsigned_sponsor, SponsorModel.HasAnySponsorSigned() ? 0 : 1);
         }
 
         void UpdatePurchasedFirstTransferPlayer()
         {
-            SetNotificationCountForTypeTo(InGameNotification.squad_transfers_purchase_first_player, BaconStorage.HasUserWonAnyBidding ? 0 : 1);
+            SetNotificationCountForTypeTo(InGameNotification.transfer_win_first, BaconStorage.HasUserWonAnyBidding ? 0 : 1);
         }
 
         void UpdateViewedCustomizationScreen()

@@ -23,6 +23,7 @@ namespace Alsanor.RoadToGlory.Notification
             _notifications.Add(InjectionBinder.GetInstance<CupMatchNotificationsScheduler>());
             _notifications.Add(InjectionBinder.GetInstance<PlayerTrainingNotificationsScheduler>());
             _notifications.Add(InjectionBinder.GetInstance<ActiveBiddingNotificationsScheduler>());
+            _notifications.Add(InjectionBinder.GetInstance<PracticeMatchNotificationScheduler>());
         }
 
         public void ScheduleNotifications()

@@ -51,7 +51,7 @@ namespace Alsanor.RoadToGlory.LiveMatch
         /// <param name="activeLiveMatch">Active Live Match Data</param>
         void UpdateWithCurrentTeam(PostMatchVO activeLiveMatch)
 	    {
-            PlayerDataParsing.PlayerVO[] activePlayers = UserTeam.ActivePlayersVo();
+            var activePlayers = UserTeam.ActivePlayersVo();
             activeLiveMatch.match.homeTeam.players = activePlayers;
         }
 

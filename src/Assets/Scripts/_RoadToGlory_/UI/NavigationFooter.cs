@@ -1,6 +1,5 @@
 using System;
 using DG.Tweening;
-using Alsanor.RoadToGlory.TeamCustomization.Util;
 using Alsanor.RoadToGlory.UI;
 using UnityEngine;
 using UnityEngine.UI;

@@ -11,8 +11,6 @@ using Alsanor.RoadToGlory.Localization;
 using Alsanor.RoadToGlory.Models;
 using Alsanor.RoadToGlory.Net.Http;
 using Alsanor.RoadToGlory.Parser;
-using Alsanor.RoadToGlory.Schedule;
-using Alsanor.RoadToGlory.Sound;
 using Alsanor.RoadToGlory.Teams;
 using Alsanor.RoadToGlory.Tickable;
 using Alsanor.RoadToGlory.Tracking;
@@ -373,7 +371,7 @@ namespace Alsanor.RoadToGlory.Mediators
         {
             BidOnPlayerSignal.Dispatch(_biddingTransferMarketPlayer, () => { }, CurrencyStatus =>
             {
-                if (CurrencyStatus != CurrencyStatus.OK)
+                if (CurrencyStatus != CurrencyStatus.Affordable)
                 {
                     PromptUtil.ShowPurchasePrompt(CurrencyStatus, InsufficientFundsType.bid_auction_player);
                 }

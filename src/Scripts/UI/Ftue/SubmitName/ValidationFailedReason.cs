@@ -6,6 +6,7 @@ namespace Alsanor.RoadToGlory.UI.Ftue.SubmitName
         ValidationFailedBelowMinChars,
         ValidationFailedAboveMaxChars,
         ValidationFailedErrorSpaces,
-        ValidationFailedErrorSpecial
+        ValidationFailedErrorSpecial,
+        ValidationFailedOff
     }
 }

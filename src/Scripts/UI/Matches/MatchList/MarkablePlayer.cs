@@ -1,4 +1,3 @@
-using Substance.Game;
 using UnityEngine;
 using UnityEngine.UI;
 using Alsanor.RoadToGlory.Assets;

@@ -10,7 +10,6 @@ using Alsanor.RoadToGlory.Game;
 using Alsanor.RoadToGlory.Localization;
 using Alsanor.RoadToGlory.Models;
 using Alsanor.RoadToGlory.Mediators;
-using Alsanor.RoadToGlory.Simulation;
 using Alsanor.RoadToGlory.Teams;
 using Alsanor.RoadToGlory.Tracking;
 using Alsanor.RoadToGlory.UI.Simulation;
@@ -19,7 +18,6 @@ using Alsanor.RoadToGlory.User;
 using Alsanor.RoadToGlory.UIExtensions;
 using Alsanor.RoadToGlory.View;
 using Alsanor.Strange.Mediators;
-using Alsanor.Signals;
 using Alsanor.RoadToGlory.UI;
 
 namespace Alsanor.RoadToGlory.UI.Matches.PostMatch

@@ -40,7 +40,7 @@ namespace Alsanor.RoadToGlory.UI
 		public MatchTimelineView MatchTimelineView;
 		public SimulationView SimulationView;
 		public Matches.PostMatch.MatchReplayControlsView MatchReplayControlsView;
-		public Score.ScoreView CurrentScoreView;
+		public Simulation.Score.ScoreView CurrentScoreView;
 
 		[Header("Images")]
 		public Image HomeTeamIcon;

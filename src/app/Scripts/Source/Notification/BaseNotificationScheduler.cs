@@ -1,7 +1,6 @@
 using Alsanor.RoadToGlory.Localization;
 using Alsanor.RoadToGlory.Util;
 using Alsanor.RoadToGlory.Parser;
-using Alsanor.Foundation.Json;
 
 namespace Alsanor.RoadToGlory.Notification
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using Alsanor.RoadToGlory.Models;
 using Alsanor.RoadToGlory.Manager;
 using Alsanor.RoadToGlory.Util;
-using Alsanor.Foundation.Json;
 
 namespace Alsanor.RoadToGlory.Parser
 {

@@ -54,7 +54,7 @@ namespace Alsanor.RoadToGlory.Parser
 							int x = Convert.ToInt32(stringCoords.Substring(0, 1));
 							int y = Convert.ToInt32(stringCoords.Substring(1, 1));
 							arg[i-5] = new GridPoint(x, y);
-							var playingDirection = isHome ? AttackingDirection.RTL : AttackingDirection.LTR;
+							var playingDirection = isHome ? AttackingDirection.Up : AttackingDirection.Down;
 							
 							arg[i-5] = GridHelper.PlayingFieldToSetupField(arg[i - 5], playingDirection);
 							
@@ -65,7 +65,7 @@ namespace Alsanor.RoadToGlory.Parser
 					}
 				}
 
-				var attackingDirection = (isHome)?AttackingDirection.LTR:AttackingDirection.RTL;
+				var attackingDirection = (isHome)?AttackingDirection.Down:AttackingDirection.Up;
 				loc = GridHelper.PlayingFieldToSetupField(loc, attackingDirection);
 			    var newEvent = new GameEvent {
 					TickId = tick, IsHomeTeam = isHome, Ball = new GridPoint (ballx, bally),

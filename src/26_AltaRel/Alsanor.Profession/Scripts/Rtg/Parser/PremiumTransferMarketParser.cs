@@ -51,7 +51,7 @@ namespace Alsanor.RoadToGlory.Parser
 			premiumPlayer.PriceInTokens = data.ParseInt32 ("player_cost");
 
 			if (data.AsDictionary.ContainsKey ("hired")) {
-				premiumPlayer.Status = data.ParseBool ("hired") ? PremiumStatus.Hired : PremiumStatus.NotBought;
+				premiumPlayer.Status = data.ParseBool ("hired") ? PremiumStatus.Bought : PremiumStatus.NotBought;
 			} else {
 				premiumPlayer.Status = PremiumStatus.NotBought;
 			}

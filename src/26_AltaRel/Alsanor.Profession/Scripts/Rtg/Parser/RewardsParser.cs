@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using LitJson;
-using Alsanor.RoadToGlory.DataModel;
 using Alsanor.RoadToGlory.Economy;
 using Alsanor.RoadToGlory.Models;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using LitJson;
 using Alsanor.RoadToGlory.Models;
 using Alsanor.RoadToGlory.User;
-using Alsanor.RoadToGlory.DataModel;
 
 namespace Alsanor.RoadToGlory.Parser
 {
@@ -119,7 +118,7 @@ namespace Alsanor.RoadToGlory.Parser
 			var markedPlayers = new List<string>();
 
 			var tackling = (int)MatchTacklingStyle.Normal;
-			var tempo = (int)MatchTempoIntensity.Standard;
+			var tempo = (int)MatchTempoIntensity.Medium;
 
 			if (dict.ContainsKey ("match_setup")) {
 				var matchSetup = dict["match_setup"];

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using LitJson;
 using Alsanor.RoadToGlory.Models;
-using Alsanor.RoadToGlory.Stats;
 
 namespace Alsanor.RoadToGlory.Parser
 {

@@ -1,14 +1,10 @@
 namespace Alsanor.RoadToGlory.Commands
 {
 	using strange.extensions.command.impl;
-	using Alsanor.Foundation.Json;
-	using Alsanor.RoadToGlory.Backend;
 	using Alsanor.RoadToGlory.Economy;
 	using Alsanor.RoadToGlory.Models;
 	using Alsanor.RoadToGlory.Net.Http;
 	using Alsanor.RoadToGlory.Parser;
-	using Alsanor.RoadToGlory.Signals;
-	using Alsanor.RoadToGlory.Support;
 	using Alsanor.RoadToGlory.Teams;
 	using Alsanor.RoadToGlory.Tracking;
 

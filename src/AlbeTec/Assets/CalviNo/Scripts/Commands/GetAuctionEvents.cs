@@ -2,9 +2,7 @@ namespace Alsanor.RoadToGlory.Commands
 {
 	using LitJson;
 	using Alsanor.RoadToGlory.Net.Http;
-	using Alsanor.RoadToGlory.Support;
 	using System.Linq;
-	using Alsanor.Foundation.Json;
 	using Alsanor.RoadToGlory.Parser;
 	using Alsanor.RoadToGlory.Transfer;
 	using Alsanor.RoadToGlory.User;

@@ -8,7 +8,6 @@ namespace Alsanor.RoadToGlory.Commands
 	using Alsanor.RoadToGlory.Teams;
 	using Alsanor.RoadToGlory.View;
 	using Alsanor.RoadToGlory.Localization;
-	using Alsanor.RoadToGlory.Backend;
 	using Alsanor.RoadToGlory.LocalStorage;
 
 	public class SkipDrillLocal : Command

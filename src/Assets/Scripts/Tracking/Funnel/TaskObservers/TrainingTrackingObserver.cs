@@ -3,7 +3,7 @@ using System.Linq;
 using Alsanor.RoadToGlory.Models;
 using Alsanor.RoadToGlory.Teams;
 using Alsanor.RoadToGlory.View;
-using Alsanor.Signals;
+using Alsanor.RoadToGlory.Ftue;
 
 namespace Alsanor.RoadToGlory.Tracking.Funnel.TaskObservers
 {

@@ -14,7 +14,6 @@ using Alsanor.RoadToGlory.Util.Extensions;
 using Alsanor.RoadToGlory.View;
 using Alsanor.Strange.Mediators;
 using Alsanor.RoadToGlory.Teams;
-using Alsanor.Coroutine;
 using UnityEngine;
 using UnityEngine.UI;
 using Animator = UnityEngine.Animator;

@@ -1,10 +1,7 @@
 namespace Alsanor.RoadToGlory.Mediators
 {
 	using System.Collections.Generic;
-	using RoadToGlory.Analytics;
 	using RoadToGlory.Localization;
-	using RoadToGlory.Network;
-	using RoadToGlory.Platform;
 	using RoadToGlory.Models;
 	using RoadToGlory.Tracking;
 	using RoadToGlory.Teams;
@@ -12,7 +9,6 @@ namespace Alsanor.RoadToGlory.Mediators
 	using UnityEngine;
 	using RoadToGlory.User;
 	using RoadToGlory.View;
-	using RoadToGlory.Events;
 	using Strange.Mediators;
 
 	public class CompetitionsMediator : Strange.Mediators.Mediator<CompetitionsView>

@@ -1,6 +1,5 @@
 namespace Alsanor.RoadToGlory.Mediators
 {
-	using Common.Extensions;
 	using View;
 	using Economy;
 	using Localization;

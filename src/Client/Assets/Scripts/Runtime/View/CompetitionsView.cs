@@ -1,10 +1,7 @@
 namespace Alsanor.RoadToGlory.View
 {
 	using UI;
-	using Common.Extensions;
 	using RoadToGlory.Mediators;
-	using RoadToGlory.View.UI;
-	using RoadToGlory.Widgets;
 	using TMPro;
 	using UnityEngine;
 	using UnityEngine.UI;

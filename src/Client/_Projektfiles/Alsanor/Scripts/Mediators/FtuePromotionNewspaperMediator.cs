@@ -2,6 +2,7 @@ using Alsanor.RoadToGlory.View;
 using Alsanor.RoadToGlory.Teams;
 using Alsanor.RoadToGlory.Util.Extensions;
 using Alsanor.Strange.Mediators;
+using UnityEngine;
 
 namespace Alsanor.RoadToGlory.Mediators
 {

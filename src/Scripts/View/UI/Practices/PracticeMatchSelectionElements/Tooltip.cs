@@ -25,6 +25,11 @@ namespace Alsanor.RoadToGlory.UI
             Text.text = translatedText;
         }
 
+        public void FadeIn()
+        {
+            _canvasGroup.DOFade(1f, 0.5f);
+        }
+
         public void FadeOut(Action callback)
         {
             _canvasGroup.DOFade(0f, 0.5f).OnComplete(() =>

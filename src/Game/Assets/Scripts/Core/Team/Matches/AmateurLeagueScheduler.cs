@@ -161,7 +161,7 @@ namespace Alsanor.RoadToGlory.Models
 
         private MatchResult ResultForScore(int playerScore, int opponentScore)
         {
-            return playerScore > opponentScore ? MatchResult.win : playerScore < opponentScore ? MatchResult.loss : MatchResult.draw;
+            return playerScore > opponentScore ? MatchResult.PlayerWon : playerScore < opponentScore ? MatchResult.PlayerLost : MatchResult.Draw;
         }
 
         private List<string> MarkPlayers (MatchVO match)

@@ -3,8 +3,6 @@ namespace Alsanor.RoadToGlory.Commands
 	using System;
 	using LitJson;
 	using Alsanor.RoadToGlory.Net.Http;
-	using Alsanor.RoadToGlory.Support;
-	using Alsanor.Foundation.Json;
 	using Alsanor.RoadToGlory.Parser;
 	using Alsanor.RoadToGlory.Transfer;
 

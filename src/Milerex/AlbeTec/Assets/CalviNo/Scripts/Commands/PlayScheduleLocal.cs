@@ -1,3 +1,5 @@
+using Alsanor.RoadToGlory.View;
+
 namespace Alsanor.RoadToGlory.Commands
 {
 	using strange.extensions.command.impl;

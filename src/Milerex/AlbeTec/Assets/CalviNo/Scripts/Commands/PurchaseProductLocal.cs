@@ -4,7 +4,6 @@ namespace Alsanor.RoadToGlory.Commands
 	using Alsanor.RoadToGlory.Economy;
 	using Alsanor.RoadToGlory.Models;
 	using Alsanor.RoadToGlory.Net.Http;
-	using Alsanor.Foundation.Json;
 	using Alsanor.RoadToGlory.Tracking;
 	using Alsanor.RoadToGlory.LocalStorage;
 

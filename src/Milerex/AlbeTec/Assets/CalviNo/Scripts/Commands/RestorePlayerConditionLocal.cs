@@ -6,7 +6,6 @@ namespace Alsanor.RoadToGlory.Commands
 	using Alsanor.RoadToGlory.Teams;
 	using Alsanor.RoadToGlory.Util;
 	using Alsanor.RoadToGlory.Parser;
-	using Alsanor.Foundation.Json;
 	using Alsanor.RoadToGlory.LocalStorage;
 
 	public class RestorePlayerConditionLocal : Command

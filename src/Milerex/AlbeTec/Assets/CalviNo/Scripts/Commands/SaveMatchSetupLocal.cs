@@ -2,10 +2,8 @@ namespace Alsanor.RoadToGlory.Commands
 {
 	using strange.extensions.command.impl;
 	using Alsanor.RoadToGlory.Models;
-	using Alsanor.RoadToGlory.Player;
 	using UnityEngine;
 	using Alsanor.RoadToGlory.Parser;
-	using Alsanor.Foundation.Json;
 	using Alsanor.RoadToGlory.Net.Http;
 
 	public class SaveMatchSetupLocal : Command

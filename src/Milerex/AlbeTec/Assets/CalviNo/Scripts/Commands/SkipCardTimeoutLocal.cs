@@ -2,7 +2,6 @@ namespace Alsanor.RoadToGlory.Commands
 {
 	using strange.extensions.command.impl;
 	using Alsanor.RoadToGlory.Models;
-	using Alsanor.RoadToGlory.Player;
 	using Alsanor.RoadToGlory.Util;
 	using Alsanor.RoadToGlory.Teams;
 	using Alsanor.RoadToGlory.Tracking;

@@ -9,7 +9,6 @@ namespace Alsanor.RoadToGlory.Commands
 	using Alsanor.RoadToGlory.Teams;
 	using Alsanor.RoadToGlory.View;
 	using Alsanor.RoadToGlory.Localization;
-	using Alsanor.RoadToGlory.Backend;
 	using Alsanor.RoadToGlory.LocalStorage;
 	using Alsanor.RoadToGlory.Economy;
 

@@ -4,7 +4,6 @@ namespace Alsanor.RoadToGlory.Commands
 	using System;
 	using Alsanor.RoadToGlory.Models;
 	using Alsanor.RoadToGlory.Teams;
-	using Alsanor.RoadToGlory.Backend;
 	using Alsanor.RoadToGlory.Tracking;
 	using System.Collections.Generic;
 	using Alsanor.RoadToGlory.View;

@@ -153,7 +153,7 @@ namespace Alsanor.RoadToGlory.Tracking
 	        TrackOnce("funnel", parameters, stepName);
 	    }
 
-		public void TrackEvent(string name, object[] args = null)
+		public void TrackEvent(string name, params object[] args)
 		{
 			var parameters = EventParameterAdder.AddParameters(name, args);
 			Track("event", parameters);

@@ -7,14 +7,10 @@ namespace Alsanor.RoadToGlory.Transfer
 	using System.Linq;
 	using Net.Http;
 	using Parser;
-	using Alsanor.RoadToGlory.Log;
 	using Alsanor.RoadToGlory.Models;
 	using Alsanor.RoadToGlory.Util;
 	using Alsanor.RoadToGlory.View;
-	using Alsanor.RoadToGlory.View.DialogHandling;
-	using Alsanor.RoadToGlory.View.Popup;
-	using Alsanor.RoadToGlory.View.Popup.TransferMarket;
-    using Alsanor.RoadToGlory.View.ViewControllers;
+	using Alsanor.RoadToGlory.User;
 
     public class BiddingTransferMarket : TransferMarket<BiddingTransferMarketPlayer>, ITransferMarket<BiddingTransferMarketPlayer>, IBiddingTransferMarket
 	{
@@ -57,7 +53,7 @@ namespace Alsanor.RoadToGlory.Transfer
 
             switch (biddingTransferMarketPlayer.State)
             {
-                case AuctionState.ACTIVE:
+                case AuctionState.not_participating:
                     AddVanishReminder(biddingTransferMarketPlayer);
                     break;
             }

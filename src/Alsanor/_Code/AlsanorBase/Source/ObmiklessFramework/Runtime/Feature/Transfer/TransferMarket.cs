@@ -1,12 +1,9 @@
 namespace Alsanor.RoadToGlory.Transfer
 {
 	using System.Collections.Generic;
-	using Alsanor.RoadToGlory.Log;
 	using Alsanor.RoadToGlory.Models;
 	using Alsanor.RoadToGlory.Util;
 	using Alsanor.RoadToGlory.View;
-    using Alsanor.RoadToGlory.View.Popup;
-    using Alsanor.RoadToGlory.View.Popup.TransferMarket;
 
     public class TransferMarket<T> : ITransferMarket<T> where T : TransferMarketPlayer
     {

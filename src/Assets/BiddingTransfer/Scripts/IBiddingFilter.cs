@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Alsanor.RoadToGlory.Transfer
+{
+    public interface IBiddingFilter
+    {
+        IEnumerable<BiddingTransferMarketPlayer> Filter(IEnumerable<BiddingTransferMarketPlayer> transferMarketPlayers);
+    }
+}

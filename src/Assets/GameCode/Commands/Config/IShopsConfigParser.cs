@@ -1,0 +1,6 @@
+namespace Alsanor.RoadToGlory.Commands.Config
+{
+    public interface IShopsConfigParser : IConfigParser
+    {
+    }
+}

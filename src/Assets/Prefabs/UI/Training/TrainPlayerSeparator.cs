@@ -1,0 +1,9 @@
+using TMPro;
+
+namespace Alsanor.RoadToGlory.UI
+{
+    public class TrainPlayerSeparator : TableViewCell
+    {
+        public TextMeshProUGUI seperatorLabel;
+    }
+}

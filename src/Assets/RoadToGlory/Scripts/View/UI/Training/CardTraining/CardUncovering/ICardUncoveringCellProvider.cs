@@ -1,0 +1,8 @@
+using Alsanor.RoadToGlory.Models;
+
+namespace Alsanor.RoadToGlory.UI
+{
+    public interface ICardUncoveringCellProvider : IAssetProvider<CoveredCardGridCell, UnopenedCard>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Alsanor.RoadToGlory.LiveMatch
+{
+    public interface ILiveMatchObserverFacade
+    {
+        ILiveMatchObserver Get();
+
+        void UpdateLiveMatchObserver();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Alsanor.RoadToGlory.View
+{
+    public interface IViewTypeHelper
+    {
+        bool IsViewTypeNavigationView(ViewType viewType);
+    }
+}

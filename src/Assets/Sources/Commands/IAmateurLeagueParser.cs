@@ -1,0 +1,8 @@
+using Alsanor.RoadToGlory.Commands.Config;
+
+namespace Alsanor.RoadToGlory.Commands
+{
+    public interface IAmateurLeagueParser : IConfigParser
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Alsanor.RoadToGlory.Assets
+{
+    public interface IAssetsCache
+    {
+        Sprite GetSpriteByName(string name);
+    }
+}

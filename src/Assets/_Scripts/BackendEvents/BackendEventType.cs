@@ -1,0 +1,7 @@
+namespace Alsanor.RoadToGlory.BackendEvents
+{
+    public enum BackendEventType
+    {
+        league_progression
+    }
+}

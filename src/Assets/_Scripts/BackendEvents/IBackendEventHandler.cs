@@ -1,0 +1,7 @@
+namespace Alsanor.RoadToGlory.BackendEvents
+{
+    public interface IBackendEventHandler
+    {
+        void Handle(IBackendEvent backendEvent);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Alsanor.RoadToGlory.BackendEvents.Parsers
+{
+    public interface ILeagueProgressionEventHandler
+    {
+        BackendEventType EventKey { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Alsanor.RoadToGlory
+{
+    public interface IApplicationContext
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Alsanor.RoadToGlory.Announcer
+{
+    public interface IPositionSummary
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace Alsanor.RoadToGlory.Announcer
+{
+    public enum TackleOutcome
+    {
+        None,
+        NoCard,
+        YellowCard,
+        SecondYellowCard,
+        RedCard
+    }
+}

@@ -1,0 +1,6 @@
+namespace Alsanor.RoadToGlory.UI
+{
+    public interface ICupTableSeparatorProvider : IAssetProvider<CupTableSeparator, RewardSeparatorData>
+    {
+    }
+}

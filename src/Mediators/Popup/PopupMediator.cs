@@ -1,0 +1,30 @@
+using Alsanor.RoadToGlory.View;
+using Alsanor.Strange.Mediators;
+
+namespace Alsanor.RoadToGlory.Popup
+{
+    public abstract class PopupMediator<TView> : Mediator<TView> where TView : PopupView
+    {
+        public override MediatorType MediatorType
+        {
+            get { return MediatorType.Popup; }
+        }
+
+        public override void OnViewWillAppear()
+        {
+            base.OnViewWillAppear();
+            view.CloseButton.onClick.AddListener(HandleCloseClicked);
+        }
+
+        public override void OnViewWillDisappear()
+        {
+            base.OnViewWillDisappear();
+            view.CloseButton.onClick.RemoveListener(HandleCloseClicked);
+        }
+
+        private void HandleCloseClicked()
+        {
+            ViewManager.CloseView(this, null, CloseType.Cancel);
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Alsanor.Strange.Mediators
+{
+    public enum MediatorType
+    {
+        Screen,
+        Popup
+    }
+}

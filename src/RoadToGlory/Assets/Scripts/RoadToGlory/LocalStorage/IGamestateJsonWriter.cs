@@ -1,0 +1,7 @@
+namespace Alsanor.RoadToGlory.LocalStorage
+{
+    public interface IGamestateJsonWriter
+    {
+        string CreateJsonFormattedGamestate();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Alsanor.RoadToGlory.Commands
+{
+    public class ShutdownPayload
+    {
+        public bool CanContinue { get; set; }
+    }
+}

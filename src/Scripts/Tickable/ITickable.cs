@@ -1,0 +1,7 @@
+namespace Alsanor.RoadToGlory
+{
+    public interface ITickable
+    {
+        void Tick(float delta, float totalDuration);
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine.UI;
+
+namespace Alsanor.RoadToGlory.UI
+{
+    public class BaconScrollRect : ScrollRect
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Alsanor.RoadToGlory.UI
+{
+    public class ProductItemView : MonoBehaviour
+    {
+    }
+}

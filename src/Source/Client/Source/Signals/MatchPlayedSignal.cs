@@ -1,0 +1,6 @@
+using Alsanor.RoadToGlory.Models;
+using strange.extensions.signal.impl;
+
+public class MatchPlayedSignal : Signal<MatchSchedule>
+{
+}

@@ -1,0 +1,6 @@
+namespace Assets.Sources.UI.Transfer
+{
+    public interface IRemainingBiddingTimeObserver
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Alsanor.RoadToGlory.Commands
+{
+    public enum BackendExceptionLogType
+    {
+        Error,
+        Fatal,
+        Warning
+    }
+}

@@ -1,0 +1,6 @@
+namespace Assets.Sources.Helper
+{
+    public static class Timer
+    {
+    }
+}

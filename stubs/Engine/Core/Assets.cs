@@ -1,0 +1,386 @@
+// Stand-in for UnityEngine.Resources and assets: views built from their prefab text files, texts from files, blank art; and the components that only hold values (Animator, AudioSource, Canvas, CanvasGroup).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        private const int MaxDepth = 6;
+        internal static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
+        internal static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
+        private static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
+
+        public static Object Load(string path)
+        {
+            return Load(path, typeof(Object));
+        }
+
+        public static T Load<T>(string path) where T : Object
+        {
+            return Load(path, typeof(T)) as T;
+        }
+
+        // A prefab (`<root>/<path>.prefab`) as a GameObject or one of its components, a text file of any extension as a TextAsset, or blank art.
+        public static Object Load(string path, Type type)
+        {
+            string file = Path.Combine(root, path);
+            bool any = type == typeof(Object);
+            Object found = null;
+            if (any || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            {
+                var prefab = Cached(path + ".prefab", () => File.Exists(file + ".prefab") ? Build(path, File.ReadAllLines(file + ".prefab")) : null) as GameObject;
+                found = prefab == null || any || type == typeof(GameObject) ? prefab : prefab.GetComponent(type);
+            }
+            if (found == null && (any || type == typeof(TextAsset)))
+            {
+                found = Cached(path + ".text", () => ReadText(file));
+            }
+            if (found == null && !any && !type.IsAbstract && !typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject) && type != typeof(TextAsset))
+            {
+                found = Cached(path + ":" + type.FullName, () => Placeholder(type, Path.GetFileName(path)));
+            }
+            return found;
+        }
+
+        private static Object Cached(string key, Func<Object> make)
+        {
+            if (!cache.TryGetValue(key, out var found) || !Object.Alive(found))
+            {
+                found = make();
+                if (found != null)
+                {
+                    cache[key] = found;
+                }
+            }
+            return found;
+        }
+
+        private static TextAsset ReadText(string file)
+        {
+            var dir = Path.GetDirectoryName(file);
+            if (!Directory.Exists(dir))
+            {
+                return null;
+            }
+            var name = Path.GetFileName(file);
+            var match = Directory.GetFiles(dir, name + ".*").Where(f => f.EndsWith(".txt") || f.EndsWith(".json") || f.EndsWith(".bytes") || f.EndsWith(".csv") || f.EndsWith(".xml"))
+                .Concat(File.Exists(file) ? new[] { file } : new string[0]).OrderBy(f => f).FirstOrDefault();
+            return match == null ? null : new TextAsset(File.ReadAllBytes(match)) { name = name };
+        }
+
+        private static Object Placeholder(Type type, string name)
+        {
+            try
+            {
+                var made = (Object)Activator.CreateInstance(type, true);
+                made.name = name;
+                return made;
+            }
+            catch (MissingMethodException)
+            {
+                return null;
+            }
+        }
+
+        private static Type FindType(string name)
+        {
+            if (!types.TryGetValue(name, out var type))
+            {
+                type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name, false)).FirstOrDefault(t => t != null);
+                types[name] = type;
+            }
+            return type;
+        }
+
+        // The view: an object named after the file with the component of the first line, its component and GameObject fields filled with children;
+        // a line `field: N` gives an array or list field N children, a line `field: other/path` points a field at that prefab instead.
+        private static GameObject Build(string path, string[] lines)
+        {
+            string typeName = lines.Length > 0 ? lines[0].Trim() : "";
+            var type = FindType(typeName);
+            if (type == null || !typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject))
+            {
+                Debug.LogError("Prefab " + path + " names no component class: " + typeName);
+                return null;
+            }
+            var entries = new Dictionary<string, string>();
+            foreach (var line in lines.Skip(1))
+            {
+                int colon = line.IndexOf(':');
+                if (colon > 0)
+                {
+                    entries[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Trim();
+                }
+            }
+            var go = new GameObject(Path.GetFileName(path), true);
+            cache[path + ".prefab"] = go;
+            if (type != typeof(GameObject))
+            {
+                Fill(go.AddComponent(type), entries, "", new List<Type> { type });
+            }
+            return go;
+        }
+
+        private static void Fill(Component component, Dictionary<string, string> lines, string prefix, List<Type> path)
+        {
+            foreach (var field in Headless.Cloner.SerializedFields(component.GetType()).ToList())
+            {
+                if (field.DeclaringType.Assembly == typeof(Object).Assembly)
+                {
+                    continue;
+                }
+                var type = field.FieldType;
+                string key = prefix + field.Name;
+                lines.TryGetValue(key, out var line);
+                var element = type.IsArray ? type.GetElementType()
+                    : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+                if (element != null)
+                {
+                    int.TryParse(line, out var n);
+                    if (line == null && field.GetValue(component) != null)
+                    {
+                        continue;
+                    }
+                    var items = Array.CreateInstance(element, n);
+                    for (int i = 0; i < n; i++)
+                    {
+                        var item = Make(component, field.Name + "[" + i + "]", element, lines, key + ".", path);
+                        if (item != null)
+                        {
+                            items.SetValue(item, i);
+                        }
+                    }
+                    field.SetValue(component, type.IsArray ? items : Activator.CreateInstance(type, items));
+                }
+                else if (line != null && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
+                {
+                    var prefab = Load(line, typeof(GameObject)) as GameObject;
+                    field.SetValue(component, type == typeof(GameObject) || prefab == null ? prefab : prefab.GetComponent(type));
+                }
+                else if (field.GetValue(component) == null)
+                {
+                    field.SetValue(component, Make(component, field.Name, type, lines, key + ".", path));
+                }
+            }
+        }
+
+        private static object Make(Component holder, string name, Type type, Dictionary<string, string> lines, string prefix, List<Type> path)
+        {
+            if (type == typeof(string))
+            {
+                return "";
+            }
+            if (type == typeof(GameObject))
+            {
+                return Child(holder, name);
+            }
+            if (typeof(Component).IsAssignableFrom(type))
+            {
+                if (type.IsAbstract || path.Contains(type) || path.Count > MaxDepth)
+                {
+                    return null;
+                }
+                var made = Child(holder, name).AddComponent(type);
+                if (!(made is Transform))
+                {
+                    path.Add(type);
+                    Fill(made, lines, prefix, path);
+                    path.RemoveAt(path.Count - 1);
+                }
+                return made;
+            }
+            if (typeof(Object).IsAssignableFrom(type))
+            {
+                return type.IsAbstract ? null : Placeholder(type, name);
+            }
+            return type.IsValueType ? Activator.CreateInstance(type) : null;
+        }
+
+        private static GameObject Child(Component holder, string name)
+        {
+            var go = new GameObject(name, true);
+            go.rectTransform.parentTransform = holder.transform;
+            holder.transform.children.Add(go.rectTransform);
+            return go;
+        }
+    }
+
+    public class TextAsset : Object
+    {
+        private readonly byte[] data;
+
+        public TextAsset() : this("")
+        {
+        }
+
+        public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text))
+        {
+        }
+
+        internal TextAsset(byte[] data)
+        {
+            this.data = data;
+        }
+
+        public string text
+        {
+            get { return new StreamReader(new MemoryStream(data), Encoding.UTF8, true).ReadToEnd(); }
+        }
+
+        public byte[] bytes
+        {
+            get { return data; }
+        }
+    }
+
+    public class Sprite : Object
+    {
+    }
+
+    public class Texture : Object
+    {
+        public int width;
+        public int height;
+    }
+
+    public class Texture2D : Texture
+    {
+    }
+
+    public class AudioClip : Object
+    {
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public bool loop;
+        public bool mute;
+        public float volume = 1f;
+
+        public bool isPlaying { get; private set; }
+
+        public void Play()
+        {
+            isPlaying = clip != null;
+        }
+
+        public void Stop()
+        {
+            isPlaying = false;
+        }
+    }
+
+    public class AudioListener : Behaviour
+    {
+        public static float volume { get; set; } = 1f;
+    }
+
+    public class Canvas : Behaviour
+    {
+        public bool overrideSorting;
+        public int sortingOrder;
+
+        public static void ForceUpdateCanvases()
+        {
+        }
+    }
+
+    public class CanvasGroup : Behaviour
+    {
+        public float alpha = 1f;
+        public bool interactable = true;
+        public bool blocksRaycasts = true;
+    }
+
+    // Holds its parameters; its state follows at once what was asked (a trigger or a true bool names the state; "Open" false is "Close"), so animations are over when they start.
+    public class Animator : Behaviour
+    {
+        private static readonly Dictionary<int, string> names = new Dictionary<int, string>();
+        private readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
+        private string state = "";
+
+        public static int StringToHash(string name)
+        {
+            uint hash = 2166136261;
+            foreach (char c in name)
+            {
+                hash = (hash ^ c) * 16777619;
+            }
+            lock (names)
+            {
+                names[(int)hash] = name;
+            }
+            return (int)hash;
+        }
+
+        private static string NameOf(int id)
+        {
+            lock (names)
+            {
+                return names.TryGetValue(id, out var name) ? name : id.ToString();
+            }
+        }
+
+        public void SetBool(string name, bool value)
+        {
+            SetBool(StringToHash(name), value);
+        }
+
+        public void SetBool(int id, bool value)
+        {
+            parameters[id] = value;
+            string name = NameOf(id);
+            if (value)
+            {
+                state = name;
+            }
+            else if (name == "Open")
+            {
+                state = "Close";
+            }
+        }
+
+        public bool GetBool(string name)
+        {
+            return parameters.TryGetValue(StringToHash(name), out var v) && (bool)v;
+        }
+
+        public void SetTrigger(string name)
+        {
+            state = name;
+        }
+
+        public void CrossFade(string stateName, float normalizedTransitionDuration)
+        {
+            state = stateName;
+        }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            return new AnimatorStateInfo(StringToHash(state));
+        }
+    }
+
+    public struct AnimatorStateInfo
+    {
+        private readonly int hash;
+
+        internal AnimatorStateInfo(int hash)
+        {
+            this.hash = hash;
+        }
+
+        public int shortNameHash => hash;
+        public float normalizedTime => 1f;
+
+        public bool IsName(string name)
+        {
+            return Animator.StringToHash(name) == hash;
+        }
+    }
+}

@@ -1,0 +1,297 @@
+// Stand-in for the game's backend server: answers the paths that BackendRequestFactory builds from data files and keeps the user's game state.
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Security.Cryptography;
+using System.Text;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace GameServer
+{
+    public static class Program
+    {
+        // The same secret and canonical string as the game's SignatureBuilder.
+        const string SharedSecret = "<SHARED_SECRET>";
+
+        static string _dataDir;
+        static string _stateFile;
+        static JObject _user;
+        static readonly HashSet<string> Consumed = new HashSet<string>();
+        static readonly List<JToken> Bids = new List<JToken>();
+
+        public static int Main(string[] args)
+        {
+            var port = 5080;
+            _dataDir = Path.Combine(AppContext.BaseDirectory, "data");
+            for (var i = 0; i < args.Length; i++)
+            {
+                if (args[i] == "--data" && i + 1 < args.Length) _dataDir = args[++i];
+                else if (args[i] == "--state" && i + 1 < args.Length) _stateFile = args[++i];
+                else if (args[i] == "--port" && i + 1 < args.Length) port = int.Parse(args[++i]);
+                else if (int.TryParse(args[i], out var p)) port = p;
+                else
+                {
+                    Console.Error.WriteLine("usage: GameServer [PORT] [--data DIR] [--state FILE]");
+                    return 2;
+                }
+            }
+            if (_stateFile != null && File.Exists(_stateFile)) _user = JObject.Parse(File.ReadAllText(_stateFile));
+
+            var listener = new HttpListener();
+            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+            listener.Start();
+            Console.WriteLine($"Game server stand-in listening on http://127.0.0.1:{port}/ (data: {Path.GetFullPath(_dataDir)})");
+            while (true)
+            {
+                var context = listener.GetContext();
+                try
+                {
+                    Handle(context);
+                }
+                catch (ObjectDisposedException)
+                {
+                    // HttpListener has already answered (411 for a POST without a length).
+                }
+                catch (Exception e)
+                {
+                    Console.Error.WriteLine(e);
+                    try { Answer(context, 500, new JObject { ["error"] = e.Message }); } catch (Exception) { }
+                }
+            }
+        }
+
+        static void Handle(HttpListenerContext context)
+        {
+            var request = context.Request;
+            string text;
+            using (var reader = new StreamReader(request.InputStream, Encoding.UTF8)) text = reader.ReadToEnd();
+            JToken body = null;
+            if (!string.IsNullOrWhiteSpace(text))
+            {
+                try { body = JToken.Parse(text); }
+                catch (JsonException) { Answer(context, 400, new JObject { ["error"] = "body is not JSON" }); return; }
+            }
+            var segments = request.Url.AbsolutePath.Trim('/').Split('/').Select(Uri.UnescapeDataString).ToArray();
+            var (status, answer) = Route(request.HttpMethod, segments, body);
+            Console.WriteLine($"{request.HttpMethod} {request.Url.AbsolutePath} -> {status}");
+            Answer(context, status, answer);
+        }
+
+        static (int, JToken) Route(string method, string[] s, JToken body)
+        {
+            var path = "/" + string.Join("/", s);
+            var id = s.Length > 1 ? s[1] : null;
+            if (method == "GET")
+            {
+                switch (path)
+                {
+                    case "/config/version":
+                    case "/config/sha1":
+                        return (200, new JObject { ["config_version"] = Sha1(File.ReadAllBytes(DataPath("config"))) });
+                    case "/user": return _user == null ? NoUser() : (200, _user);
+                    case "/events": return (200, Unconsumed("events", "event:"));
+                    case "/auctions/events": return (200, Unconsumed("auction_events", "auction:"));
+                    case "/auctions/messages": return Data("auction_messages");
+                    case "/league": return Data("league");
+                    case "/schedules": return Data("schedules");
+                    case "/market/bidding": return Data("market_bidding");
+                    case "/market/premium": return State(null, "market_premium", true);
+                    case "/practice/candidates": return Data("practice_candidates");
+                }
+                if (s.Length == 2 && s[0] == "config") return Data("config");
+                if (s.Length == 2 && s[0] == "matches") return MatchData(id);
+                if (s.Length == 3 && s[0] == "practice" && s[2] == "profiles") return Data("profiles");
+                return (404, new JObject { ["error"] = "unknown path " + path });
+            }
+            if (method != "POST") return (405, new JObject { ["error"] = "method not allowed" });
+
+            switch (path)
+            {
+                case "/user/join":
+                    if (!(body is JObject joined)) return (400, new JObject { ["error"] = "game state expected" });
+                    _user = joined;
+                    return SaveUser();
+                case "/user/new":
+                case "/user/setup":
+                    if (path == "/user/new" || _user == null)
+                    {
+                        var (newStatus, newUser) = Data("user_new");
+                        if (newStatus != 200) return (newStatus, newUser);
+                        _user = (JObject)newUser;
+                    }
+                    Merge(_user, body, true);
+                    return SaveUser();
+                case "/user/customization":
+                    if (_user == null) return NoUser();
+                    if (!(_user["customization"] is JObject)) _user["customization"] = new JObject();
+                    Merge((JObject)_user["customization"], body, false);
+                    return SaveUser();
+                case "/auctions/join": return State(body, "auction_join", false);
+                case "/auctions/bid":
+                    Bids.Add(body);
+                    return Data("auction_bid");
+                case "/practice/schedule":
+                case "/cheat/practice":
+                    return Data("practice_schedule");
+                case "/profiles": return Data("profiles");
+                case "/payments/validate": return Data("payments_validate");
+                case "/player/release_info": return Data("release_info");
+            }
+            if (s.Length == 3 && s[0] == "events" && s[2] == "consume")
+            {
+                Consumed.Add("event:" + id);
+                return (200, new JObject { ["status"] = "success" });
+            }
+            if (s.Length == 4 && s[0] == "auctions" && s[1] == "events" && s[3] == "dismiss")
+            {
+                Consumed.Add("auction:" + s[2]);
+                var dismissed = List("auction_events").FirstOrDefault(e => (string)e["id"] == s[2]);
+                return State(dismissed?["gamestate"], null, false, true);
+            }
+            if (s.Length == 3 && s[0] == "matches" && s[2] == "collect")
+            {
+                var (status, match) = MatchData(id);
+                return status != 200 ? (status, match) : State(null, match, false);
+            }
+            if (s.Length == 3 && s[0] == "schedules" && s[2] == "setup") return State(null, null, false);
+            if (s[0] == "team" || s[0] == "player" || s[0] == "sponsors" || s[0] == "cards" || s[0] == "shop" || s[0] == "cheat"
+                || path == "/market/premium/hire" || path == "/auctions/claim")
+            {
+                return State(body, null, false);
+            }
+            return (404, new JObject { ["error"] = "unknown path " + path });
+        }
+
+        // The stored game state (the "gamestate" of what JoinUser sent) with the request's known sections merged in,
+        // answered with an overlay from a data file (kept in the state when keep is set).
+        static (int, JToken) State(JToken body, object overlay, bool keep, bool mergeAll = false)
+        {
+            if (_user == null) return NoUser();
+            if (!(_user["gamestate"] is JObject)) _user["gamestate"] = new JObject();
+            var gameState = (JObject)_user["gamestate"];
+            Merge(gameState, body, !mergeAll);
+            var extra = overlay as JToken ?? (overlay is string name && File.Exists(DataPath(name)) ? Data(name).Item2 : null);
+            if (keep) Merge(gameState, extra, false);
+            SaveUser();
+            var answer = (JObject)gameState.DeepClone();
+            Merge(answer, extra, false);
+            return (200, answer);
+        }
+
+        static void Merge(JObject target, JToken source, bool knownSectionsOnly)
+        {
+            if (!(source is JObject values)) return;
+            foreach (var property in values.Properties())
+            {
+                if (knownSectionsOnly && target[property.Name] == null) continue;
+                if (target[property.Name] is JObject inner && property.Value is JObject && property.Name != "formation")
+                    Merge(inner, property.Value, false);
+                else
+                    target[property.Name] = property.Value.DeepClone();
+            }
+        }
+
+        static (int, JToken) SaveUser()
+        {
+            if (_stateFile != null && _user != null) File.WriteAllText(_stateFile, _user.ToString(Formatting.None));
+            return (200, _user);
+        }
+
+        static (int, JToken) NoUser()
+        {
+            return (404, new JObject { ["error"] = "no user has joined" });
+        }
+
+        static (int, JToken) MatchData(string matchId)
+        {
+            var own = Path.Combine("matches", matchId);
+            return File.Exists(DataPath(own)) ? Data(own) : Data("match");
+        }
+
+        static JArray Unconsumed(string name, string prefix)
+        {
+            return new JArray(List(name).Where(e => !Consumed.Contains(prefix + (string)e["id"])));
+        }
+
+        static IEnumerable<JToken> List(string name)
+        {
+            var (_, list) = Data(name);
+            return list as JArray ?? new JArray();
+        }
+
+        static string DataPath(string name)
+        {
+            return Path.Combine(_dataDir, name + ".json");
+        }
+
+        // A data file's answer; an object's "_status" sets the HTTP status.
+        static (int, JToken) Data(string name)
+        {
+            var file = DataPath(name);
+            if (!File.Exists(file)) return (404, new JObject { ["error"] = "no data file " + name });
+            var data = Fill(JToken.Parse(File.ReadAllText(file)));
+            var status = 200;
+            if (data is JObject obj && obj["_status"] != null)
+            {
+                status = (int)obj["_status"];
+                obj.Remove("_status");
+            }
+            return (status, data);
+        }
+
+        // Data files may name the present time and the stored user: "$now", "$now+SECONDS" or "$now-SECONDS" (unix seconds),
+        // "$date:now+SECONDS" (an ISO date), "$user_id", "$team_name".
+        static JToken Fill(JToken token)
+        {
+            if (token is JContainer container)
+            {
+                foreach (var child in container.Children().ToList())
+                {
+                    var value = child is JProperty property ? property.Value : child;
+                    var filled = Fill(value);
+                    if (!ReferenceEquals(filled, value)) value.Replace(filled);
+                }
+                return token;
+            }
+            if (token.Type != JTokenType.String) return token;
+            var text = (string)token;
+            if (text == "$user_id") return (string)_user?["user_id"] ?? string.Empty;
+            if (text == "$team_name") return (string)_user?["team_name"] ?? string.Empty;
+            var date = text.StartsWith("$date:now");
+            if (!date && !text.StartsWith("$now")) return token;
+            var offset = text.Substring(date ? 9 : 4);
+            var time = DateTimeOffset.UtcNow.AddSeconds(offset.Length == 0 ? 0 : double.Parse(offset, System.Globalization.CultureInfo.InvariantCulture));
+            return date ? (JToken)time.UtcDateTime.ToString("yyyy-MM-ddTHH:mm:ssZ") : time.ToUnixTimeSeconds();
+        }
+
+        static void Answer(HttpListenerContext context, int status, JToken answer)
+        {
+            var body = answer.ToString(Formatting.None);
+            var timestamp = DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
+            var userId = context.Request.Headers["X-User-Id"] ?? string.Empty;
+            var response = context.Response;
+            response.StatusCode = status;
+            response.ContentType = "application/json";
+            response.Headers["X-Timestamp"] = timestamp;
+            response.Headers["X-Signature"] = Sign(timestamp + userId + body);
+            var bytes = Encoding.UTF8.GetBytes(body);
+            response.ContentLength64 = bytes.Length;
+            response.OutputStream.Write(bytes, 0, bytes.Length);
+            response.Close();
+        }
+
+        static string Sign(string canonical)
+        {
+            using (var hmac = new HMACSHA256(Encoding.UTF8.GetBytes(SharedSecret)))
+                return Convert.ToBase64String(hmac.ComputeHash(Encoding.UTF8.GetBytes(canonical)));
+        }
+
+        static string Sha1(byte[] data)
+        {
+            using (var sha1 = SHA1.Create()) return string.Concat(sha1.ComputeHash(data).Select(b => b.ToString("x2")));
+        }
+    }
+}

@@ -1,0 +1,78 @@
+// Stand-in for the native plug-in's local notifications (VoxelBusters NPBinding): keeps what is scheduled and cancelled.
+using System;
+using System.Collections.Generic;
+using VoxelBusters.NativePlugins;
+
+namespace VoxelBusters.NativePlugins
+{
+    [Flags]
+    public enum NotificationType
+    {
+        None = 0,
+        Badge = 1,
+        Sound = 2,
+        Alert = 4
+    }
+
+    public enum eNotificationRepeatInterval
+    {
+        NONE,
+        MINUTE,
+        HOUR,
+        DAY,
+        WEEK,
+        MONTH,
+        YEAR
+    }
+
+    public class CrossPlatformNotification
+    {
+        public class AndroidSpecificProperties
+        {
+            public string ContentTitle;
+            public string TickerText;
+            public string LargeIcon;
+            public string Tag;
+        }
+
+        public string AlertBody;
+        public DateTime FireDate;
+        public eNotificationRepeatInterval RepeatInterval;
+        public AndroidSpecificProperties AndroidProperties;
+    }
+
+    public class NotificationService
+    {
+        public NotificationType RegisteredTypes { get; private set; }
+        public readonly List<CrossPlatformNotification> Scheduled = new List<CrossPlatformNotification>();
+        public readonly List<CrossPlatformNotification> Cancelled = new List<CrossPlatformNotification>();
+        public int ClearCount { get; private set; }
+
+        public void RegisterNotificationTypes(NotificationType types)
+        {
+            RegisteredTypes = types;
+        }
+
+        public string ScheduleLocalNotification(CrossPlatformNotification notification)
+        {
+            Scheduled.Add(notification);
+            return Scheduled.Count.ToString();
+        }
+
+        public void CancelAllLocalNotification()
+        {
+            Cancelled.AddRange(Scheduled);
+            Scheduled.Clear();
+        }
+
+        public void ClearNotifications()
+        {
+            ClearCount++;
+        }
+    }
+}
+
+public static class NPBinding
+{
+    public static readonly NotificationService NotificationService = new NotificationService();
+}
