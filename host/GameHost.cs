@@ -22,6 +22,7 @@ namespace RoadToGlory.Host
             Directory.CreateDirectory(dataPath);
             HeadlessPlayer.Init(dataPath);
 
+            new GameObject("AudioContainer");
             var canvas = new GameObject("Canvas");
             canvas.SetActive(false);
             canvas.AddComponent<Canvas>();
@@ -84,8 +85,21 @@ namespace RoadToGlory.Host
                 return "";
             }
             var rest = parts.Length > 1 ? parts[1].Trim() : "";
+            try
+            {
+                return Run(parts[0], rest);
+            }
+            catch (Exception exception)
+            {
+                Debug.LogException(exception);
+                return "failed: " + exception.Message;
+            }
+        }
+
+        private string Run(string command, string rest)
+        {
             string result;
-            switch (parts[0])
+            switch (command)
             {
                 case "screen":
                     return string.Join(Environment.NewLine, HeadlessInput.Screen());
@@ -116,7 +130,7 @@ namespace RoadToGlory.Host
                     Wait(float.Parse(rest, CultureInfo.InvariantCulture));
                     return "ok";
                 default:
-                    return "unknown command: " + parts[0];
+                    return "unknown command: " + command;
             }
             Wait(0.5f);
             return result;

@@ -57,6 +57,7 @@ namespace Alsanor.RoadToGlory.Commands
         {
             injectionBinder.Bind<IApplicationLifecycle>().To<ApplicationLifecycle>().ToSingleton();
             injectionBinder.Bind<ICommentaryFactory>().To<CommentaryFactory>().ToSingleton();
+            injectionBinder.Bind<ISimpleAnnouncer>().To<SimpleAnnouncer>();
             injectionBinder.Bind<ISummaryFactory>().To<SummaryFactory>().ToSingleton();
             injectionBinder.Bind<IAppRatingInfo>().To<AppRatingInfo>().ToSingleton();
             injectionBinder.Bind<IAssetNameHelper>().To<AssetNameHelper>().ToSingleton();
@@ -204,6 +205,7 @@ namespace Alsanor.RoadToGlory.Commands
             injectionBinder.Bind<IPremiumTransferMarket>().To<PremiumTransferMarket>().ToSingleton();
             injectionBinder.Bind<ITransferMarketNotificationUpdater>().To<TransferMarketNotificationUpdater>().ToSingleton();
             injectionBinder.Bind<ICardUncoveringCellProvider>().To<CardUncoveringCellProvider>().ToSingleton();
+            injectionBinder.Bind<ICupTableSeparatorProvider>().To<CupTableSeparatorProvider>().ToSingleton();
             injectionBinder.Bind<IEmblemGridCellProvider>().To<EmblemGridCellProvider>().ToSingleton();
             injectionBinder.Bind<IFeatureTutorialEffectFactory>().To<FeatureTutorialEffectFactory>().ToSingleton();
             injectionBinder.Bind<IFormationPlayerViewBuilder>().To<FormationPlayerViewBuilder>().ToSingleton();

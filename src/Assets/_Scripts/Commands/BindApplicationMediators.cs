@@ -34,6 +34,7 @@ namespace Alsanor.RoadToGlory.Commands
                 .Map<CompetitionsView, CompetitionsMediator>()
                 .Map<EmblemCustomizationView, EmblemCustomizationMediator>()
                 .Map<ExitGameView, ExitGameMediator>()
+                .Map<LoadingScreenView, LoadingScreenMediator>()
                 .Map<FatalErrorView, FatalErrorMediator>()
                 .Map<FeatureTutorialSpeechView, FeatureTutorialSpeechMediator>()
                 .Map<FtuePromotionNewspaper, FtuePromotionNewspaperMediator>()

@@ -1,0 +1,112 @@
+// Test helpers: the game server stand-in as a process of its own on a free port of this machine, and the
+// game started in this process through the host, as a player starts it.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using RoadToGlory.Host;
+using UnityEngine.Headless;
+using Xunit;
+
+namespace RoadToGlory.Tests
+{
+    [CollectionDefinition("game", DisableParallelization = true)]
+    public class GameCollection
+    {
+    }
+
+    public sealed class GameSession : IDisposable
+    {
+        private Process _server;
+
+        public string ServerData { get; }
+        public string DataPath { get; }
+        public GameHost Host { get; private set; }
+
+        public GameSession()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "rtg-test-" + Guid.NewGuid().ToString("N"));
+            ServerData = Path.Combine(root, "server");
+            DataPath = Path.Combine(root, "phone");
+            Directory.CreateDirectory(ServerData);
+            foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data")))
+            {
+                File.Copy(file, Path.Combine(ServerData, Path.GetFileName(file)));
+            }
+            StartServer();
+        }
+
+        public void StartServer()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var info = new ProcessStartInfo("dotnet", $"GameServer.dll {port} --data \"{ServerData}\"")
+            {
+                WorkingDirectory = AppContext.BaseDirectory,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            };
+            _server = Process.Start(info);
+            _server.OutputDataReceived += (s, e) => { };
+            _server.ErrorDataReceived += (s, e) => { };
+            _server.BeginOutputReadLine();
+            _server.BeginErrorReadLine();
+            Environment.SetEnvironmentVariable("ROADTOGLORY_BACKEND_URL", "http://127.0.0.1:" + port);
+            for (var i = 0; i < 100; i++)
+            {
+                try
+                {
+                    using (var client = new TcpClient("127.0.0.1", port))
+                    {
+                        return;
+                    }
+                }
+                catch (SocketException)
+                {
+                    Thread.Sleep(100);
+                }
+            }
+            throw new InvalidOperationException("the game server stand-in did not start");
+        }
+
+        public void StopServer()
+        {
+            if (_server != null && !_server.HasExited)
+            {
+                _server.Kill();
+                _server.WaitForExit();
+            }
+        }
+
+        // Starts the game on this session's data folder, as a player does, and runs its first seconds.
+        public GameHost Start(float seconds = 4f)
+        {
+            HeadlessPlayer.Reset();
+            Host = new GameHost();
+            Host.Start(DataPath);
+            Host.Wait(seconds);
+            return Host;
+        }
+
+        public string Screen()
+        {
+            return Host.Execute("screen");
+        }
+
+        public string Do(params string[] commands)
+        {
+            return string.Join(Environment.NewLine, commands.Select(command => Host.Execute(command)));
+        }
+
+        public void Dispose()
+        {
+            HeadlessPlayer.Reset();
+            StopServer();
+        }
+    }
+}
