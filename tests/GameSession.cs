@@ -93,6 +93,23 @@ namespace RoadToGlory.Tests
             return Host;
         }
 
+        // A player who finished the onboarding on this installation: the server holds his user, the phone his
+        // id and the finished onboarding, kept through the game's own storage.
+        public void JoinedPlayer(string teamName = "Glory Town")
+        {
+            string answer;
+            using (var client = new System.Net.Http.HttpClient())
+            {
+                var body = new System.Net.Http.StringContent("{\"team_name\":\"" + teamName + "\"}");
+                answer = client.PostAsync(Environment.GetEnvironmentVariable("ROADTOGLORY_BACKEND_URL") + "/user/new", body).Result.Content.ReadAsStringAsync().Result;
+            }
+            HeadlessPlayer.Reset();
+            HeadlessPlayer.Init(DataPath);
+            var storage = new Alsanor.RoadToGlory.Persistance.BaconStorage();
+            storage.SaveText("USER_ID__TESTPATH", (string)LitJson.JsonMapper.ToObject(answer)["user_id"], true);
+            storage.SaveInt("FTUE_COMPLETE", 1, true);
+        }
+
         public string Screen()
         {
             return Host.Execute("screen");

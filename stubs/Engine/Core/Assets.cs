@@ -108,6 +108,7 @@ namespace UnityEngine
                 return null;
             }
             var entries = new Dictionary<string, string>();
+            var more = new List<Type>();
             foreach (var line in lines.Skip(1))
             {
                 int colon = line.IndexOf(':');
@@ -115,12 +116,20 @@ namespace UnityEngine
                 {
                     entries[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Trim();
                 }
+                else if (FindType(line.Trim()) is Type extra && typeof(Component).IsAssignableFrom(extra))
+                {
+                    more.Add(extra);
+                }
             }
             var go = new GameObject(Path.GetFileName(path), true);
             cache[path + ".prefab"] = go;
             if (type != typeof(GameObject))
             {
                 Fill(go.AddComponent(type), entries, "", new List<Type> { type });
+            }
+            foreach (var extra in more)
+            {
+                Fill(go.AddComponent(extra), entries, "", new List<Type> { extra });
             }
             return go;
         }
