@@ -15,7 +15,7 @@ namespace Alsanor.RoadToGlory.Localization
 		[PostConstruct]
 		public void OnPostConstruct()
 		{
-			SetLanguage(DEFAULT_LANG);
+			SetLanguage(Language.SystemLanguageISOCode(Application.systemLanguage));
 		}
 
 		public void SetLanguage(string languageIsoCode)
