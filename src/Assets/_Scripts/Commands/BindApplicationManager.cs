@@ -98,6 +98,7 @@ namespace Alsanor.RoadToGlory.Commands
             injectionBinder.Bind<IGamestateJsonWriter>().To<GamestateJsonWriter>().ToSingleton();
             injectionBinder.Bind<ILocalStorage>().To<LocalStorage.LocalStorage>().ToSingleton();
             injectionBinder.Bind<ICupLocalizationHelper>().To<CupLocalizationHelper>().ToSingleton();
+            injectionBinder.Bind<ICupTableSeparatorProvider>().To<CupTableSeparatorProvider>().ToSingleton();
             injectionBinder.Bind<ILocalizationHelper>().To<LocalizationHelper>().ToSingleton();
             injectionBinder.Bind<ILocalizationService>().To<LocalizationService>().ToSingleton();
             injectionBinder.Bind<IMerchandiseManager>().To<MerchandiseManager>().ToSingleton();

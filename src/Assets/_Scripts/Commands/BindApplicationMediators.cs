@@ -8,6 +8,7 @@ using Alsanor.RoadToGlory.UI.Ftue;
 using Alsanor.RoadToGlory.UI.Ftue.SubmitName;
 using Alsanor.RoadToGlory.UI.LiveMatch;
 using Alsanor.RoadToGlory.UI.Matches.PostMatch;
+using Alsanor.RoadToGlory.UI.Progression;
 using Alsanor.RoadToGlory.UI.Simulation;
 using Alsanor.RoadToGlory.UI.Simulation.MatchStats;
 using Alsanor.RoadToGlory.UI.Simulation.Score;
@@ -83,7 +84,10 @@ namespace Alsanor.RoadToGlory.Commands
                 .Map<LeagueView, LeagueMediator>()
                 .Map<CupView, CupMediator>()
                 .Map<PlayerPurchaseConfirmView, PlayerPurchaseConfirmMediator>()
-                .Map<TransferBiddingRules, TransferBiddingRulesMediator>());
+                .Map<TransferBiddingRules, TransferBiddingRulesMediator>()
+                .Map<SeasonProgressionView, SeasonProgressionMediator>()
+                .Map<CompetitionRulesView, CompetitionRulesMediator>()
+                .Map<LeagueTiersInfoView, LeagueTiersInfoMediator>());
         }
     }
 }
