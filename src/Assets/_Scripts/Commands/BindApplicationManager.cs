@@ -206,7 +206,6 @@ namespace Alsanor.RoadToGlory.Commands
             injectionBinder.Bind<IPremiumTransferMarket>().To<PremiumTransferMarket>().ToSingleton();
             injectionBinder.Bind<ITransferMarketNotificationUpdater>().To<TransferMarketNotificationUpdater>().ToSingleton();
             injectionBinder.Bind<ICardUncoveringCellProvider>().To<CardUncoveringCellProvider>().ToSingleton();
-            injectionBinder.Bind<ICupTableSeparatorProvider>().To<CupTableSeparatorProvider>().ToSingleton();
             injectionBinder.Bind<IEmblemGridCellProvider>().To<EmblemGridCellProvider>().ToSingleton();
             injectionBinder.Bind<IFeatureTutorialEffectFactory>().To<FeatureTutorialEffectFactory>().ToSingleton();
             injectionBinder.Bind<IFormationPlayerViewBuilder>().To<FormationPlayerViewBuilder>().ToSingleton();
