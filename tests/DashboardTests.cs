@@ -1,28 +1,19 @@
 using Xunit;
-using Xunit.Abstractions;
 
 namespace RoadToGlory.Tests
 {
     [Collection("game")]
     public class DashboardTests
     {
-        private readonly ITestOutputHelper _output;
-
-        public DashboardTests(ITestOutputHelper output)
-        {
-            _output = output;
-        }
-
         [Fact]
         public void JoinedPlayerSeesTheDashboard()
         {
             using (var session = new GameSession())
             {
                 session.JoinedPlayer();
-                session.Start(6f);
+                session.Start();
 
-                var screen = session.Screen();
-                _output.WriteLine(screen);
+                var screen = session.WaitFor("Dashboard(Clone)");
                 Assert.Contains("Dashboard(Clone)", screen);
             }
         }

@@ -51,25 +51,22 @@ namespace RoadToGlory.Tests
                 RedirectStandardOutput = true,
                 RedirectStandardError = true,
             };
+            var listening = new ManualResetEventSlim();
             _server = Process.Start(info);
-            _server.OutputDataReceived += (s, e) => { };
+            _server.OutputDataReceived += (s, e) =>
+            {
+                if (e.Data != null && e.Data.Contains("listening"))
+                {
+                    listening.Set();
+                }
+            };
             _server.ErrorDataReceived += (s, e) => { };
             _server.BeginOutputReadLine();
             _server.BeginErrorReadLine();
             Environment.SetEnvironmentVariable("ROADTOGLORY_BACKEND_URL", "http://127.0.0.1:" + port);
-            for (var i = 0; i < 100; i++)
+            if (listening.Wait(TimeSpan.FromSeconds(20)))
             {
-                try
-                {
-                    using (var client = new TcpClient("127.0.0.1", port))
-                    {
-                        return;
-                    }
-                }
-                catch (SocketException)
-                {
-                    Thread.Sleep(100);
-                }
+                return;
             }
             throw new InvalidOperationException("the game server stand-in did not start");
         }
@@ -113,6 +110,20 @@ namespace RoadToGlory.Tests
         public string Screen()
         {
             return Host.Execute("screen");
+        }
+
+        // Runs frames until the screen shows the text (the server answers in real time), at most 20 seconds.
+        public string WaitFor(string text)
+        {
+            var watch = Stopwatch.StartNew();
+            var screen = Screen();
+            while (!screen.Contains(text) && watch.Elapsed < TimeSpan.FromSeconds(20))
+            {
+                Host.Wait(0.2f);
+                Thread.Sleep(20);
+                screen = Screen();
+            }
+            return screen;
         }
 
         public string Do(params string[] commands)

@@ -12,7 +12,7 @@ namespace RoadToGlory.Tests
             {
                 session.Start();
 
-                var screen = session.Screen();
+                var screen = session.WaitFor("ModalSubmitTeamName(Clone)");
                 Assert.Contains("LoadingScreen(Clone)", screen);
                 Assert.Contains("ModalSubmitTeamName(Clone)/TeamNameInputField", screen);
             }
