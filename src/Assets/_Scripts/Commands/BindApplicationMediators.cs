@@ -12,6 +12,7 @@ using Alsanor.RoadToGlory.UI.Simulation;
 using Alsanor.RoadToGlory.UI.Simulation.MatchStats;
 using Alsanor.RoadToGlory.UI.Simulation.Score;
 using Alsanor.RoadToGlory.UI.Transfer;
+using Alsanor.RoadToGlory.UIExtensions;
 using Alsanor.RoadToGlory.View;
 using Alsanor.Strange.Mediators;
 
@@ -28,6 +29,7 @@ namespace Alsanor.RoadToGlory.Commands
             injectionBinder.Bind<IMediatorFactory>().To<MediatorFactory>().ToSingleton();
             injectionBinder.Bind<IViewManager>().To<ViewManager>().ToSingleton();
             injectionBinder.Bind<ChangeViewTypeInTopBar>().ToSingleton();
+            injectionBinder.Bind<IPlayerTrainingTableViewDataSource>().To<PlayerTrainingTableViewDataSource>().ToSingleton();
             injectionBinder.Bind<MediatorMap>().ToValue(new MediatorMap()
                 .Map<CardUncoveringView, CardUncoveringMediator>()
                 .Map<ClubManagementView, ClubManagementMediator>()
@@ -83,7 +85,13 @@ namespace Alsanor.RoadToGlory.Commands
                 .Map<LeagueView, LeagueMediator>()
                 .Map<CupView, CupMediator>()
                 .Map<PlayerPurchaseConfirmView, PlayerPurchaseConfirmMediator>()
-                .Map<TransferBiddingRules, TransferBiddingRulesMediator>());
+                .Map<TransferBiddingRules, TransferBiddingRulesMediator>()
+                .Map<CardTrainingView, CardTrainingMediator>()
+                .Map<CardTrainingPlayerView, CardTrainingPlayerMediator>()
+                .Map<SpecialAbilityInformationView, SpecialAbilityInformationMediator>()
+                .Map<FtuePromotionContractView, FtuePromotionContractMediator>()
+                .Map<NotificationBannerView, NotificationBannerMediator>()
+                .Map<TaskHeaderView, TaskHeaderMediator>());
         }
     }
 }
