@@ -120,7 +120,7 @@ namespace UnityEngine.Headless
                 found.Add(t.owner);
                 return;
             }
-            foreach (var child in t.children.Where(c => c.name == parts[index]))
+            foreach (var child in t.children.Where(c => NameInPath(c) == parts[index]))
             {
                 Match(child, parts, index + 1, found);
             }
@@ -131,9 +131,18 @@ namespace UnityEngine.Headless
             var names = new List<string>();
             for (Transform t = go.rectTransform; t != null; t = t.parentTransform)
             {
-                names.Insert(0, t.name);
+                names.Insert(0, t.parentTransform == null ? t.name : NameInPath(t));
             }
             return string.Join("/", names);
+        }
+
+        // A child's name in a path; the second and later siblings of one name get "#2", "#3"... so that each
+        // object has a path of its own.
+        private static string NameInPath(Transform child)
+        {
+            var same = child.parentTransform.children.Where(c => c.name == child.name).ToList();
+            var index = same.IndexOf(child);
+            return index == 0 ? child.name : child.name + "#" + (index + 1);
         }
 
         public static void Reset()

@@ -13,6 +13,7 @@ using Alsanor.RoadToGlory.UI.Simulation;
 using Alsanor.RoadToGlory.UI.Simulation.MatchStats;
 using Alsanor.RoadToGlory.UI.Simulation.Score;
 using Alsanor.RoadToGlory.UI.Transfer;
+using Alsanor.RoadToGlory.UIExtensions;
 using Alsanor.RoadToGlory.View;
 using Alsanor.Strange.Mediators;
 
@@ -29,6 +30,7 @@ namespace Alsanor.RoadToGlory.Commands
             injectionBinder.Bind<IMediatorFactory>().To<MediatorFactory>().ToSingleton();
             injectionBinder.Bind<IViewManager>().To<ViewManager>().ToSingleton();
             injectionBinder.Bind<ChangeViewTypeInTopBar>().ToSingleton();
+            injectionBinder.Bind<IPlayerTrainingTableViewDataSource>().To<PlayerTrainingTableViewDataSource>().ToSingleton();
             injectionBinder.Bind<MediatorMap>().ToValue(new MediatorMap()
                 .Map<CardUncoveringView, CardUncoveringMediator>()
                 .Map<ClubManagementView, ClubManagementMediator>()
@@ -88,7 +90,13 @@ namespace Alsanor.RoadToGlory.Commands
                 .Map<TransferBiddingRules, TransferBiddingRulesMediator>()
                 .Map<SeasonProgressionView, SeasonProgressionMediator>()
                 .Map<CompetitionRulesView, CompetitionRulesMediator>()
-                .Map<LeagueTiersInfoView, LeagueTiersInfoMediator>());
+                .Map<LeagueTiersInfoView, LeagueTiersInfoMediator>()
+                .Map<CardTrainingView, CardTrainingMediator>()
+                .Map<CardTrainingPlayerView, CardTrainingPlayerMediator>()
+                .Map<SpecialAbilityInformationView, SpecialAbilityInformationMediator>()
+                .Map<FtuePromotionContractView, FtuePromotionContractMediator>()
+                .Map<NotificationBannerView, NotificationBannerMediator>()
+                .Map<TaskHeaderView, TaskHeaderMediator>());
         }
     }
 }
