@@ -9,5 +9,7 @@ namespace Alsanor.RoadToGlory.Economy
         void AddProducts(params IProduct[] products);
 
         IProduct GetProductById(string id);
+
+        List<IProduct> ProductsByGainType(EconomyType type);
     }
 }

@@ -28,6 +28,7 @@ namespace Alsanor.RoadToGlory.Commands
             injectionBinder.Bind<IMediatorFactory>().To<MediatorFactory>().ToSingleton();
             injectionBinder.Bind<IViewManager>().To<ViewManager>().ToSingleton();
             injectionBinder.Bind<ChangeViewTypeInTopBar>().ToSingleton();
+            injectionBinder.Bind<IProductItemCellProvider>().To<ProductItemCellProvider>().ToSingleton();
             injectionBinder.Bind<MediatorMap>().ToValue(new MediatorMap()
                 .Map<CardUncoveringView, CardUncoveringMediator>()
                 .Map<ClubManagementView, ClubManagementMediator>()
@@ -83,7 +84,12 @@ namespace Alsanor.RoadToGlory.Commands
                 .Map<LeagueView, LeagueMediator>()
                 .Map<CupView, CupMediator>()
                 .Map<PlayerPurchaseConfirmView, PlayerPurchaseConfirmMediator>()
-                .Map<TransferBiddingRules, TransferBiddingRulesMediator>());
+                .Map<TransferBiddingRules, TransferBiddingRulesMediator>()
+                .Map<ShopView, ShopMediator>()
+                .Map<AppRatingView, AppRatingMediator>()
+                .Map<GameStoppedView, GameStoppedMediator>()
+                .Map<ForcedUpdateView, ForcedUpdateMediator>()
+                .Map<SettingsView, SettingsMediator>());
         }
     }
 }

@@ -21,6 +21,8 @@ namespace Alsanor.RoadToGlory.Localization
 
         string SponsorDescription(string sponsor);
 
+        string GetShopHeaderKey(EconomyType type);
+
         string GetPurchaseMessageKey(EconomyType type);
 
         string GetEconomyNameKey(EconomyType type);

@@ -1,0 +1,13 @@
+using Alsanor.RoadToGlory.Mediators;
+using TMPro;
+using UnityEngine.UI;
+
+namespace Alsanor.RoadToGlory.View
+{
+    public class GameStoppedView : MediatorView
+    {
+        public TextMeshProUGUI Title;
+        public TextMeshProUGUI Message;
+        public Button ContinueButton;
+    }
+}
