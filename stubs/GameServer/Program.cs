@@ -122,6 +122,8 @@ namespace GameServer
                         if (newStatus != 200) return (newStatus, newUser);
                         _user = (JObject)newUser;
                     }
+                    // a new player's name is not yet known: a null in the request keeps the stored one
+                    if (body is JObject setup) foreach (var unset in setup.Properties().Where(p => p.Value.Type == JTokenType.Null).ToList()) unset.Remove();
                     Merge(_user, body, true);
                     return SaveUser();
                 case "/user/customization":
