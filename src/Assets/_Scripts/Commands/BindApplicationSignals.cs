@@ -74,8 +74,6 @@ namespace Alsanor.RoadToGlory.Commands
                 .To<ShowFtueOutro>()
                 .InSequence();
 
-            commandBinder.Bind<CollectTaskRewardSignal>().To<PersistGameStateLocal>().To<CheckIfTasksCompleted>().InSequence();
-
             commandBinder.Bind<UserFinishedFtueSignal>()
                 .To<RemoveTaskHeaderView>()
                 .To<CompleteFTUE>()

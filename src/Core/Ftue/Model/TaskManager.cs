@@ -22,6 +22,9 @@ namespace Alsanor.RoadToGlory.Ftue
         [Inject]
         public StartedNewTaskSignal StartedNewTaskSignal { get; set; }
 
+        [Inject]
+        public UserFinishedFtueSignal UserFinishedFtueSignal { get; set; }
+
         public event Action OnTaskPresented;
 
         private List<Task> _tasks = new List<Task>();
@@ -113,6 +116,10 @@ namespace Alsanor.RoadToGlory.Ftue
             if (GetActiveTask() != null)
             {
                 StartedNewTaskSignal.Dispatch();
+            }
+            else
+            {
+                UserFinishedFtueSignal.Dispatch();
             }
         }
 
