@@ -112,6 +112,9 @@ namespace GameServer
             {
                 case "/user/join":
                     if (!(body is JObject joined)) return (400, new JObject { ["error"] = "game state expected" });
+                    // the league is the server's (the phone plays its amateur league as level 0 until it joins)
+                    foreach (var own in new[] { "league_level", "day_of_season" })
+                        if (_user?[own] != null) joined[own] = _user[own].DeepClone();
                     _user = joined;
                     return SaveUser();
                 case "/user/new":
