@@ -32,6 +32,7 @@ namespace Alsanor.RoadToGlory.Mediators
 
         public override void OnViewWillAppear()
         {
+            base.OnViewWillAppear();
             view.OnViewTouched += HandleViewTouched;
             LoadLeaderboard();
         }
