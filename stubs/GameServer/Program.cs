@@ -160,7 +160,8 @@ namespace GameServer
             if (s[0] == "team" || s[0] == "player" || s[0] == "sponsors" || s[0] == "cards" || s[0] == "shop" || s[0] == "cheat"
                 || path == "/market/premium/hire" || path == "/auctions/claim")
             {
-                return State(body, null, false);
+                // A data file named after the path (e.g. team_collect_merchandise), when there is one, is what the server changed.
+                return State(body, string.Join("_", s), true);
             }
             return (404, new JObject { ["error"] = "unknown path " + path });
         }

@@ -97,7 +97,8 @@ namespace UnityEngine
         }
 
         // The view: an object named after the file with the component of the first line, its component and GameObject fields filled with children;
-        // a line `field: N` gives an array or list field N children, a line `field: other/path` points a field at that prefab instead.
+        // a line `field: N` gives an array or list field N children, a line `field: other/path` points a field at that prefab instead;
+        // a line `field: value` sets an enum or string field (`child.field: value` one of a child's).
         private static GameObject Build(string path, string[] lines)
         {
             string typeName = lines.Length > 0 ? lines[0].Trim() : "";
@@ -169,6 +170,10 @@ namespace UnityEngine
                 {
                     var prefab = Load(line, typeof(GameObject)) as GameObject;
                     field.SetValue(component, type == typeof(GameObject) || prefab == null ? prefab : prefab.GetComponent(type));
+                }
+                else if (line != null && (type.IsEnum || type == typeof(string)))
+                {
+                    field.SetValue(component, type.IsEnum ? Enum.Parse(type, line) : line);
                 }
                 else if (field.GetValue(component) == null)
                 {
