@@ -1,3 +1,5 @@
+using System.IO;
+using UnityEngine.Headless;
 using Xunit;
 
 namespace RoadToGlory.Tests
@@ -5,16 +7,124 @@ namespace RoadToGlory.Tests
     [Collection("game")]
     public class DashboardTests
     {
+        private const string Nav = "Canvas/Navigation/Navigation(Clone)/";
+        private const string Header = "Canvas/Header/Header(Clone)/";
+
+        // A joined player's start: the dashboard under the game-stopped notice (the config shows it), which he closes.
+        private static string StartJoined(GameSession session)
+        {
+            session.JoinedPlayer();
+            session.Start();
+            session.WaitFor("GameStopped(Clone)/ContinueButton");
+            session.Do("click Canvas/PopUp/GameStopped(Clone)/ContinueButton");
+            return session.WaitFor("Dashboard(Clone)/leagueLabel");
+        }
+
         [Fact]
-        public void JoinedPlayerSeesTheDashboard()
+        public void JoinedPlayerSeesTheDashboardWithTheEconomyLeaguePositionAndMenuMarks()
         {
             using (var session = new GameSession())
             {
-                session.JoinedPlayer();
-                session.Start();
+                var screen = StartJoined(session);
 
-                var screen = session.WaitFor("Dashboard(Clone)");
-                Assert.Contains("Dashboard(Clone)", screen);
+                Assert.DoesNotContain("GameStopped(Clone)", screen);
+                Assert.Contains(Header + "CurrentViewHeaderLabel: \"Dashboard\"", screen);
+                Assert.Contains(Header + "CoinsLabel: \"20K\"", screen);
+                Assert.Contains(Header + "TokensLabel: \"50\"", screen);
+                Assert.Contains(Header + "ConditionLabel: \"3\"", screen);
+                Assert.Contains(Header + "InjuryLabel: \"2\"", screen);
+                Assert.Contains(Header + "CardsLabel: \"4\"", screen);
+                Assert.Contains("Dashboard(Clone)/leagueLabel: \"2nd\"", screen);
+                Assert.Contains("Dashboard(Clone)/collectedCash: \"500 / 5K\"", screen);
+                Assert.Contains(Nav + "ManagementButton/dotMessage: \"Sign a sponsor\"", screen);
+            }
+        }
+
+        [Fact]
+        public void EachMenuButtonOpensItsScreenAndTheHeaderFollows()
+        {
+            using (var session = new GameSession())
+            {
+                StartJoined(session);
+                var buttons = new[]
+                {
+                    ("TrainingButton", "CardTraining(Clone)", "Player Training"),
+                    ("DrillButton", "TeamDrills(Clone)", "Team Drills"),
+                    ("PlayerTransferButton", "TransferMarket(Clone)", "Transfer Market"),
+                    ("ManagementButton", "ClubManagement(Clone)", "Club Management"),
+                    ("CompetitionsButton", "Competitions(Clone)", "Competitions"),
+                    ("DashboardButton", "Dashboard(Clone)", "Dashboard"),
+                };
+                foreach (var (button, view, title) in buttons)
+                {
+                    session.Do("click " + Nav + "NavigationFooter/Button", "click " + Nav + button + "/button");
+                    var screen = session.WaitFor("CurrentViewHeaderLabel: \"" + title + "\"");
+
+                    Assert.Contains("Canvas/Root/" + view + "/", screen);
+                    Assert.Contains(Header + "CurrentViewHeaderLabel: \"" + title + "\"", screen);
+                    Assert.True(HeadlessPlayer.Find(Nav + button + "/curentViewHighlight").activeSelf, button);
+                }
+                Assert.False(HeadlessPlayer.Find(Nav + "TrainingButton/curentViewHighlight").activeSelf);
+            }
+        }
+
+        [Fact]
+        public void CollectingMerchandiseAddsTheServersCoinsToTheHeader()
+        {
+            using (var session = new GameSession())
+            {
+                // What the server hands back for the collect: the 500 coins added and the sales counted from now.
+                File.WriteAllText(Path.Combine(session.ServerData, "team_collect_merchandise.json"),
+                    "{\"economy\":{\"coins\":20500,\"last_ticket_sales_collect\":\"$now\"}}");
+                StartJoined(session);
+
+                session.Do("click Canvas/Root/Dashboard(Clone)/collectedButton");
+                var screen = session.WaitFor("CoinsLabel: \"20.5K\"");
+
+                Assert.Contains(Header + "CoinsLabel: \"20.5K\"", screen);
+                Assert.Contains("Dashboard(Clone)/collectedCash: \"0 / 5K\"", screen);
+            }
+        }
+
+        [Fact]
+        public void BackButtonOnTheDashboardOpensTheExitDialogAndCancelClosesIt()
+        {
+            using (var session = new GameSession())
+            {
+                StartJoined(session);
+
+                session.Do("back");
+                var screen = session.WaitFor("ModalExitGame(Clone)");
+                Assert.Contains("Canvas/PopUp/ModalExitGame(Clone)/QuitButton/Label: \"Quit\"", screen);
+
+                session.Do("click Canvas/PopUp/ModalExitGame(Clone)/CancelButton", "wait 1");
+                Assert.DoesNotContain("ModalExitGame(Clone)", session.Screen());
+                Assert.Contains("Dashboard(Clone)", session.Screen());
+            }
+        }
+
+        [Fact]
+        public void DuringTheOnboardingALockedMenuButtonOpensTheLockNoticeAndTheTaskMarksItsButton()
+        {
+            using (var session = new GameSession())
+            {
+                session.Start();
+                session.WaitFor("ModalSubmitTeamName(Clone)/TeamNameInputField");
+                session.Do("type Canvas/PopUp/ModalSubmitTeamName(Clone)/TeamNameInputField Glory Town",
+                    "click Canvas/PopUp/ModalSubmitTeamName(Clone)/SubmitButton");
+                session.WaitFor("ModalFtueCollect(Clone)/CollectButton");
+                session.Do("click Canvas/PopUp/ModalFtueCollect(Clone)/CollectButton");
+                var screen = session.WaitFor("Win your first match");
+
+                Assert.Contains(Nav + "DashboardButton/dotMessage: \"Win a match\"", screen);
+
+                session.Do("click " + Nav + "NavigationFooter/Button");
+                Assert.True(HeadlessPlayer.Find(Nav + "DrillButton/lockedOverlay").activeSelf);
+                Assert.False(HeadlessPlayer.Find(Nav + "MatchlistButton/lockedOverlay").activeSelf);
+                session.Do("click " + Nav + "DrillButton/button");
+                screen = session.WaitFor("ModalFtueInfo(Clone)");
+                Assert.Contains("ModalFtueInfo(Clone)/infoLabel: \"This feature is still locked. Finish your current task first.\"", screen);
+                Assert.DoesNotContain("TeamDrills(Clone)", screen);
             }
         }
     }
