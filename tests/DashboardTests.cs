@@ -58,7 +58,8 @@ namespace RoadToGlory.Tests
                 foreach (var (button, view, title) in buttons)
                 {
                     session.Do("click " + Nav + "NavigationFooter/Button", "click " + Nav + button + "/button");
-                    var screen = session.WaitFor("CurrentViewHeaderLabel: \"" + title + "\"");
+                    session.WaitFor("CurrentViewHeaderLabel: \"" + title + "\"");
+                    var screen = session.Do("wait 0.5", "screen");
 
                     Assert.Contains("Canvas/Root/" + view + "/", screen);
                     Assert.Contains(Header + "CurrentViewHeaderLabel: \"" + title + "\"", screen);

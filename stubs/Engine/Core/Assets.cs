@@ -97,8 +97,7 @@ namespace UnityEngine
         }
 
         // The view: an object named after the file with the component of the first line, its component and GameObject fields filled with children;
-        // a line `field: N` gives an array or list field N children, a line `field: other/path` points a field at that prefab instead;
-        // a line `field: value` sets an enum or string field (`child.field: value` one of a child's).
+        // a line `field: N` gives an array or list field N children, a line `field: other/path` points a field at that prefab instead.
         private static GameObject Build(string path, string[] lines)
         {
             string typeName = lines.Length > 0 ? lines[0].Trim() : "";
@@ -173,6 +172,7 @@ namespace UnityEngine
                 }
                 else if (line != null && (type.IsEnum || type == typeof(string)))
                 {
+                    // A line `field: value` (`child.field: value` for a child's field) sets an enum or string field.
                     field.SetValue(component, type.IsEnum ? Enum.Parse(type, line) : line);
                 }
                 else if (field.GetValue(component) == null)

@@ -93,10 +93,10 @@ namespace Alsanor.RoadToGlory.Commands
                 .InSequence();
 
             commandBinder.Bind<SendStartupBackendRequestsSignal>()
+                .To<LoadLeagueTable>()
                 .To<GetAllBackendEvents>()
                 .To<GetAuctionEvents>()
-                .To<GetBiddingMarketPlayers>()
-                .To<LoadLeagueTable>();
+                .To<GetBiddingMarketPlayers>();
 
             commandBinder.Bind<LoginResultSignal>().To<UpdateErrorAnalytics>();
             commandBinder.Bind<ShowIntroVideoSignal>().To<ShowIntroVideo>();
