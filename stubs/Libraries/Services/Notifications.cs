@@ -56,11 +56,13 @@ namespace VoxelBusters.NativePlugins
         public string ScheduleLocalNotification(CrossPlatformNotification notification)
         {
             Scheduled.Add(notification);
+            Console.WriteLine("[Notification] " + notification.FireDate.ToString("u") + " " + notification.AndroidProperties?.ContentTitle + ": " + notification.AlertBody);
             return Scheduled.Count.ToString();
         }
 
         public void CancelAllLocalNotification()
         {
+            Console.WriteLine("[Notification] cancelled " + Scheduled.Count);
             Cancelled.AddRange(Scheduled);
             Scheduled.Clear();
         }
