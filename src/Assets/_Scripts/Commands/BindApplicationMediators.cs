@@ -31,6 +31,7 @@ namespace Alsanor.RoadToGlory.Commands
             injectionBinder.Bind<IViewManager>().To<ViewManager>().ToSingleton();
             injectionBinder.Bind<ChangeViewTypeInTopBar>().ToSingleton();
             injectionBinder.Bind<IPlayerTrainingTableViewDataSource>().To<PlayerTrainingTableViewDataSource>().ToSingleton();
+            injectionBinder.Bind<IProductItemCellProvider>().To<ProductItemCellProvider>().ToSingleton();
             injectionBinder.Bind<MediatorMap>().ToValue(new MediatorMap()
                 .Map<CardUncoveringView, CardUncoveringMediator>()
                 .Map<ClubManagementView, ClubManagementMediator>()
@@ -96,7 +97,12 @@ namespace Alsanor.RoadToGlory.Commands
                 .Map<SpecialAbilityInformationView, SpecialAbilityInformationMediator>()
                 .Map<FtuePromotionContractView, FtuePromotionContractMediator>()
                 .Map<NotificationBannerView, NotificationBannerMediator>()
-                .Map<TaskHeaderView, TaskHeaderMediator>());
+                .Map<TaskHeaderView, TaskHeaderMediator>()
+                .Map<ShopView, ShopMediator>()
+                .Map<AppRatingView, AppRatingMediator>()
+                .Map<GameStoppedView, GameStoppedMediator>()
+                .Map<ForcedUpdateView, ForcedUpdateMediator>()
+                .Map<SettingsView, SettingsMediator>());
         }
     }
 }
