@@ -94,6 +94,7 @@ namespace Alsanor.RoadToGlory.Commands
 
             commandBinder.Bind<SendStartupBackendRequestsSignal>()
                 .To<GetAllBackendEvents>()
+                .To<LoadMatchSchedules>()
                 .To<GetAuctionEvents>()
                 .To<GetBiddingMarketPlayers>();
 
