@@ -21,6 +21,7 @@ namespace RoadToGlory.Tests
     public sealed class GameSession : IDisposable
     {
         private Process _server;
+        private int _port;
 
         public string ServerData { get; }
         public string DataPath { get; }
@@ -41,11 +42,16 @@ namespace RoadToGlory.Tests
 
         public void StartServer()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            var info = new ProcessStartInfo("dotnet", $"GameServer.dll {port} --data \"{ServerData}\"")
+            // A restart keeps the port and the user's state, as a server that comes back does.
+            if (_port == 0)
+            {
+                var listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                _port = ((IPEndPoint)listener.LocalEndpoint).Port;
+                listener.Stop();
+            }
+            var state = Path.Combine(ServerData, "state.json");
+            var info = new ProcessStartInfo("dotnet", $"GameServer.dll {_port} --data \"{ServerData}\" --state \"{state}\"")
             {
                 WorkingDirectory = AppContext.BaseDirectory,
                 RedirectStandardOutput = true,
@@ -63,7 +69,7 @@ namespace RoadToGlory.Tests
             _server.ErrorDataReceived += (s, e) => { };
             _server.BeginOutputReadLine();
             _server.BeginErrorReadLine();
-            Environment.SetEnvironmentVariable("ROADTOGLORY_BACKEND_URL", "http://127.0.0.1:" + port);
+            Environment.SetEnvironmentVariable("ROADTOGLORY_BACKEND_URL", "http://127.0.0.1:" + _port);
             if (listening.Wait(TimeSpan.FromSeconds(20)))
             {
                 return;

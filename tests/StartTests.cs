@@ -17,5 +17,22 @@ namespace RoadToGlory.Tests
                 Assert.Contains("ModalSubmitTeamName(Clone)/TeamNameInputField", screen);
             }
         }
+
+        [Fact]
+        public void SecondStartOfADataFolderShowsTheGameShutdownView()
+        {
+            using (var session = new GameSession())
+            {
+                session.Start();
+                session.WaitFor("ModalSubmitTeamName(Clone)");
+
+                session.Start();
+
+                var screen = session.WaitFor("GameStopped(Clone)");
+                Assert.Contains("GameStopped(Clone)/Message: \"Road to Glory has been shut down. Thank you for playing!\"", screen);
+                Assert.DoesNotContain("GameStopped(Clone)/ContinueButton", screen);
+                Assert.DoesNotContain("ModalSubmitTeamName(Clone)", screen);
+            }
+        }
     }
 }

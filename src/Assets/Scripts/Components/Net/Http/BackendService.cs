@@ -225,16 +225,31 @@ namespace Alsanor.RoadToGlory.Net.Http
                 error = new BackendException(request, error.BackendResponse, error.InnerException, FailureType.Forbidden);
                 ConnectionForbiddenSignal.Dispatch(error);
             }
+            // A server failure or a broken answer is fatal, unless the request handles its own errors; a refusal goes to the request.
+            var fatal = !request.HandleOwnErrors && (request.OnError == null || IsFatal(error, exceptionResponse));
             if (request.OnError != null)
             {
-                LogBackendExceptionSignal.Dispatch(error, BackendExceptionLogType.Warning);
+                if (!fatal)
+                {
+                    LogBackendExceptionSignal.Dispatch(error, BackendExceptionLogType.Warning);
+                }
                 request.OnError(error);
             }
-            else if (!request.HandleOwnErrors)
+            if (fatal)
             {
                 FatalErrorSignal.Dispatch(error, BackendExceptionLogType.Fatal);
             }
             CompleteRound();
+        }
+
+        static bool IsFatal(BackendException error, IRequestExceptionResponse exceptionResponse)
+        {
+            if (exceptionResponse != null)
+            {
+                return (int)exceptionResponse.StatusCode >= 500;
+            }
+            return error.FailureType == FailureType.UnvalidSignature || error.FailureType == FailureType.EmptyResponse
+                || error.FailureType == FailureType.JsonParsingFailed || error.FailureType == FailureType.SuccessButUnhandledStatusCode;
         }
 
         static bool IsConnectionFailure(FailureType failureType)
