@@ -22,14 +22,7 @@ namespace Alsanor.RoadToGlory.Util.Extensions
         public static void SetBoolWithCallback(this Animator animator, string name, bool value, Action callback)
         {
             animator.SetBool(name, value);
-            Job.make(AfterTransition(callback));
-        }
-
-        // The transition takes a frame, as an animation takes its time: what follows the call runs before the callback.
-        private static System.Collections.IEnumerator AfterTransition(Action callback)
-        {
-            yield return null;
-            callback?.Invoke();
+            UnityEngine.Headless.HeadlessPlayer.Post(() => callback?.Invoke());
         }
 
         public static void TriggerWithCallback(this Animator animator, string name, Action callback)
