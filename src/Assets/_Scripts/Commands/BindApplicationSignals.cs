@@ -95,6 +95,7 @@ namespace Alsanor.RoadToGlory.Commands
             commandBinder.Bind<SendStartupBackendRequestsSignal>()
                 .To<LoadLeagueTable>()
                 .To<GetAllBackendEvents>()
+                .To<LoadMatchSchedules>()
                 .To<GetAuctionEvents>()
                 .To<GetBiddingMarketPlayers>();
 
