@@ -103,7 +103,7 @@ namespace GameServer
                 }
                 if (s.Length == 2 && s[0] == "config") return Data("config");
                 if (s.Length == 2 && s[0] == "matches") return MatchData(id);
-                if (s.Length == 3 && s[0] == "practice" && s[2] == "profiles") return Data("profiles");
+                if (s.Length == 3 && s[0] == "practice" && s[2] == "profiles") return Profiles(null);
                 return (404, new JObject { ["error"] = "unknown path " + path });
             }
             if (method != "POST") return (405, new JObject { ["error"] = "method not allowed" });
@@ -136,7 +136,14 @@ namespace GameServer
                 case "/practice/schedule":
                 case "/cheat/practice":
                     return Data("practice_schedule");
-                case "/profiles": return Data("profiles");
+                case "/profiles": return Profiles(body?["user_ids"] as JArray);
+                case "/sponsors/sign": return Action("sponsors_sign", body, "type", "option");
+                case "/sponsors/skip": return Action("sponsors_skip", body, "type", "option");
+                case "/sponsors/collect":
+                    var collected = State(null, null, false);
+                    foreach (var signed in ((collected.Item2 as JObject)?["sponsorships"] as JObject)?.Properties().ToList() ?? new List<JProperty>())
+                        collected = Action("sponsors_collect", new JObject { ["type"] = signed.Name, ["option"] = signed.Value["option"] }, "type", "option");
+                    return collected;
                 case "/payments/validate": return Data("payments_validate");
                 case "/player/release_info": return Data("release_info");
             }
@@ -177,7 +184,7 @@ namespace GameServer
             if (keep) Merge(gameState, extra, false);
             SaveUser();
             var answer = (JObject)gameState.DeepClone();
-            Merge(answer, extra, false);
+            if (!keep) Merge(answer, extra, false);
             return (200, answer);
         }
 
@@ -187,11 +194,58 @@ namespace GameServer
             foreach (var property in values.Properties())
             {
                 if (knownSectionsOnly && target[property.Name] == null) continue;
+                if (property.Value.Type == JTokenType.Null)
+                {
+                    target.Remove(property.Name);
+                    continue;
+                }
+                if (property.Value.Type == JTokenType.String && ((string)property.Value).StartsWith("$add:"))
+                {
+                    var sum = (target[property.Name]?.Value<double>() ?? 0) + double.Parse(((string)property.Value).Substring(5), System.Globalization.CultureInfo.InvariantCulture);
+                    target[property.Name] = sum == Math.Floor(sum) ? new JValue((long)sum) : new JValue(sum);
+                    continue;
+                }
                 if (target[property.Name] is JObject inner && property.Value is JObject && property.Name != "formation")
                     Merge(inner, property.Value, false);
                 else
                     target[property.Name] = property.Value.DeepClone();
             }
+        }
+
+        // An action's answer: the data file's part for the request's values of the keys (e.g. sponsors_sign.json's
+        // {category: {option: changes}}), merged into the stored game state; null removes a value, "$add:N" adds N to a number.
+        static (int, JToken) Action(string name, JToken body, params string[] keys)
+        {
+            var (status, changes) = Data(name);
+            if (status != 200) return (status, changes);
+            foreach (var key in keys) changes = changes is JObject part ? part[(string)body?[key] ?? string.Empty] : null;
+            if (changes == null) return (400, new JObject { ["error"] = "nothing in " + name + " for this request" });
+            return State(null, changes, true);
+        }
+
+        // The profiles of profiles.json asked for (all without a list), and the stored user's own from his team, kit and statistics.
+        static (int, JToken) Profiles(JArray ids)
+        {
+            var asked = ids?.Select(x => (string)x).ToList();
+            var (_, data) = Data("profiles");
+            var profiles = new JArray(((data as JArray) ?? data["profiles"] ?? new JArray()).Where(p => asked == null || asked.Contains((string)p["team"]?["id"])));
+            var state = _user?["gamestate"] as JObject;
+            if (state != null && (asked == null || asked.Contains((string)_user["user_id"])))
+            {
+                var team = (JObject)(state["team"]?.DeepClone() ?? new JObject());
+                team["id"] = _user["user_id"];
+                team["name"] = _user["team_name"];
+                var kit = _user["customization"] ?? state["customization"];
+                if (kit != null) team["customization"] = kit.DeepClone();
+                profiles.Insert(0, new JObject
+                {
+                    ["team"] = team,
+                    ["statistics"] = state["statistics"]?.DeepClone(),
+                    ["date_created"] = _user["date_created"] ?? DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
+                    ["league_level"] = _user["league_level"],
+                });
+            }
+            return (200, new JObject { ["profiles"] = profiles });
         }
 
         static (int, JToken) SaveUser()

@@ -1,0 +1,104 @@
+using System.Net.Http;
+using Alsanor.RoadToGlory.Economy;
+using Alsanor.RoadToGlory.Models;
+using Alsanor.RoadToGlory.User;
+using Alsanor.RoadToGlory.View;
+using Xunit;
+
+namespace RoadToGlory.Tests
+{
+    [Collection("game")]
+    public class ClubTests
+    {
+        private const string Club = "Canvas/Root/ClubManagement(Clone)/";
+        private const string Jerseys = Club + "JerseyCustomizationView/CustomizationKitGrid/_grid/";
+        private const string Shirt = Club + "SponsorshipView/SponsorCategoryList/content/SponsorCategoryView(Clone)";
+        private const string Garage = "Canvas/PopUp/SponsorsDetail(Clone)/sponsorItemList/content/SponsorItemView(Clone)/";
+
+        // The joined player on the club management screen (opened through the game's view manager).
+        private static GameSession OpenClub()
+        {
+            var session = new GameSession();
+            session.JoinedPlayer();
+            session.Start();
+            session.WaitFor("Dashboard(Clone)");
+            session.Host.Init.InjectionBinder.GetInstance<IViewManager>().OpenView(ViewType.club_management);
+            session.WaitFor("FeatureTutorialSpeech(Clone)/NextButton");
+            session.Do("click Canvas/PopUp/FeatureTutorialSpeech(Clone)/NextButton");
+            return session;
+        }
+
+        [Fact]
+        public void ChosenJerseyAndEmblemAreStoredAndShownOnTheClubsProfile()
+        {
+            using (var session = OpenClub())
+            {
+                Assert.Equal("ok", session.Do("click " + Jerseys + "JerseyGridCell(Clone)#4"));
+                Assert.Equal("ok", session.Do("click " + Jerseys + "JerseyGridCell(Clone)#4/HomeKitButton"));
+                Assert.Contains("Jersey changed!", session.WaitFor("Jersey changed!"));
+                session.WaitFor("CurrentViewHeaderLabel");
+                Assert.Equal("ok", session.Do("click " + Club + "EmblemCustomizationView/CustomizationKitGrid/_grid/EmblemGridCell(Clone)#6"));
+                Assert.Contains("Emblem changed!", session.WaitFor("Emblem changed!"));
+                Assert.Contains("JerseyGridCell(Clone)#4/HeaderLabel: \"Home jersey\"", session.Screen());
+
+                var binder = session.Host.Init.InjectionBinder;
+                var kit = binder.GetInstance<IUserCustomizationData>();
+                Assert.Equal((3, 5), (kit.HomeJerseyId, kit.EmblemId));
+                using (var client = new HttpClient())
+                {
+                    var user = LitJson.JsonMapper.ToObject(client.GetStringAsync(System.Environment.GetEnvironmentVariable("ROADTOGLORY_BACKEND_URL") + "/user").Result);
+                    Assert.Equal((3, 5), ((int)user["customization"]["home_jersey"], (int)user["customization"]["emblem"]));
+                }
+
+                UserProfilesVO profiles = null;
+                var own = binder.GetInstance<IUserController>().userID;
+                binder.GetInstance<LoadUserProfileSignal>().Dispatch(new[] { own, "t2" }, loaded =>
+                {
+                    profiles = loaded;
+                    binder.GetInstance<IViewManager>().OpenView(ViewType.user_profile, loaded);
+                }, error => Assert.Fail(error.Message));
+                Assert.Contains("statsOwnTeamName: \"Glory Town\"", session.WaitFor("statsOwnTeamName"));
+                var ownTeam = profiles.profiles.Find(profile => profile.team.ID == own).team;
+                Assert.Equal((3, 5), (ownTeam.CustomizationData.HomeJerseyId, ownTeam.CustomizationData.EmblemId));
+            }
+        }
+
+        [Fact]
+        public void SignedSponsorHasRewardsToCollectAndCancellingCostsWhatTheConfigSays()
+        {
+            using (var session = OpenClub())
+            {
+                var sponsors = session.Host.Init.InjectionBinder.GetInstance<ISponsorModel>();
+                var economy = session.Host.Init.InjectionBinder.GetInstance<IEconomyModel>();
+                var config = sponsors.GetSponsorByCategoryAndType("shirt", "garage");
+                session.Do("click " + Shirt);
+                Assert.Contains("sponsorNameLabel: \"Garage\"", session.WaitFor("Garage"));
+                session.Do("click " + Garage + "signButton");
+
+                var screen = session.WaitFor("SponsorSigned(Clone)");
+                Assert.Contains("SponsorSigned(Clone)/RewardListView/TokensLabel: \"" + config.SigningRewards[EconomyType.tokens] + "\"", screen);
+                Assert.Equal(config.SigningRewards[EconomyType.tokens], sponsors.GetCollectableOfType(EconomyType.tokens));
+                int cost = config.TerminateCostInit + config.ContractDuration * config.TerminateCostDaily;
+                Assert.Contains(Garage + "skipCostLabel: \"" + cost + "\"", screen);
+                session.Do("click Canvas/PopUp/SponsorSigned(Clone)/CloseButton", "click Canvas/PopUp/SponsorsDetail(Clone)/closeButton");
+                Assert.Contains(Shirt + "/remainingLabel: \"" + config.ContractDuration + " days left\"", session.WaitFor("days left"));
+
+                int tokens = economy.token;
+                session.Do("click " + Shirt);
+                session.WaitFor(Garage + "skipButton");
+                session.Do("click " + Garage + "skipButton");
+                session.WaitFor("TokensLabel: \"" + (tokens - cost) + "\"");
+                Assert.Equal(tokens - cost, economy.token);
+                Assert.False(sponsors.IsCategorySigned("shirt"));
+
+                // Too few tokens left to cancel again: the purchase prompt opens and the sponsor stays signed.
+                session.Do("click " + Garage + "signButton");
+                session.WaitFor("SponsorSigned(Clone)");
+                session.Do("click Canvas/PopUp/SponsorSigned(Clone)/CloseButton", "click " + Garage + "skipButton");
+                Assert.Contains("ModalPurchasePrompt(Clone)", session.WaitFor("ModalPurchasePrompt(Clone)"));
+                Assert.True(sponsors.IsCategorySigned("shirt"));
+                Assert.Equal(tokens - cost, economy.token);
+            }
+        }
+    }
+}
