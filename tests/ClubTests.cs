@@ -15,17 +15,27 @@ namespace RoadToGlory.Tests
         private const string Shirt = Club + "SponsorshipView/SponsorCategoryList/content/SponsorCategoryView(Clone)";
         private const string Garage = "Canvas/PopUp/SponsorsDetail(Clone)/sponsorItemList/content/SponsorItemView(Clone)/";
 
-        // The joined player on the club management screen (opened through the game's view manager).
+        // The joined player on the club management screen (opened through the game's view manager), past the closing notice.
         private static GameSession OpenClub()
         {
             var session = new GameSession();
             session.JoinedPlayer();
             session.Start();
+            session.WaitFor("GameStopped(Clone)/ContinueButton");
+            session.Do("click Canvas/PopUp/GameStopped(Clone)/ContinueButton");
             session.WaitFor("Dashboard(Clone)");
             session.Host.Init.InjectionBinder.GetInstance<IViewManager>().OpenView(ViewType.club_management);
             session.WaitFor("FeatureTutorialSpeech(Clone)/NextButton");
             session.Do("click Canvas/PopUp/FeatureTutorialSpeech(Clone)/NextButton");
             return session;
+        }
+
+        private static void WaitGone(GameSession session, string text)
+        {
+            for (int i = 0; i < 100 && session.Screen().Contains(text); i++)
+            {
+                session.Host.Wait(0.2f);
+            }
         }
 
         [Fact]
@@ -36,7 +46,7 @@ namespace RoadToGlory.Tests
                 Assert.Equal("ok", session.Do("click " + Jerseys + "JerseyGridCell(Clone)#4"));
                 Assert.Equal("ok", session.Do("click " + Jerseys + "JerseyGridCell(Clone)#4/HomeKitButton"));
                 Assert.Contains("Jersey changed!", session.WaitFor("Jersey changed!"));
-                session.WaitFor("CurrentViewHeaderLabel");
+                WaitGone(session, "ModalSuccess(Clone)");
                 Assert.Equal("ok", session.Do("click " + Club + "EmblemCustomizationView/CustomizationKitGrid/_grid/EmblemGridCell(Clone)#6"));
                 Assert.Contains("Emblem changed!", session.WaitFor("Emblem changed!"));
                 Assert.Contains("JerseyGridCell(Clone)#4/HeaderLabel: \"Home jersey\"", session.Screen());
@@ -88,13 +98,16 @@ namespace RoadToGlory.Tests
                 session.WaitFor(Garage + "skipButton");
                 session.Do("click " + Garage + "skipButton");
                 session.WaitFor("TokensLabel: \"" + (tokens - cost) + "\"");
+                WaitGone(session, "ModalSuccess(Clone)");
                 Assert.Equal(tokens - cost, economy.token);
                 Assert.False(sponsors.IsCategorySigned("shirt"));
 
                 // Too few tokens left to cancel again: the purchase prompt opens and the sponsor stays signed.
                 session.Do("click " + Garage + "signButton");
                 session.WaitFor("SponsorSigned(Clone)");
-                session.Do("click Canvas/PopUp/SponsorSigned(Clone)/CloseButton", "click " + Garage + "skipButton");
+                session.Do("click Canvas/PopUp/SponsorSigned(Clone)/CloseButton");
+                WaitGone(session, "SponsorSigned(Clone)");
+                session.Do("click " + Garage + "skipButton");
                 Assert.Contains("ModalPurchasePrompt(Clone)", session.WaitFor("ModalPurchasePrompt(Clone)"));
                 Assert.True(sponsors.IsCategorySigned("shirt"));
                 Assert.Equal(tokens - cost, economy.token);
