@@ -15,7 +15,7 @@ namespace RoadToGlory.Tests
         private const string Shirt = Club + "SponsorshipView/SponsorCategoryList/content/SponsorCategoryView(Clone)";
         private const string Garage = "Canvas/PopUp/SponsorsDetail(Clone)/sponsorItemList/content/SponsorItemView(Clone)/";
 
-        // The joined player on the club management screen (opened through the game's view manager), past the closing notice.
+        // The joined player, past the closing notice, opens the club management screen from the navigation menu.
         private static GameSession OpenClub()
         {
             var session = new GameSession();
@@ -24,7 +24,9 @@ namespace RoadToGlory.Tests
             session.WaitFor("GameStopped(Clone)/ContinueButton");
             session.Do("click Canvas/PopUp/GameStopped(Clone)/ContinueButton");
             session.WaitFor("Dashboard(Clone)");
-            session.Host.Init.InjectionBinder.GetInstance<IViewManager>().OpenView(ViewType.club_management);
+            session.Do("click Canvas/Navigation/Navigation(Clone)/NavigationFooter/Button");
+            session.WaitFor("ManagementButton/button");
+            session.Do("click Canvas/Navigation/Navigation(Clone)/ManagementButton/button");
             session.WaitFor("FeatureTutorialSpeech(Clone)/NextButton");
             session.Do("click Canvas/PopUp/FeatureTutorialSpeech(Clone)/NextButton");
             return session;
