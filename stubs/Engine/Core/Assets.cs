@@ -97,7 +97,8 @@ namespace UnityEngine
         }
 
         // The view: an object named after the file with the component of the first line, its component and GameObject fields filled with children;
-        // a line `field: N` gives an array or list field N children, a line `field: other/path` points a field at that prefab instead.
+        // a line `field: N` gives an array or list field N children, a line `field: other/path` points a field at that prefab instead;
+        // a line `+parent/Name: Component.Type member=value x,y off` gives the named child of the root (made when missing) that component and its members, a local position, inactivity.
         private static GameObject Build(string path, string[] lines)
         {
             string typeName = lines.Length > 0 ? lines[0].Trim() : "";
@@ -109,10 +110,15 @@ namespace UnityEngine
             }
             var entries = new Dictionary<string, string>();
             var more = new List<Type>();
+            var children = new List<string>();
             foreach (var line in lines.Skip(1))
             {
                 int colon = line.IndexOf(':');
-                if (colon > 0)
+                if (line.StartsWith("+"))
+                {
+                    children.Add(line.Substring(1));
+                }
+                else if (colon > 0)
                 {
                     entries[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Trim();
                 }
@@ -131,7 +137,52 @@ namespace UnityEngine
             {
                 Fill(go.AddComponent(extra), entries, "", new List<Type> { extra });
             }
+            foreach (var child in children)
+            {
+                AddChild(go, child);
+            }
             return go;
+        }
+
+        private static void AddChild(GameObject root, string line)
+        {
+            int colon = line.IndexOf(':');
+            string name = line.Substring(0, colon).Trim();
+            int slash = name.LastIndexOf('/');
+            var go = root.transform.Find(name)?.gameObject;
+            if (go == null)
+            {
+                var parent = slash < 0 ? root.transform : root.transform.Find(name.Substring(0, slash));
+                go = new GameObject(name.Substring(slash + 1), true);
+                go.rectTransform.parentTransform = parent;
+                parent.children.Add(go.rectTransform);
+            }
+            Component component = null;
+            foreach (var word in line.Substring(colon + 1).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                var pair = word.Split('=');
+                if (word == "off")
+                {
+                    go.SetActive(false);
+                }
+                else if (pair.Length == 2)
+                {
+                    var field = component.GetType().GetField(pair[0]);
+                    field.SetValue(component, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, pair[1])
+                        : Convert.ChangeType(pair[1], field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                }
+                else if (word.Contains(','))
+                {
+                    var xy = word.Split(',').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                    go.transform.localPosition = new Vector3(xy[0], xy[1], 0f);
+                }
+                else
+                {
+                    var type = FindType(word);
+                    component = go.AddComponent(type);
+                    Fill(component, new Dictionary<string, string>(), "", new List<Type> { type });
+                }
+            }
         }
 
         private static void Fill(Component component, Dictionary<string, string> lines, string prefix, List<Type> path)

@@ -208,7 +208,7 @@ namespace Alsanor.RoadToGlory.Commands
             injectionBinder.Bind<ICardUncoveringCellProvider>().To<CardUncoveringCellProvider>().ToSingleton();
             injectionBinder.Bind<IEmblemGridCellProvider>().To<EmblemGridCellProvider>().ToSingleton();
             injectionBinder.Bind<IFeatureTutorialEffectFactory>().To<FeatureTutorialEffectFactory>().ToSingleton();
-            injectionBinder.Bind<IFormationPlayerViewBuilder>().To<FormationPlayerViewBuilder>().ToSingleton();
+            injectionBinder.Bind<IFormationPlayerViewBuilder>().To<FormationPlayerViewBuilder>();
             injectionBinder.Bind<IJerseyGridCellProvider>().To<JerseyGridCellProvider>().ToSingleton();
             injectionBinder.Bind<IMatchListTableCellRenderer>().To<MatchListTableCellRenderer>().ToSingleton();
             injectionBinder.Bind<IPlayerPositionRenderer>().To<PlayerPositionRenderer>().ToSingleton();
