@@ -98,7 +98,8 @@ namespace UnityEngine
 
         // The view: an object named after the file with the component of the first line, its component and GameObject fields filled with children;
         // a line `field: N` gives an array or list field N children, a line `field: other/path` points a field at that prefab instead;
-        // a line `+parent/Name: Component.Type member=value x,y off` gives the named child of the root (made when missing) that component and its members, a local position, inactivity.
+        // a line `+child/path: Component.Type member=value x,y off` gives the object at the path under the root (made when missing) that component (added when missing),
+        // its members (`member=@path`: the component at that path), a local position, inactivity.
         private static GameObject Build(string path, string[] lines)
         {
             string typeName = lines.Length > 0 ? lines[0].Trim() : "";
@@ -147,15 +148,17 @@ namespace UnityEngine
         private static void AddChild(GameObject root, string line)
         {
             int colon = line.IndexOf(':');
-            string name = line.Substring(0, colon).Trim();
-            int slash = name.LastIndexOf('/');
-            var go = root.transform.Find(name)?.gameObject;
-            if (go == null)
+            var go = root;
+            foreach (var part in line.Substring(0, colon).Trim().Split('/'))
             {
-                var parent = slash < 0 ? root.transform : root.transform.Find(name.Substring(0, slash));
-                go = new GameObject(name.Substring(slash + 1), true);
-                go.rectTransform.parentTransform = parent;
-                parent.children.Add(go.rectTransform);
+                var next = go.transform.Find(part)?.gameObject;
+                if (next == null)
+                {
+                    next = new GameObject(part, true);
+                    next.rectTransform.parentTransform = go.transform;
+                    go.transform.children.Add(next.rectTransform);
+                }
+                go = next;
             }
             Component component = null;
             foreach (var word in line.Substring(colon + 1).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
@@ -167,9 +170,19 @@ namespace UnityEngine
                 }
                 else if (pair.Length == 2)
                 {
+                    var property = component.GetType().GetProperty(pair[0]);
                     var field = component.GetType().GetField(pair[0]);
-                    field.SetValue(component, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, pair[1])
-                        : Convert.ChangeType(pair[1], field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                    var type = property?.PropertyType ?? field.FieldType;
+                    object value = pair[1].StartsWith("@") ? (object)root.transform.Find(pair[1].Substring(1)).GetComponent(type)
+                        : type.IsEnum ? Enum.Parse(type, pair[1]) : Convert.ChangeType(pair[1], type, System.Globalization.CultureInfo.InvariantCulture);
+                    if (property != null)
+                    {
+                        property.SetValue(component, value);
+                    }
+                    else
+                    {
+                        field.SetValue(component, value);
+                    }
                 }
                 else if (word.Contains(','))
                 {
@@ -179,8 +192,12 @@ namespace UnityEngine
                 else
                 {
                     var type = FindType(word);
-                    component = go.AddComponent(type);
-                    Fill(component, new Dictionary<string, string>(), "", new List<Type> { type });
+                    component = go.GetComponent(type);
+                    if (component == null)
+                    {
+                        component = go.AddComponent(type);
+                        Fill(component, new Dictionary<string, string>(), "", new List<Type> { type });
+                    }
                 }
             }
         }

@@ -22,7 +22,7 @@ namespace Alsanor.RoadToGlory.Util.Extensions
         public static void SetBoolWithCallback(this Animator animator, string name, bool value, Action callback)
         {
             animator.SetBool(name, value);
-            callback?.Invoke();
+            UnityEngine.Headless.HeadlessPlayer.Post(() => callback?.Invoke());
         }
 
         public static void TriggerWithCallback(this Animator animator, string name, Action callback)
