@@ -21,6 +21,7 @@ namespace GameServer
         static JObject _user;
         static readonly HashSet<string> Consumed = new HashSet<string>();
         static readonly List<JToken> Bids = new List<JToken>();
+        static readonly Dictionary<string, JToken> Setups = new Dictionary<string, JToken>();
 
         public static int Main(string[] args)
         {
@@ -96,7 +97,7 @@ namespace GameServer
                     case "/auctions/events": return (200, Unconsumed("auction_events", "auction:"));
                     case "/auctions/messages": return Data("auction_messages");
                     case "/league": return Data("league");
-                    case "/schedules": return Data("schedules");
+                    case "/schedules": return (200, new JObject { ["schedule"] = Schedules() });
                     case "/market/bidding": return Data("market_bidding");
                     case "/market/premium": return State(null, "market_premium", true);
                     case "/practice/candidates": return Data("practice_candidates");
@@ -154,9 +155,15 @@ namespace GameServer
             if (s.Length == 3 && s[0] == "matches" && s[2] == "collect")
             {
                 var (status, match) = MatchData(id);
-                return status != 200 ? (status, match) : State(null, match, false);
+                // The match data's "economy" is the economy after its rewards: kept in the game state.
+                return status != 200 ? (status, match) : State(match, match, false);
             }
-            if (s.Length == 3 && s[0] == "schedules" && s[2] == "setup") return State(null, null, false);
+            if (s.Length == 3 && s[0] == "schedules" && s[2] == "setup")
+            {
+                Setups[id] = body;
+                var schedule = Schedules().FirstOrDefault(e => (string)e["match_id"] == id);
+                return State(null, schedule == null ? null : new JObject { ["schedule"] = schedule }, false);
+            }
             if (s[0] == "team" || s[0] == "player" || s[0] == "sponsors" || s[0] == "cards" || s[0] == "shop" || s[0] == "cheat"
                 || path == "/market/premium/hire" || path == "/auctions/claim")
             {
@@ -207,8 +214,20 @@ namespace GameServer
 
         static (int, JToken) MatchData(string matchId)
         {
-            var own = Path.Combine("matches", matchId);
+            var own = "match_" + matchId;
             return File.Exists(DataPath(own)) ? Data(own) : Data("match");
+        }
+
+        // The schedule with the match setups the game saved.
+        static JArray Schedules()
+        {
+            var (_, data) = Data("schedules");
+            var list = data["schedule"] as JArray ?? new JArray();
+            foreach (var entry in list)
+            {
+                if (Setups.TryGetValue((string)entry["match_id"], out var setup)) entry["match_setup"] = setup.DeepClone();
+            }
+            return list;
         }
 
         static JArray Unconsumed(string name, string prefix)

@@ -95,7 +95,8 @@ namespace Alsanor.RoadToGlory.Commands
             commandBinder.Bind<SendStartupBackendRequestsSignal>()
                 .To<GetAllBackendEvents>()
                 .To<GetAuctionEvents>()
-                .To<GetBiddingMarketPlayers>();
+                .To<GetBiddingMarketPlayers>()
+                .To<LoadMatchSchedules>();
 
             commandBinder.Bind<LoginResultSignal>().To<UpdateErrorAnalytics>();
             commandBinder.Bind<ShowIntroVideoSignal>().To<ShowIntroVideo>();
