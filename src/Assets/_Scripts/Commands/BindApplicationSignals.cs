@@ -95,7 +95,8 @@ namespace Alsanor.RoadToGlory.Commands
                 .To<GetAllBackendEvents>()
                 .To<LoadMatchSchedules>()
                 .To<GetAuctionEvents>()
-                .To<GetBiddingMarketPlayers>();
+                .To<GetBiddingMarketPlayers>()
+                .To<LoadMatchSchedules>();
 
             commandBinder.Bind<LoginResultSignal>().To<UpdateErrorAnalytics>();
             commandBinder.Bind<ShowIntroVideoSignal>().To<ShowIntroVideo>();
