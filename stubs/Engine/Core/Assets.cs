@@ -97,7 +97,9 @@ namespace UnityEngine
         }
 
         // The view: an object named after the file with the component of the first line, its component and GameObject fields filled with children;
-        // a line `field: N` gives an array or list field N children, a line `field: other/path` points a field at that prefab instead.
+        // a line `field: N` gives an array or list field N children, a line `field: other/path` points a field at that prefab instead;
+        // a line `+child/path: Component.Type member=value x,y off` gives the object at the path under the root (made when missing) that component (added when missing),
+        // its members (`member=@path`: the component at that path), a local position, inactivity.
         private static GameObject Build(string path, string[] lines)
         {
             string typeName = lines.Length > 0 ? lines[0].Trim() : "";
@@ -109,10 +111,15 @@ namespace UnityEngine
             }
             var entries = new Dictionary<string, string>();
             var more = new List<Type>();
+            var children = new List<string>();
             foreach (var line in lines.Skip(1))
             {
                 int colon = line.IndexOf(':');
-                if (colon > 0)
+                if (line.StartsWith("+"))
+                {
+                    children.Add(line.Substring(1));
+                }
+                else if (colon > 0)
                 {
                     entries[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Trim();
                 }
@@ -131,7 +138,68 @@ namespace UnityEngine
             {
                 Fill(go.AddComponent(extra), entries, "", new List<Type> { extra });
             }
+            foreach (var child in children)
+            {
+                AddChild(go, child);
+            }
             return go;
+        }
+
+        private static void AddChild(GameObject root, string line)
+        {
+            int colon = line.IndexOf(':');
+            var go = root;
+            foreach (var part in line.Substring(0, colon).Trim().Split('/'))
+            {
+                var next = go.transform.Find(part)?.gameObject;
+                if (next == null)
+                {
+                    next = new GameObject(part, true);
+                    next.rectTransform.parentTransform = go.transform;
+                    go.transform.children.Add(next.rectTransform);
+                }
+                go = next;
+            }
+            Component component = null;
+            foreach (var word in line.Substring(colon + 1).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                var pair = word.Split('=');
+                if (word == "off")
+                {
+                    go.SetActive(false);
+                }
+                else if (pair.Length == 2)
+                {
+                    var property = component.GetType().GetProperty(pair[0]);
+                    var field = component.GetType().GetField(pair[0]);
+                    var type = property?.PropertyType ?? field.FieldType;
+                    object value = pair[1].StartsWith("@") ? (object)root.transform.Find(pair[1].Substring(1)).GetComponent(type)
+                        : type.IsEnum ? Enum.Parse(type, pair[1]) : Convert.ChangeType(pair[1], type, System.Globalization.CultureInfo.InvariantCulture);
+                    if (property != null)
+                    {
+                        property.SetValue(component, value);
+                    }
+                    else
+                    {
+                        field.SetValue(component, value);
+                    }
+                }
+                else if (word.Contains(','))
+                {
+                    var xy = word.Split(',').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                    go.transform.localPosition = new Vector3(xy[0], xy[1], 0f);
+                }
+                else
+                {
+                    var type = FindType(word);
+                    component = go.GetComponent(type);
+                    if (component == null)
+                    {
+                        component = go.AddComponent(type);
+                        Fill(component, new Dictionary<string, string>(), "", new List<Type> { type });
+                    }
+                }
+            }
         }
 
         private static void Fill(Component component, Dictionary<string, string> lines, string prefix, List<Type> path)
@@ -169,6 +237,11 @@ namespace UnityEngine
                 {
                     var prefab = Load(line, typeof(GameObject)) as GameObject;
                     field.SetValue(component, type == typeof(GameObject) || prefab == null ? prefab : prefab.GetComponent(type));
+                }
+                else if (line != null && (type.IsEnum || type == typeof(string)))
+                {
+                    // A line `field: value` (`child.field: value` for a child's field) sets an enum or string field.
+                    field.SetValue(component, type.IsEnum ? Enum.Parse(type, line) : line);
                 }
                 else if (field.GetValue(component) == null)
                 {

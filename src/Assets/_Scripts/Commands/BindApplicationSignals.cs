@@ -91,9 +91,12 @@ namespace Alsanor.RoadToGlory.Commands
                 .InSequence();
 
             commandBinder.Bind<SendStartupBackendRequestsSignal>()
+                .To<LoadLeagueTable>()
                 .To<GetAllBackendEvents>()
+                .To<LoadMatchSchedules>()
                 .To<GetAuctionEvents>()
-                .To<GetBiddingMarketPlayers>();
+                .To<GetBiddingMarketPlayers>()
+                .To<LoadMatchSchedules>();
 
             commandBinder.Bind<LoginResultSignal>().To<UpdateErrorAnalytics>();
             commandBinder.Bind<ShowIntroVideoSignal>().To<ShowIntroVideo>();
