@@ -1,5 +1,10 @@
+using System;
+using System.Net.Http;
+using System.Text.RegularExpressions;
 using Alsanor.RoadToGlory.Ftue;
 using Alsanor.RoadToGlory.Models;
+using Alsanor.RoadToGlory.User;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace RoadToGlory.Tests
@@ -8,7 +13,8 @@ namespace RoadToGlory.Tests
     public class OnboardingTests
     {
         private const string Popup = "Canvas/PopUp/ModalSubmitTeamName(Clone)/";
-        private const string Collect = "Canvas/PopUp/ModalFtueCollect(Clone)/CollectButton";
+        private const string Menu = "Canvas/Navigation/Navigation(Clone)/";
+        private const string Squad = "Canvas/Root/SquadTactics(Clone)/";
 
         [Fact]
         public void NewPlayerNamesHisTeamAndPlaysTheOnboardingTasksInOrder()
@@ -16,7 +22,7 @@ namespace RoadToGlory.Tests
             using (var session = new GameSession())
             {
                 session.Start();
-                session.WaitFor("ModalSubmitTeamName(Clone)");
+                session.WaitFor(Popup + "ContinueButton");
                 session.Do("click " + Popup + "ContinueButton", "click " + Popup + "ContinueButton", "click " + Popup + "SubmitButton");
                 Assert.Contains("ValidationWarningLabel: \"The name is too short.\"", session.Screen());
                 Assert.Contains("\"The name is too long.\"", session.Do("type " + Popup + "TeamNameInputField Glory Town United FC", "screen"));
@@ -26,25 +32,151 @@ namespace RoadToGlory.Tests
 
                 session.Do("type " + Popup + "TeamNameInputField Glory Town", "click " + Popup + "SubmitButton");
                 Assert.Contains("ModalSavedTeamName(Clone)/TeamNameLabel: \"Glory Town\"", session.Screen());
-                Assert.Contains("RewardAmountLabel: \"1000\"", session.WaitFor("ModalFtueCollect(Clone)"));
-
-                session.Do("click " + Collect);
-                Assert.Contains("Time for your first match", session.WaitFor("ModalFtuePreview(Clone)"));
+                Assert.Contains("RewardAmountLabel: \"1000\"", Collect(session, "Great name!"));
+                Assert.Contains("Time for your first match", ClosePreview(session));
                 Assert.Equal(21000, Get<IEconomyModel>(session).coins);
 
-                session.Do("click Canvas/PopUp/ModalFtuePreview(Clone)/closeButton", "click Canvas/Navigation/Navigation(Clone)/MatchlistButton/button",
-                    "click Canvas/Root/MatchList(Clone)/matchList/content/MatchListCell(Clone)/middleButton");
-                session.WaitFor("LiveMatch(Clone)");
-                session.Do("click Canvas/PopUp/LiveMatch(Clone)/closeButton");
-                Assert.Contains("You won!", session.WaitFor("MatchResultView(Clone)"));
-                session.WaitFor("PostMatch(Clone)/closeButton");
-                session.Do("click Canvas/PopUp/PostMatch(Clone)/closeButton");
-                Assert.Contains("First win! Well done.", session.WaitFor("ModalFtueCollect(Clone)"));
+                PlayMatch(session, 1);
+                Collect(session, "First win! Well done.");
+                Assert.Contains("Choose a tactic", ClosePreview(session));
+                session.Do("click " + Menu + "SquadButton/button");
+                session.WaitFor(Squad + "TacticsButton");
+                session.Do("click " + Squad + "TacticsButton");
+                session.WaitFor("TacticsSelect(Clone)/PressingButton");
+                session.Do("click Canvas/PopUp/TacticsSelect(Clone)/PressingButton", "click Canvas/PopUp/TacticsSelect(Clone)/OkButton");
+                Collect(session, "Tactic set!");
 
-                session.Do("click " + Collect);
-                Assert.Contains("Choose a tactic", session.WaitFor("ModalFtuePreview(Clone)"));
-                Assert.Equal(TaskType.task_select_tactic, Get<ITaskManager>(session).GetActiveTaskType());
-                Assert.Equal(22500, Get<IEconomyModel>(session).coins);
+                ClosePreview(session);
+                PlayMatch(session, 2);
+                Collect(session, "Another win!");
+                ClosePreview(session);
+                var detail = "Canvas/PopUp/TrainingPlayerDetail(Clone)/";
+                session.Do("click " + Menu + "TrainingButton/button");
+                session.WaitFor("PlayerTrainCell(Clone)");
+                session.Do("click Canvas/Root/CardTraining(Clone)/PlayerTableView/content/PlayerTrainCell(Clone)");
+                session.WaitFor(detail + "cardsScrollList/content/passing");
+                session.Do("click " + detail + "cardsScrollList/content/passing", "click " + detail + "cardsScrollList/content/passing", "click " + detail + "OkButton");
+                Collect(session, "Your player got better!");
+
+                ClosePreview(session);
+                PlayMatch(session, 3);
+                Collect(session, "Three wins in a row!");
+                ClosePreview(session);
+                session.Do("click " + Menu + "DrillButton/button");
+                session.WaitFor("DrillOptionButtonCell(Clone)");
+                session.Do("click Canvas/Root/TeamDrills(Clone)/DrillOptionButtonsVerticalList/DrillOptionButtonCell(Clone)");
+                session.WaitFor("TeamDrillsDetail(Clone)/DrillButton");
+                session.Do("click Canvas/PopUp/TeamDrillsDetail(Clone)/DrillButton");
+                Collect(session, "Drill done!");
+
+                PlayMatch(session, 4);
+                Collect(session, "Well played!");
+                ClosePreview(session);
+                session.Do("click " + Menu + "PlayerTransferButton/button");
+                Assert.Contains("Welcome to the transfer market!", session.WaitFor("FeatureTutorialSpeech(Clone)/NextButton"));
+                session.Do("click Canvas/PopUp/FeatureTutorialSpeech(Clone)/NextButton", "click Canvas/PopUp/FeatureTutorialSpeech(Clone)/NextButton",
+                    "click Canvas/Root/TransferMarket(Clone)/premiumList/content/PlayerPremiumCell(Clone)#2");
+                session.WaitFor("PremiumDetail(Clone)/hireButton");
+                session.Do("click Canvas/PopUp/PremiumDetail(Clone)/hireButton");
+                Collect(session, "Welcome to your new player!");
+
+                session.Do("click Canvas/PopUp/PlayerPurchaseConfirm(Clone)/ToSquadButton");
+                Assert.Contains("Put your new player into the lineup.", ClosePreview(session));
+                session.Do("click " + Squad + "BenchButton", "drag " + Squad + "BenchView/BenchScrollList/content/BenchPlayerCell(Clone) " + Squad + "SquadPlayersContainer/SquadPlayer(Clone)#10",
+                    "click " + Squad + "SaveFormationView/applyChangesButton");
+                Collect(session, "Your new player is in the team!");
+
+                PlayMatch(session, 5);
+                Collect(session, "Great result!");
+                session.Do("click " + Menu + "DashboardButton/button");
+                session.WaitFor("Dashboard(Clone)/collectedButton");
+                Click(session, "Canvas/Root/Dashboard(Clone)/collectedButton");
+                Collect(session, "Money collected!");
+
+                PlayMatch(session, 6);
+                Collect(session, "You did it! Promotion earned.");
+
+                // The onboarding ends: the local game state joins the server, the promotion contract and newspaper follow.
+                Assert.Contains("Your first professional contract", session.WaitFor("FtuePromotionContract(Clone)/SignButton"));
+                Click(session, "Canvas/PopUp/FtuePromotionContract(Clone)/SignButton");
+                Assert.Contains("Rising club makes headlines!", session.WaitFor("FtuePromotionNewspaper(Clone)/TitleLabel"));
+                Click(session, "Canvas/PopUp/FtuePromotionNewspaper(Clone)");
+                Assert.False(Get<IUserController>(session).IsFTUE());
+                var user = ServerUser();
+                Assert.Equal("Glory Town", (string)user["team_name"]);
+                Assert.Equal(Get<IEconomyModel>(session).coins, (int)user["gamestate"]["economy"]["coins"]);
+                Assert.Equal("5,5", (string)user["gamestate"]["team"]["formation"]["s2"]);
+
+                // The match list's tips, then the default commands (BindSignals): a tactic now goes to the server.
+                Assert.Contains("These are your upcoming matches.", session.WaitFor("MultiStepTutorial(Clone)/ContinueButton"));
+                for (var tip = 0; tip < 3; tip++)
+                {
+                    Click(session, "Canvas/PopUp/MultiStepTutorial(Clone)/ContinueButton");
+                }
+                Click(session, "Canvas/PopUp/SeasonProgression(Clone)/ContinueButton");
+                session.Do("click " + Menu + "SquadButton/button");
+                session.WaitFor(Squad + "TacticsButton");
+                Click(session, Squad + "TacticsButton");
+                session.WaitFor("TacticsSelect(Clone)/CounterAttackButton");
+                session.Do("click Canvas/PopUp/TacticsSelect(Clone)/CounterAttackButton", "click Canvas/PopUp/TacticsSelect(Clone)/OkButton");
+                session.WaitFor("ModalSuccess(Clone)");
+                Assert.Equal("counter", (string)ServerUser()["gamestate"]["team"]["tactic"]);
+            }
+        }
+
+        internal static string Collect(GameSession session, string message)
+        {
+            var screen = session.WaitFor("ModalFtueCollect(Clone)/CollectButton");
+            Assert.True(screen.Contains(message), message + " not on screen: " + screen);
+            Click(session, "Canvas/PopUp/ModalFtueCollect(Clone)/CollectButton");
+            return screen;
+        }
+
+        internal static string ClosePreview(GameSession session)
+        {
+            var screen = session.WaitFor("ModalFtuePreview(Clone)/closeButton");
+            Click(session, "Canvas/PopUp/ModalFtuePreview(Clone)/closeButton");
+            return screen;
+        }
+
+        // The amateur league's match against "Amateur N" from the match list, skipped to its result.
+        internal static void PlayMatch(GameSession session, int opponent)
+        {
+            session.Do("click " + Menu + "MatchlistButton/button");
+            session.Do("click " + WaitForMatch(session, @"\S*MatchListCell\(Clone\)(#\d+)?(?=/awayTeamName: ""Amateur " + opponent + @""")") + "/middleButton");
+            session.WaitFor("LiveMatch(Clone)/closeButton");
+            session.Do("click Canvas/PopUp/LiveMatch(Clone)/closeButton");
+            session.Do("click " + WaitForMatch(session, @"\S*PostMatch\(Clone\)(#\d+)?/closeButton"));
+        }
+
+        // A click as soon as the view takes it (views opening do not).
+        internal static void Click(GameSession session, string path)
+        {
+            for (var i = 0; i < 100 && session.Do("click " + path) != "ok"; i++)
+            {
+                session.Host.Wait(0.2f);
+            }
+        }
+
+        // The first text on screen that the pattern finds, waiting for it as WaitFor does.
+        internal static string WaitForMatch(GameSession session, string pattern)
+        {
+            var found = Regex.Match(session.Screen(), pattern);
+            for (var i = 0; i < 100 && !found.Success; i++)
+            {
+                session.Host.Wait(0.2f);
+                System.Threading.Thread.Sleep(20);
+                found = Regex.Match(session.Screen(), pattern);
+            }
+            Assert.True(found.Success, pattern + " not on screen: " + session.Screen());
+            return found.Value;
+        }
+
+        internal static JObject ServerUser()
+        {
+            using (var client = new HttpClient())
+            {
+                return JObject.Parse(client.GetStringAsync(Environment.GetEnvironmentVariable("ROADTOGLORY_BACKEND_URL") + "/user").Result);
             }
         }
 

@@ -14,45 +14,57 @@ namespace RoadToGlory.Tests
     public class SavedStateTests
     {
         private const string Popup = "Canvas/PopUp/ModalSubmitTeamName(Clone)/";
+        private const string Squad = "Canvas/Root/SquadTactics(Clone)/";
+
+        public class ResumeSignal : Signal
+        {
+        }
 
         // The second start of a data folder shows the game-shutdown view (the date check stays in force) and stops
-        // before the onboarding goes on: the restore is run as ContinueFtue runs it, through ApplyPersistedGamestate.
+        // before the onboarding goes on: the restore is run as the start and ContinueFtue run it, below that check.
         [Fact]
         public void OnboardingLeftHalfWayIsReadBackFromTheDataFolder()
         {
             using (var session = new GameSession())
             {
                 session.Start();
-                session.WaitFor("ModalSubmitTeamName(Clone)");
+                session.WaitFor(Popup + "ContinueButton");
                 session.Do("click " + Popup + "ContinueButton", "click " + Popup + "ContinueButton",
                     "type " + Popup + "TeamNameInputField Glory Town", "click " + Popup + "SubmitButton");
-                session.WaitFor("ModalFtueCollect(Clone)");
-                session.Do("click Canvas/PopUp/ModalFtueCollect(Clone)/CollectButton");
-                session.WaitFor("ModalFtuePreview(Clone)");
-                var coins = Get<IEconomyModel>(session).coins;
+                OnboardingTests.Collect(session, "Great name!");
+                OnboardingTests.ClosePreview(session);
+                OnboardingTests.PlayMatch(session, 1);
+                OnboardingTests.Collect(session, "First win!");
+                OnboardingTests.ClosePreview(session);
+
+                // Arnold from the bench in Seidel's place, saved on the phone (ChangeFormationLocal).
+                session.Do("click Canvas/Navigation/Navigation(Clone)/SquadButton/button");
+                session.WaitFor(Squad + "BenchButton");
+                session.Do("click " + Squad + "BenchButton", "drag " + Squad + "BenchView/BenchScrollList/content/BenchPlayerCell(Clone) " + Squad + "SquadPlayersContainer/SquadPlayer(Clone)#6");
+                OnboardingTests.Click(session, Squad + "SaveFormationView/applyChangesButton");
+                session.WaitFor("ModalSuccess(Clone)");
                 var formation = string.Join(";", Get<IUserTeam>(session).Formation);
+                var coins = Get<IEconomyModel>(session).coins;
+                Assert.Contains("[u12, [GridPoint: x=4, y=3]]", formation);
 
                 session.Start();
-                Assert.Contains("GameStopped(Clone)", session.WaitFor("GameStopped(Clone)"));
+                session.WaitFor("GameStopped(Clone)");
+                Assert.Equal(TaskType.None, Get<ITaskManager>(session).GetActiveTaskType());
                 Assert.NotEqual(coins, Get<IEconomyModel>(session).coins);
 
-                // the configs from the data folder's cache (LoadConfigs), then the saved state, as the start and ContinueFtue run them
-                var commands = Get<ICommandBinder>(session);
-                commands.Bind<ResumeSignal>().To<LoadConfigs>().To<ApplyPersistedGamestate>().InSequence();
+                Get<ICommandBinder>(session).Bind<ResumeSignal>().To<LoadConfigs>().To<ApplyPersistedGamestate>().InSequence();
                 Get<ResumeSignal>(session).Dispatch();
-                session.Host.Wait(2f);
+                for (var i = 0; i < 100 && Get<ITaskManager>(session).GetActiveTask() == null; i++)
+                {
+                    session.Host.Wait(0.2f);
+                    System.Threading.Thread.Sleep(20);
+                }
 
-                Assert.Equal(TaskType.task_win_match_1, Get<ITaskManager>(session).GetActiveTaskType());
-
+                Assert.Equal(TaskType.task_select_tactic, Get<ITaskManager>(session).GetActiveTaskType());
                 Assert.Equal("Glory Town", Get<IUserController>(session).userName);
-                Assert.Equal(coins, Get<IEconomyModel>(session).coins);
-                Assert.Equal(20000 + 1000, coins);
                 Assert.Equal(formation, string.Join(";", Get<IUserTeam>(session).Formation));
+                Assert.Equal(coins, Get<IEconomyModel>(session).coins);
             }
-        }
-
-        public class ResumeSignal : Signal
-        {
         }
 
         private static T Get<T>(GameSession session)

@@ -21,6 +21,9 @@ namespace Alsanor.Strange.Mediators
         [Inject]
         public ChangeViewTypeInTopBar ChangeViewTypeInTopBar { get; set; }
 
+        [Inject]
+        public ViewRenderedSignal ViewRenderedSignal { get; set; }
+
         public TView view;
         protected object payload;
         protected bool ShouldOpenAfterRendering = true;
@@ -190,6 +193,7 @@ namespace Alsanor.Strange.Mediators
         private void HandleViewRendered()
         {
             OnViewRendered();
+            ViewRenderedSignal.Dispatch(viewType);
             if (_waitingForRender)
             {
                 _waitingForRender = false;

@@ -342,6 +342,7 @@ namespace Alsanor.RoadToGlory.Commands
             injectionBinder.Bind<ValidatePaymentSignal>().ToSingleton();
             injectionBinder.Bind<ViewedCustomizationSignal>().ToSingleton();
             injectionBinder.Bind<ViewFormationHasChangedSignal>().ToSingleton();
+            injectionBinder.Bind<ViewRenderedSignal>().ToSingleton();
             injectionBinder.Bind<WonBiddingSignal>().ToSingleton();
         }
     }
