@@ -144,7 +144,11 @@ namespace GameServer
                     foreach (var signed in ((collected.Item2 as JObject)?["sponsorships"] as JObject)?.Properties().ToList() ?? new List<JProperty>())
                         collected = Action("sponsors_collect", new JObject { ["type"] = signed.Name, ["option"] = signed.Value["option"] }, "type", "option");
                     return collected;
-                case "/payments/validate": return Data("payments_validate");
+                case "/payments/validate":
+                    var (validStatus, valid) = Data("payments_validate");
+                    if (validStatus != 200) return (validStatus, valid);
+                    return Action("payments_validate", new JObject { ["product"] = ReceiptProduct((string)body?["receipt"]) }, "product");
+                case "/shop/purchase": return Action("shop_purchase", body, "purchase_id");
                 case "/player/release_info": return Data("release_info");
             }
             if (s.Length == 3 && s[0] == "events" && s[2] == "consume")
@@ -221,6 +225,13 @@ namespace GameServer
             foreach (var key in keys) changes = changes is JObject part ? part[(string)body?[key] ?? string.Empty] : null;
             if (changes == null) return (400, new JObject { ["error"] = "nothing in " + name + " for this request" });
             return State(null, changes, true);
+        }
+
+        // The product id in a receipt of the purchasing stand-in (base64 of {"productId":…,"transactionId":…}).
+        static string ReceiptProduct(string receipt)
+        {
+            try { return (string)JObject.Parse(Encoding.UTF8.GetString(Convert.FromBase64String(receipt ?? string.Empty)))["productId"]; }
+            catch (Exception e) when (e is FormatException || e is JsonException) { return null; }
         }
 
         // The profiles of profiles.json asked for (all without a list), and the stored user's own from his team, kit and statistics.

@@ -1,0 +1,98 @@
+using System.IO;
+using Alsanor.RoadToGlory.Economy;
+using Alsanor.RoadToGlory.Models;
+using Alsanor.Services.InAppPurchase;
+using Xunit;
+
+namespace RoadToGlory.Tests
+{
+    [Collection("game")]
+    public class ShopTests
+    {
+        private const string Products = "Canvas/Root/Shop(Clone)/ProductContainer/";
+        private const string Header = "Canvas/Header/Header(Clone)/";
+
+        // The joined player on the dashboard, past the closing notice; purchases closed or open as the config copy says.
+        private static GameSession Dashboard(bool purchasesClosed)
+        {
+            var session = new GameSession();
+            if (!purchasesClosed)
+            {
+                var config = Path.Combine(session.ServerData, "config.json");
+                File.WriteAllText(config, File.ReadAllText(config).Replace("\"bacon_shutdown_show_iap\":true", "\"bacon_shutdown_show_iap\":false"));
+            }
+            session.JoinedPlayer();
+            session.Start();
+            session.WaitFor("GameStopped(Clone)/ContinueButton");
+            session.Do("click Canvas/PopUp/GameStopped(Clone)/ContinueButton");
+            session.WaitFor("Dashboard(Clone)");
+            return session;
+        }
+
+        private static void WaitGone(GameSession session, string text)
+        {
+            for (int i = 0; i < 100 && session.Screen().Contains(text); i++)
+            {
+                session.Host.Wait(0.2f);
+            }
+        }
+
+        [Fact]
+        public void SoftCurrencyProductGivesWhatTheShopConfigSaysAndTakesItsPrice()
+        {
+            using (var session = Dashboard(true))
+            {
+                var binder = session.Host.Init.InjectionBinder;
+                var economy = binder.GetInstance<IEconomyModel>();
+                var product = binder.GetInstance<IProductModel>().GetProductById("cards_small");
+                Assert.Equal((EconomyType.coins, 5000f, 3), (product.CostType, product.Cost, product.Gain));
+                int coins = economy.coins;
+
+                session.Do("click " + Header + "CardsButton");
+                session.WaitFor("cards_small/BuyButton");
+                session.Do("click " + Products + "cards_small/BuyButton");
+
+                Assert.Contains("You got 3 training cards!", session.WaitFor("You got"));
+                Assert.Equal(coins - 5000, economy.coins);
+                Assert.Equal(3, binder.GetInstance<IUnopenedCardsModel>().CardsToUncover.Count);
+
+                // The config closes real-money purchases: the tokens shop shows that instead.
+                WaitGone(session, "ModalSuccess(Clone)");
+                session.Do("click " + Header + "TokensButton");
+                Assert.Contains("Purchases are no longer available.", session.WaitFor("GameStopped(Clone)"));
+                Assert.DoesNotContain("rtg.tokens.50", session.Screen());
+            }
+        }
+
+        [Fact]
+        public void RealMoneyProductIsCreditedOnlyWhenPaidAndValidated()
+        {
+            using (var session = Dashboard(false))
+            {
+                var economy = session.Host.Init.InjectionBinder.GetInstance<IEconomyModel>();
+                int tokens = economy.token;
+                session.Do("click " + Header + "TokensButton");
+                session.WaitFor("rtg.tokens.50/BuyButton");
+
+                // The purchasing stand-in answers unpaid.
+                session.Do("click " + Products + "rtg.tokens.50/BuyButton");
+                Assert.Contains("The purchase was not paid", session.WaitFor("ModalFailure(Clone)"));
+                WaitGone(session, "ModalFailure(Clone)");
+
+                // Paid, but the server refuses the receipt.
+                StubStore.PayNextPurchase = true;
+                session.Do("click " + Products + "rtg.tokens.50/BuyButton");
+                Assert.Contains("The purchase failed.", session.WaitFor("ModalFailure(Clone)"));
+                WaitGone(session, "ModalFailure(Clone)");
+                Assert.Equal(tokens, economy.token);
+
+                // Paid and validated: the server's answer credits the product.
+                File.WriteAllText(Path.Combine(session.ServerData, "payments_validate.json"), "{\"rtg.tokens.50\":{\"economy\":{\"tokens\":\"$add:50\"}}}");
+                StubStore.PayNextPurchase = true;
+                session.Do("click " + Products + "rtg.tokens.50/BuyButton");
+                Assert.Contains("You got 50 tokens!", session.WaitFor("You got"));
+                Assert.Equal(tokens + 50, economy.token);
+            }
+        }
+    }
+}
