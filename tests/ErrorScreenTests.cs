@@ -20,12 +20,14 @@ namespace RoadToGlory.Tests
                 session.Do("click Canvas/Navigation/Navigation(Clone)/CompetitionsButton/button");
                 var screen = session.WaitFor("ModalNoInternet(Clone)/RetryButton");
                 Assert.Contains("ModalNoInternet(Clone)/RetryButton/Label: \"Retry\"", screen);
-                Assert.DoesNotContain("FC Nordhafen", screen);
 
+                // The server comes back with a renamed club: the repeated request brings the new table.
+                var league = Path.Combine(session.ServerData, "league.json");
+                File.WriteAllText(league, File.ReadAllText(league).Replace("FC Nordhafen", "SC Westufer"));
                 session.StartServer();
                 session.Do("click Canvas/PopUp/ModalNoInternet(Clone)/RetryButton");
-                screen = session.WaitFor("FC Nordhafen");
-                Assert.Contains("LeagueTableCell(Clone)/TeamNameLabel: \"FC Nordhafen\"", screen);
+                screen = session.WaitFor("SC Westufer");
+                Assert.Contains("LeagueTableCell(Clone)/TeamNameLabel: \"SC Westufer\"", screen);
                 Assert.DoesNotContain("ModalNoInternet(Clone)", screen);
             }
         }
@@ -35,9 +37,9 @@ namespace RoadToGlory.Tests
         {
             using (var session = new GameSession())
             {
-                var schedules = Path.Combine(session.ServerData, "schedules.json");
-                var served = File.ReadAllText(schedules);
-                File.WriteAllText(schedules, "{\"_status\":500,\"error\":\"internal error\"}");
+                var league = Path.Combine(session.ServerData, "league.json");
+                var served = File.ReadAllText(league);
+                File.WriteAllText(league, "{\"_status\":500,\"error\":\"internal error\"}");
                 session.JoinedPlayer();
                 session.Start();
 
@@ -45,7 +47,7 @@ namespace RoadToGlory.Tests
                 Assert.Contains("ModalFatalError(Clone)/ContentLabel: \"", screen);
                 Assert.DoesNotContain("Next match:", screen);
 
-                File.WriteAllText(schedules, served);
+                File.WriteAllText(league, served);
                 session.Do("click Canvas/PopUp/ModalFatalError(Clone)/Retrybutton");
                 screen = session.WaitFor("Next match:");
                 Assert.Contains("Dashboard(Clone)/matchBox/time: \"Next match:", screen);

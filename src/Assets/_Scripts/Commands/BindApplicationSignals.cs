@@ -95,8 +95,7 @@ namespace Alsanor.RoadToGlory.Commands
                 .To<GetAllBackendEvents>()
                 .To<LoadMatchSchedules>()
                 .To<GetAuctionEvents>()
-                .To<GetBiddingMarketPlayers>()
-                .To<LoadMatchSchedules>();
+                .To<GetBiddingMarketPlayers>();
 
             commandBinder.Bind<LoginResultSignal>().To<UpdateErrorAnalytics>();
             commandBinder.Bind<ShowIntroVideoSignal>().To<ShowIntroVideo>();
