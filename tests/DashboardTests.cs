@@ -36,6 +36,11 @@ namespace RoadToGlory.Tests
                 Assert.Contains(Header + "CardsLabel: \"4\"", screen);
                 Assert.Contains("Dashboard(Clone)/leagueLabel: \"2nd\"", screen);
                 Assert.Contains("Dashboard(Clone)/collectedCash: \"500 / 5K\"", screen);
+                Assert.Contains("Dashboard(Clone)/matchBox/awayTeamName: \"SV Eichenau\"", screen);
+                Assert.Contains("Dashboard(Clone)/matchBox/time: \"Next match: <b>In ", screen);
+                var form = HeadlessPlayer.Find("Canvas/Root/Dashboard(Clone)/formIconList[0]");
+                Assert.Equal("icon_match-not-watched", form.GetComponent<UnityEngine.UI.Image>().sprite.name);
+                Assert.False(HeadlessPlayer.Find("Canvas/Root/Dashboard(Clone)/formIconList[1]").activeSelf);
                 Assert.Contains(Nav + "ManagementButton/dotMessage: \"Sign a sponsor\"", screen);
             }
         }
@@ -48,6 +53,8 @@ namespace RoadToGlory.Tests
                 StartJoined(session);
                 var buttons = new[]
                 {
+                    ("MatchlistButton", "MatchList(Clone)", "Matches"),
+                    ("SquadButton", "SquadTactics(Clone)", "Squad & Tactics"),
                     ("TrainingButton", "CardTraining(Clone)", "Player Training"),
                     ("DrillButton", "TeamDrills(Clone)", "Team Drills"),
                     ("PlayerTransferButton", "TransferMarket(Clone)", "Transfer Market"),
