@@ -136,5 +136,16 @@ namespace RoadToGlory.Tests
             HeadlessPlayer.Reset();
             StopServer();
         }
+
+        // A request to the game server stand-in (a test reading or preparing what the server holds); the answer's body.
+        public string Server(string path, string body = null)
+        {
+            using (var client = new System.Net.Http.HttpClient())
+            {
+                var url = Environment.GetEnvironmentVariable("ROADTOGLORY_BACKEND_URL") + path;
+                var answer = body == null ? client.GetAsync(url).Result : client.PostAsync(url, new System.Net.Http.StringContent(body)).Result;
+                return answer.Content.ReadAsStringAsync().Result;
+            }
+        }
     }
 }

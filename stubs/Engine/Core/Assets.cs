@@ -98,7 +98,8 @@ namespace UnityEngine
 
         // The view: an object named after the file with the component of the first line, its component and GameObject fields filled with children;
         // a line `field: N` gives an array or list field N children, a line `field: other/path` points a field at that prefab instead;
-        // a line `+child/path: Component.Type member=value x,y off` gives the object at the path under the root (made when missing) that component (added when missing),
+        // a line `+child/path: Component.Type member=value x,y off` gives the object at the path under the root (made when missing, or a child of the root of
+        // that name moved there) that component (added when missing),
         // its members (`member=@path`: the component at that path), a local position, inactivity.
         private static GameObject Build(string path, string[] lines)
         {
@@ -154,7 +155,8 @@ namespace UnityEngine
                 var next = go.transform.Find(part)?.gameObject;
                 if (next == null)
                 {
-                    next = new GameObject(part, true);
+                    next = root.transform.Find(part)?.gameObject ?? new GameObject(part, true);
+                    next.rectTransform.parentTransform?.children.Remove(next.rectTransform);
                     next.rectTransform.parentTransform = go.transform;
                     go.transform.children.Add(next.rectTransform);
                 }
