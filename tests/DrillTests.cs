@@ -1,0 +1,88 @@
+using System;
+using Alsanor.RoadToGlory.Teams;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace RoadToGlory.Tests
+{
+    [Collection("game")]
+    public class DrillTests
+    {
+        private const string Drills = "Canvas/Root/TeamDrills(Clone)/";
+        private const string Resting = Drills + "SkipTimeoutContainer/";
+
+        private static string OpenDrills(GameSession session)
+        {
+            session.Do("click Canvas/Navigation/Navigation(Clone)/DrillButton/button");
+            return session.WaitFor(Drills + "HeaderLabel");
+        }
+
+        [Fact]
+        public void GeneralDrillTrainsTheTeamAndRestsItForTheConfiguredTime()
+        {
+            using (var session = new GameSession())
+            {
+                JoinedGame.Start(session, state => JoinedGame.Player(state, "u7")["passing"] = 99);
+                var screen = OpenDrills(session);
+                Assert.DoesNotContain("Your team is resting", screen);
+
+                session.Do("click " + Drills + "DrillOptionButtonsVerticalList/DrillOptionButtonCell(Clone)");
+                screen = session.WaitFor("TeamDrillsDetail(Clone)/DrillButton");
+                Assert.Contains("TeamDrillsDetail(Clone)/TopDrillNameLabel: \"General\"", screen);
+                Assert.Contains("PlayerDrillCell(Clone)#6/PlayerNameLabel: \"Seidel\"", screen);
+                Assert.DoesNotContain("CureButton", screen);
+
+                // The server's part (it computes no rule): every player one xp up in each stat (config: 1 each), the team resting 4 hours.
+                var user = JObject.Parse(session.Server("/user"));
+                foreach (var player in ((JObject)user["gamestate"]["team"]["players"]).Properties())
+                {
+                    foreach (var stat in new[] { "passing", "intercepting", "control", "tackling", "scoring", "blocking" })
+                    {
+                        player.Value[stat] = (int)player.Value[stat] + 1;
+                    }
+                }
+                user["gamestate"]["team"]["drill_timeout"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 14400;
+                session.Server("/user/join", user.ToString());
+
+                // The drill: the team rests for the config's 4 hours, skipping costs 3 tokens an hour; Seidel's passing goes up.
+                screen = session.Do("click Canvas/PopUp/TeamDrillsDetail(Clone)/DrillButton", "screen");
+                Assert.Contains(Resting + "TeamRestingLabel: \"Your team is resting\"", screen);
+                Assert.Contains(Resting + "RemainingTimeLabel: \"03:59:", screen);
+                Assert.Contains(Resting + "SkipTimeButton/CostLabel: \"12\"", screen);
+                screen = session.WaitFor("messageLabel: \"Seidel: Passing up!\"");
+                Assert.Contains("TeamDrillsExecution(Clone)/ExecutionMessagesContainer/TeamDrillsExecutionMessageCell(Clone)/messageLabel: \"Seidel: Passing up!\"", screen);
+                JoinedGame.WaitGone(session, "TeamDrillsExecution(Clone)/DrillTypeLabel");
+
+                var seidel = JoinedGame.Get<IUserTeam>(session).PlayerByID("u7");
+                Assert.Equal(2, seidel.passing.level);
+                Assert.Equal(100, seidel.passing.xp);
+                Assert.False(JoinedGame.Get<ITrainingManager>(session).IsDrillAvailable());
+                Assert.Contains(Resting + "RemainingTimeLabel: \"03:59:", session.Screen());
+            }
+        }
+
+        [Fact]
+        public void RestingTeamCannotSkipWithTooFewTokens()
+        {
+            using (var session = new GameSession())
+            {
+                JoinedGame.Start(session, state =>
+                {
+                    state["team"]["drill_timeout"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 5400;
+                    state["economy"]["tokens"] = 5;
+                });
+
+                // Another drill waits 1:30 h; skipping costs 2 hours at 3 tokens, 6 > 5.
+                var screen = OpenDrills(session);
+                Assert.Contains(Resting + "TeamRestingLabel: \"Your team is resting\"", screen);
+                Assert.Contains(Resting + "RemainingTimeLabel: \"01:29:", screen);
+                Assert.Contains(Resting + "SkipTimeButton/CostLabel: \"6\"", screen);
+                session.Do("click " + Resting + "SkipTimeButton/Button", "click " + Resting + "SkipTimeButton/Button");
+                screen = session.WaitFor("ModalPurchasePrompt(Clone)/title");
+                Assert.Contains("ModalPurchasePrompt(Clone)/title: \"Not enough tokens\"", screen);
+                Assert.False(JoinedGame.Get<ITrainingManager>(session).IsDrillAvailable());
+                Assert.Equal(5, JoinedGame.Get<Alsanor.RoadToGlory.Models.IEconomyModel>(session).token);
+            }
+        }
+    }
+}
