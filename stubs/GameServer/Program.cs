@@ -21,6 +21,7 @@ namespace GameServer
         static JObject _user;
         static readonly HashSet<string> Consumed = new HashSet<string>();
         static readonly List<JToken> Bids = new List<JToken>();
+        static readonly Dictionary<string, JToken> Setups = new Dictionary<string, JToken>();
 
         public static int Main(string[] args)
         {
@@ -96,14 +97,14 @@ namespace GameServer
                     case "/auctions/events": return (200, Unconsumed("auction_events", "auction:"));
                     case "/auctions/messages": return Data("auction_messages");
                     case "/league": return Data("league");
-                    case "/schedules": return Data("schedules");
+                    case "/schedules": return (200, new JObject { ["schedule"] = Schedules() });
                     case "/market/bidding": return Data("market_bidding");
                     case "/market/premium": return State(null, "market_premium", true);
                     case "/practice/candidates": return Data("practice_candidates");
                 }
                 if (s.Length == 2 && s[0] == "config") return Data("config");
                 if (s.Length == 2 && s[0] == "matches") return MatchData(id);
-                if (s.Length == 3 && s[0] == "practice" && s[2] == "profiles") return Data("profiles");
+                if (s.Length == 3 && s[0] == "practice" && s[2] == "profiles") return Profiles(null);
                 return (404, new JObject { ["error"] = "unknown path " + path });
             }
             if (method != "POST") return (405, new JObject { ["error"] = "method not allowed" });
@@ -122,6 +123,8 @@ namespace GameServer
                         if (newStatus != 200) return (newStatus, newUser);
                         _user = (JObject)newUser;
                     }
+                    // a new player's name is not yet known: a null in the request keeps the stored one
+                    if (body is JObject setup) foreach (var unset in setup.Properties().Where(p => p.Value.Type == JTokenType.Null).ToList()) unset.Remove();
                     Merge(_user, body, true);
                     return SaveUser();
                 case "/user/customization":
@@ -136,7 +139,14 @@ namespace GameServer
                 case "/practice/schedule":
                 case "/cheat/practice":
                     return Data("practice_schedule");
-                case "/profiles": return Data("profiles");
+                case "/profiles": return Profiles(body?["user_ids"] as JArray);
+                case "/sponsors/sign": return Action("sponsors_sign", body, "type", "option");
+                case "/sponsors/skip": return Action("sponsors_skip", body, "type", "option");
+                case "/sponsors/collect":
+                    var collected = State(null, null, false);
+                    foreach (var signed in ((collected.Item2 as JObject)?["sponsorships"] as JObject)?.Properties().ToList() ?? new List<JProperty>())
+                        collected = Action("sponsors_collect", new JObject { ["type"] = signed.Name, ["option"] = signed.Value["option"] }, "type", "option");
+                    return collected;
                 case "/payments/validate": return Data("payments_validate");
                 case "/player/release_info": return Data("release_info");
             }
@@ -154,13 +164,20 @@ namespace GameServer
             if (s.Length == 3 && s[0] == "matches" && s[2] == "collect")
             {
                 var (status, match) = MatchData(id);
-                return status != 200 ? (status, match) : State(null, match, false);
+                // The match data's "economy" is the economy after its rewards: kept in the game state.
+                return status != 200 ? (status, match) : State(match, match, false);
             }
-            if (s.Length == 3 && s[0] == "schedules" && s[2] == "setup") return State(null, null, false);
+            if (s.Length == 3 && s[0] == "schedules" && s[2] == "setup")
+            {
+                Setups[id] = body;
+                var schedule = Schedules().FirstOrDefault(e => (string)e["match_id"] == id);
+                return State(null, schedule == null ? null : new JObject { ["schedule"] = schedule }, false);
+            }
             if (s[0] == "team" || s[0] == "player" || s[0] == "sponsors" || s[0] == "cards" || s[0] == "shop" || s[0] == "cheat"
                 || path == "/market/premium/hire" || path == "/auctions/claim")
             {
-                return State(body, null, false);
+                // A data file named after the path (e.g. team_collect_merchandise), when there is one, is what the server changed.
+                return State(body, string.Join("_", s), true);
             }
             return (404, new JObject { ["error"] = "unknown path " + path });
         }
@@ -177,7 +194,7 @@ namespace GameServer
             if (keep) Merge(gameState, extra, false);
             SaveUser();
             var answer = (JObject)gameState.DeepClone();
-            Merge(answer, extra, false);
+            if (!keep) Merge(answer, extra, false);
             return (200, answer);
         }
 
@@ -187,11 +204,58 @@ namespace GameServer
             foreach (var property in values.Properties())
             {
                 if (knownSectionsOnly && target[property.Name] == null) continue;
+                if (property.Value.Type == JTokenType.Null)
+                {
+                    target.Remove(property.Name);
+                    continue;
+                }
+                if (property.Value.Type == JTokenType.String && ((string)property.Value).StartsWith("$add:"))
+                {
+                    var sum = (target[property.Name]?.Value<double>() ?? 0) + double.Parse(((string)property.Value).Substring(5), System.Globalization.CultureInfo.InvariantCulture);
+                    target[property.Name] = sum == Math.Floor(sum) ? new JValue((long)sum) : new JValue(sum);
+                    continue;
+                }
                 if (target[property.Name] is JObject inner && property.Value is JObject && property.Name != "formation")
                     Merge(inner, property.Value, false);
                 else
                     target[property.Name] = property.Value.DeepClone();
             }
+        }
+
+        // An action's answer: the data file's part for the request's values of the keys (e.g. sponsors_sign.json's
+        // {category: {option: changes}}), merged into the stored game state; null removes a value, "$add:N" adds N to a number.
+        static (int, JToken) Action(string name, JToken body, params string[] keys)
+        {
+            var (status, changes) = Data(name);
+            if (status != 200) return (status, changes);
+            foreach (var key in keys) changes = changes is JObject part ? part[(string)body?[key] ?? string.Empty] : null;
+            if (changes == null) return (400, new JObject { ["error"] = "nothing in " + name + " for this request" });
+            return State(null, changes, true);
+        }
+
+        // The profiles of profiles.json asked for (all without a list), and the stored user's own from his team, kit and statistics.
+        static (int, JToken) Profiles(JArray ids)
+        {
+            var asked = ids?.Select(x => (string)x).ToList();
+            var (_, data) = Data("profiles");
+            var profiles = new JArray(((data as JArray) ?? data["profiles"] ?? new JArray()).Where(p => asked == null || asked.Contains((string)p["team"]?["id"])));
+            var state = _user?["gamestate"] as JObject;
+            if (state != null && (asked == null || asked.Contains((string)_user["user_id"])))
+            {
+                var team = (JObject)(state["team"]?.DeepClone() ?? new JObject());
+                team["id"] = _user["user_id"];
+                team["name"] = _user["team_name"];
+                var kit = _user["customization"] ?? state["customization"];
+                if (kit != null) team["customization"] = kit.DeepClone();
+                profiles.Insert(0, new JObject
+                {
+                    ["team"] = team,
+                    ["statistics"] = state["statistics"]?.DeepClone(),
+                    ["date_created"] = _user["date_created"] ?? DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
+                    ["league_level"] = _user["league_level"],
+                });
+            }
+            return (200, new JObject { ["profiles"] = profiles });
         }
 
         static (int, JToken) SaveUser()
@@ -207,8 +271,20 @@ namespace GameServer
 
         static (int, JToken) MatchData(string matchId)
         {
-            var own = Path.Combine("matches", matchId);
+            var own = "match_" + matchId;
             return File.Exists(DataPath(own)) ? Data(own) : Data("match");
+        }
+
+        // The schedule with the match setups the game saved.
+        static JArray Schedules()
+        {
+            var (_, data) = Data("schedules");
+            var list = data["schedule"] as JArray ?? new JArray();
+            foreach (var entry in list)
+            {
+                if (Setups.TryGetValue((string)entry["match_id"], out var setup)) entry["match_setup"] = setup.DeepClone();
+            }
+            return list;
         }
 
         static JArray Unconsumed(string name, string prefix)

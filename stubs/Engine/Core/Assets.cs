@@ -240,6 +240,11 @@ namespace UnityEngine
                     var prefab = Load(line, typeof(GameObject)) as GameObject;
                     field.SetValue(component, type == typeof(GameObject) || prefab == null ? prefab : prefab.GetComponent(type));
                 }
+                else if (line != null && (type.IsEnum || type == typeof(string)))
+                {
+                    // A line `field: value` (`child.field: value` for a child's field) sets an enum or string field.
+                    field.SetValue(component, type.IsEnum ? Enum.Parse(type, line) : line);
+                }
                 else if (field.GetValue(component) == null)
                 {
                     field.SetValue(component, Make(component, field.Name, type, lines, key + ".", path));
