@@ -52,8 +52,10 @@ namespace RoadToGlory.Tests
                 screen = session.WaitFor("messageLabel: \"Seidel: Passing up!\"");
                 Assert.Contains("TeamDrillsExecution(Clone)/ExecutionMessagesContainer/TeamDrillsExecutionMessageCell(Clone)/messageLabel: \"Seidel: Passing up!\"", screen);
                 JoinedGame.WaitGone(session, "TeamDrillsExecution(Clone)/DrillTypeLabel");
+                var team = JoinedGame.Get<IUserTeam>(session);
+                JoinedGame.WaitUntil(session, () => team.PlayerByID("u7").passing.xp != 99);
 
-                var seidel = JoinedGame.Get<IUserTeam>(session).PlayerByID("u7");
+                var seidel = team.PlayerByID("u7");
                 Assert.Equal(2, seidel.passing.level);
                 Assert.Equal(100, seidel.passing.xp);
                 Assert.False(JoinedGame.Get<ITrainingManager>(session).IsDrillAvailable());

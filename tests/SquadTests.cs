@@ -33,9 +33,17 @@ namespace RoadToGlory.Tests
         // Runs frames until the screen no longer shows the text (a message closing on its own), at most 20 seconds.
         public static void WaitGone(GameSession session, string text)
         {
-            for (var i = 0; i < 100 && session.Screen().Contains(text); i++)
+            WaitUntil(session, () => !session.Screen().Contains(text));
+        }
+
+        // Runs frames until the condition holds (an answer without a message of its own), at most 20 seconds.
+        public static void WaitUntil(GameSession session, Func<bool> condition)
+        {
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while (!condition() && watch.Elapsed < TimeSpan.FromSeconds(20))
             {
                 session.Host.Wait(0.2f);
+                System.Threading.Thread.Sleep(20);
             }
         }
 
