@@ -46,7 +46,7 @@ namespace RoadToGlory.Tests
             using (var session = OpenClub())
             {
                 Assert.Equal("ok", session.Do("click " + Jerseys + "JerseyGridCell(Clone)#4"));
-                Assert.Equal("ok", session.Do("click " + Jerseys + "JerseyGridCell(Clone)#4/HomeKitButton"));
+                Assert.Equal("ok", session.Do("click " + Jerseys + "JerseyGridCell(Clone)#4/HomeOrAwayOverlay/HomeKitButton"));
                 Assert.Contains("Jersey changed!", session.WaitFor("Jersey changed!"));
                 WaitGone(session, "ModalSuccess(Clone)");
                 Assert.Equal("ok", session.Do("click " + Club + "EmblemCustomizationView/CustomizationKitGrid/_grid/EmblemGridCell(Clone)#6"));
@@ -91,9 +91,9 @@ namespace RoadToGlory.Tests
                 Assert.Contains("SponsorSigned(Clone)/RewardListView/TokensLabel: \"" + config.SigningRewards[EconomyType.tokens] + "\"", screen);
                 Assert.Equal(config.SigningRewards[EconomyType.tokens], sponsors.GetCollectableOfType(EconomyType.tokens));
                 int cost = config.TerminateCostInit + config.ContractDuration * config.TerminateCostDaily;
-                Assert.Contains(Garage + "skipCostLabel: \"" + cost + "\"", screen);
+                Assert.Contains(Garage + "skipButton/skipCostLabel: \"" + cost + "\"", screen);
                 session.Do("click Canvas/PopUp/SponsorSigned(Clone)/CloseButton", "click Canvas/PopUp/SponsorsDetail(Clone)/closeButton");
-                Assert.Contains(Shirt + "/remainingLabel: \"" + config.ContractDuration + " days left\"", session.WaitFor("days left"));
+                Assert.Contains(Shirt + "/signedTransform/remainingLabel: \"" + config.ContractDuration + " days left\"", session.WaitFor("days left"));
 
                 int tokens = economy.token;
                 session.Do("click " + Shirt);

@@ -82,7 +82,9 @@ namespace RoadToGlory.Tests
                 // Paid, but the server refuses the receipt.
                 StubStore.PayNextPurchase = true;
                 session.Do("click " + Products + "rtg.tokens.50/BuyButton");
-                Assert.Contains("The purchase failed.", session.WaitFor("ModalFailure(Clone)"));
+                var refused = session.WaitFor("ModalFailure(Clone)");
+                Assert.Contains("The purchase failed", refused);
+                Assert.DoesNotContain("not paid", refused);
                 WaitGone(session, "ModalFailure(Clone)");
                 Assert.Equal(tokens, economy.token);
 
