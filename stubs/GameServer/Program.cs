@@ -136,7 +136,12 @@ namespace GameServer
                     return Data("auction_bid");
                 case "/practice/schedule":
                 case "/cheat/practice":
-                    return Data("practice_schedule");
+                    // The practice match of the chosen competition type; the cheat names its time.
+                    var (practiceStatus, practice) = Data("practice_schedule");
+                    var chosen = practiceStatus == 200 ? practice[(string)body?["competition_type"] ?? ""] : null;
+                    if (chosen == null) return practiceStatus != 200 ? (practiceStatus, practice) : (400, new JObject { ["error"] = "unknown competition type" });
+                    if (body["match_time"] != null) chosen["match_time"] = body["match_time"];
+                    return (200, chosen);
                 case "/profiles": return Data("profiles");
                 case "/payments/validate": return Data("payments_validate");
                 case "/player/release_info": return Data("release_info");

@@ -37,7 +37,7 @@ namespace Alsanor.RoadToGlory.Util
                 {
                     if ((schedule.matchDate - slot).Duration() < threshold)
                     {
-                        slot = schedule.matchDate + shift;
+                        slot = slot + shift;
                         moved = true;
                     }
                 }
