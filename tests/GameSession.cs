@@ -136,5 +136,14 @@ namespace RoadToGlory.Tests
             HeadlessPlayer.Reset();
             StopServer();
         }
+
+        // What the game server stand-in answers to a GET of the path (e.g. "/schedules").
+        public string ServerGet(string path)
+        {
+            using (var client = new System.Net.Http.HttpClient())
+            {
+                return client.GetStringAsync(Environment.GetEnvironmentVariable("ROADTOGLORY_BACKEND_URL") + path).Result;
+            }
+        }
     }
 }

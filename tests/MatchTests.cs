@@ -1,0 +1,99 @@
+using System.IO;
+using System.Linq;
+using System.Text;
+using Alsanor.RoadToGlory.Models;
+using LitJson;
+using Xunit;
+
+namespace RoadToGlory.Tests
+{
+    [Collection("game")]
+    public class MatchTests
+    {
+        private const string List = "Canvas/Root/MatchList(Clone)/matchList/content/";
+
+        // A joined player on the match list (the shutdown notice and the first-visit tips closed).
+        internal static void OpenMatchList(GameSession session)
+        {
+            session.JoinedPlayer();
+            session.Start();
+            session.WaitFor("GameStopped(Clone)/ContinueButton");
+            session.Do("click Canvas/PopUp/GameStopped(Clone)/ContinueButton", "click Canvas/Navigation/Navigation(Clone)/MatchlistButton/button");
+            session.WaitFor("MultiStepTutorial(Clone)/ContinueButton");
+            for (int i = 0; i < 3; i++)
+            {
+                session.Do("click Canvas/PopUp/MultiStepTutorial(Clone)/ContinueButton");
+            }
+        }
+
+        [Fact]
+        public void LiveMatchPlaysToItsScoreAndTheEconomyReceivesTheRewards()
+        {
+            using (var session = new GameSession())
+            {
+                // m2 kicked off 200 seconds ago: the server has its result.
+                var schedules = Path.Combine(session.ServerData, "schedules.json");
+                File.WriteAllText(schedules, File.ReadAllText(schedules)
+                    .Replace("\"match_time\":\"$date:now+3600\"", "\"match_time\":\"$date:now-200\"")
+                    .Replace("\"home_goals\":0,\"away_goals\":0,\"competition_type\":\"league\",\"played\":false", "\"home_goals\":3,\"away_goals\":1,\"competition_type\":\"league\",\"played\":true"));
+                OpenMatchList(session);
+                Assert.Contains("MatchListCell(Clone)#2/MatchStateIndicator/ActionLabel: \"Watch live\"", session.Screen());
+
+                session.Do("click " + List + "MatchListCell(Clone)#2/middleButton");
+                var live = new StringBuilder(session.WaitFor("LiveMatch(Clone)/ScoreView"));
+                for (int i = 0; i < 120 && !live.ToString().Contains("MatchResultView(Clone)"); i++)
+                {
+                    session.Host.Wait(1f);
+                    live.Append(session.Screen());
+                }
+                Assert.Contains("LiveMatch(Clone)/ScoreView/HomeScore: \"3\"", live.ToString());
+                Assert.Contains("KeyMoment: \"69' GOAL! SV Eichenau\"", live.ToString());
+                Assert.Contains("KeyMoment#2: \"84' GOAL! Glory Town\"", live.ToString());
+                // The foul's commentary (one of its two texts), naming the fouler and the fouled.
+                Assert.True(live.ToString().Contains("\"Lorenz brings down Roth.\"") || live.ToString().Contains("\"Foul by Lorenz on Roth.\""));
+
+                var result = session.WaitFor("MatchResultView(Clone)/RewardListView/CoinsLabel");
+                Assert.Contains("MatchResultView(Clone)/ScoreView/HomeScore: \"3\"", result);
+                Assert.Contains("MatchResultView(Clone)/ScoreView/AwayScore: \"1\"", result);
+                Assert.Contains("RewardListView/CoinsLabel: \"2K\"", result);
+                Assert.Contains("RewardListView/TokensLabel: \"3\"", result);
+
+                var postMatch = session.WaitFor("PostMatch(Clone)/MatchListTableCell/MatchStateIndicator/ScoreLabel");
+                Assert.Contains("PostMatch(Clone)/MatchListTableCell/MatchStateIndicator/ScoreLabel: \"3:1\"", postMatch);
+                Assert.Contains("Header(Clone)/CoinsLabel: \"22K\"", postMatch);
+                var economy = session.Host.Init.InjectionBinder.GetInstance<IEconomyModel>();
+                Assert.Equal(22000, economy.coins);
+                Assert.Equal(53, economy.token);
+            }
+        }
+
+        [Fact]
+        public void SavedMatchSetupIsWhatIsSent()
+        {
+            using (var session = new GameSession())
+            {
+                OpenMatchList(session);
+                session.Do("click " + List + "MatchListCell(Clone)#2/middleButton");
+                session.WaitFor("MatchSetup(Clone)/markField");
+                session.Do(
+                    "click Canvas/PopUp/MatchSetup(Clone)/markField/SelectableOpponent(Clone)#2/Button",
+                    "click Canvas/PopUp/MatchSetup(Clone)/markField/SelectableOpponent(Clone)#4/Button",
+                    "click Canvas/PopUp/MatchSetup(Clone)/continueButton",
+                    "click Canvas/PopUp/MatchSetup(Clone)/tempoHigh",
+                    "click Canvas/PopUp/MatchSetup(Clone)/continueButton",
+                    "click Canvas/PopUp/MatchSetup(Clone)/tackleEasy",
+                    "click Canvas/PopUp/MatchSetup(Clone)/completeButton",
+                    "wait 2");
+
+                var saved = session.Host.Init.InjectionBinder.GetInstance<IMatchScheduleFacade>().MatchProvider.GetScheduleByID("m2");
+                var sent = JsonMapper.ToObject(session.ServerGet("/schedules"))["schedule"].AsArray.First(x => (string)x["match_id"] == "m2")["match_setup"];
+                Assert.Equal(MatchTempoIntensity.High, saved.TempoIntensity);
+                Assert.Equal(MatchTacklingStyle.Soft, saved.TacklingStyle);
+                Assert.Equal(2, saved.markedPlayers.Count);
+                Assert.Equal((int)saved.TempoIntensity, (int)sent["tempo"]);
+                Assert.Equal((int)saved.TacklingStyle, (int)sent["tackling"]);
+                Assert.Equal(saved.markedPlayers, sent["marked_player_ids"].AsArray.Select(x => (string)x).ToList());
+            }
+        }
+    }
+}
