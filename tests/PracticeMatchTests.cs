@@ -22,6 +22,11 @@ namespace RoadToGlory.Tests
                 Assert.Contains(View + "awayTeam/NameLabel: \"Union Westfeld\"", national);
                 Assert.Contains(View + "awayRating/RatingLabel: \"3.5\"", national);
 
+                // The opponent's profile.
+                session.Do("click " + View + "awayProfileButton");
+                Assert.Contains("UserProfile(Clone)/clubInfoTeamName: \"Union Westfeld\"", session.WaitFor("UserProfile(Clone)/clubInfoTeamName"));
+                session.Do("click Canvas/PopUp/UserProfile(Clone)/closeButton");
+
                 session.Do("click " + View + "scheduleButton");
                 var list = session.WaitFor("league: \"NATIONAL PRACTICE\"");
                 Assert.Contains("awayTeamName: \"Union Westfeld\"", list);

@@ -104,7 +104,13 @@ namespace GameServer
                 }
                 if (s.Length == 2 && s[0] == "config") return Data("config");
                 if (s.Length == 2 && s[0] == "matches") return MatchData(id);
-                if (s.Length == 3 && s[0] == "practice" && s[2] == "profiles") return Data("profiles");
+                if (s.Length == 3 && s[0] == "practice" && s[2] == "profiles")
+                {
+                    // The user and the opponent of that practice match.
+                    var (_, practices) = Data("practice_schedule");
+                    var opponent = (practices as JObject)?.Properties().Select(p => p.Value).FirstOrDefault(p => (string)p["match_id"] == id);
+                    return Profiles(new[] { (string)_user?["user_id"], (string)opponent?["team_id"] });
+                }
                 return (404, new JObject { ["error"] = "unknown path " + path });
             }
             if (method != "POST") return (405, new JObject { ["error"] = "method not allowed" });
@@ -142,7 +148,7 @@ namespace GameServer
                     if (chosen == null) return practiceStatus != 200 ? (practiceStatus, practice) : (400, new JObject { ["error"] = "unknown competition type" });
                     if (body["match_time"] != null) chosen["match_time"] = body["match_time"];
                     return (200, chosen);
-                case "/profiles": return Data("profiles");
+                case "/profiles": return Profiles((body?["user_ids"] as JArray ?? new JArray()).Select(x => (string)x));
                 case "/payments/validate": return Data("payments_validate");
                 case "/player/release_info": return Data("release_info");
             }
@@ -221,6 +227,15 @@ namespace GameServer
         {
             var own = "match_" + matchId;
             return File.Exists(DataPath(own)) ? Data(own) : Data("match");
+        }
+
+        // The profiles of the named teams.
+        static (int, JToken) Profiles(IEnumerable<string> ids)
+        {
+            var (status, data) = Data("profiles");
+            if (status != 200) return (status, data);
+            var wanted = ids.ToList();
+            return (200, new JObject { ["profiles"] = new JArray(((JArray)data["profiles"]).Where(p => wanted.Contains((string)p["team"]["id"]))) });
         }
 
         // The schedule with the match setups the game saved.
