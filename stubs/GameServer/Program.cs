@@ -130,6 +130,7 @@ namespace GameServer
                     Merge((JObject)_user["customization"], body, false);
                     return SaveUser();
                 case "/auctions/join": return State(body, "auction_join", false);
+                case "/market/premium/hire": return State(null, Data("market_premium_hire").Item2[(string)body?["player_id"] ?? ""], true);
                 case "/auctions/bid":
                     Bids.Add(body);
                     return Data("auction_bid");
@@ -158,7 +159,7 @@ namespace GameServer
             }
             if (s.Length == 3 && s[0] == "schedules" && s[2] == "setup") return State(null, null, false);
             if (s[0] == "team" || s[0] == "player" || s[0] == "sponsors" || s[0] == "cards" || s[0] == "shop" || s[0] == "cheat"
-                || path == "/market/premium/hire" || path == "/auctions/claim")
+                || path == "/auctions/claim")
             {
                 return State(body, null, false);
             }

@@ -97,7 +97,8 @@ namespace UnityEngine
         }
 
         // The view: an object named after the file with the component of the first line, its component and GameObject fields filled with children;
-        // a line `field: N` gives an array or list field N children, a line `field: other/path` points a field at that prefab instead.
+        // a line `field: N` gives an array or list field N children, a line `field: other/path` points a field at that prefab instead;
+        // a line `in parent: a b` puts the children a and b under the child parent, a line `inactive: a b` starts them inactive.
         private static GameObject Build(string path, string[] lines)
         {
             string typeName = lines.Length > 0 ? lines[0].Trim() : "";
@@ -130,6 +131,18 @@ namespace UnityEngine
             foreach (var extra in more)
             {
                 Fill(go.AddComponent(extra), entries, "", new List<Type> { extra });
+            }
+            foreach (var entry in entries.Where(e => e.Key.StartsWith("in ")))
+            {
+                var parent = go.transform.Find(entry.Key.Substring(3).Trim());
+                foreach (var name in entry.Value.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+                {
+                    go.transform.Find(name)?.SetParent(parent, false);
+                }
+            }
+            foreach (var name in entries.TryGetValue("inactive", out var off) ? off.Split(' ', StringSplitOptions.RemoveEmptyEntries) : new string[0])
+            {
+                go.transform.Find(name)?.gameObject.SetActive(false);
             }
             return go;
         }

@@ -25,7 +25,8 @@ public class MinMaxSlider : MonoBehaviour
     public SliderEvent onValueChanged = new SliderEvent();
 
     float _leftValue;
-    float _rightValue = 1f;
+    // The right handle starts at the slider's end, wherever the end is set.
+    float _rightValue = float.MaxValue;
 
     public float leftValue
     {
@@ -35,7 +36,7 @@ public class MinMaxSlider : MonoBehaviour
 
     public float rightValue
     {
-        get { return _rightValue; }
+        get { return Mathf.Min(_rightValue, maxValue); }
         set { SetValues(_leftValue, value); }
     }
 
