@@ -98,7 +98,8 @@ namespace UnityEngine
 
         // The view: an object named after the file with the component of the first line, its component and GameObject fields filled with children;
         // a line `field: N` gives an array or list field N children, a line `field: other/path` points a field at that prefab instead;
-        // a line `in parent: a b` puts the children a and b under the child parent, a line `inactive: a b` starts them inactive.
+        // a line `add child: Type` adds a component to a child, `in parent: a b` puts the children a and b under the child parent,
+        // `inactive: a b` starts them inactive.
         private static GameObject Build(string path, string[] lines)
         {
             string typeName = lines.Length > 0 ? lines[0].Trim() : "";
@@ -131,6 +132,17 @@ namespace UnityEngine
             foreach (var extra in more)
             {
                 Fill(go.AddComponent(extra), entries, "", new List<Type> { extra });
+            }
+            foreach (var entry in entries.Where(e => e.Key.StartsWith("add ")))
+            {
+                var child = go.transform.Find(entry.Key.Substring(4).Trim());
+                foreach (var name in entry.Value.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+                {
+                    if (child != null && FindType(name) is Type added)
+                    {
+                        Fill(child.gameObject.AddComponent(added), entries, "", new List<Type> { added });
+                    }
+                }
             }
             foreach (var entry in entries.Where(e => e.Key.StartsWith("in ")))
             {
