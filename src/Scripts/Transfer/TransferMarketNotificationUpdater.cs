@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Alsanor.RoadToGlory.Net.Http;
 using Alsanor.RoadToGlory.Notification;
 using Alsanor.RoadToGlory.Parser;
 using Alsanor.RoadToGlory.Tickable;
@@ -24,6 +25,15 @@ namespace Alsanor.RoadToGlory.Transfer
         [Inject]
         public ITickEngine TickEngine { get; set; }
 
+        [Inject]
+        public IAuctionService AuctionService { get; set; }
+
+        [Inject]
+        public GetAuctionEventsSignal GetAuctionEventsSignal { get; set; }
+
+        [Inject]
+        public ShowNotificationBannerSignal ShowNotificationBannerSignal { get; set; }
+
         private bool _initialized;
 
         [PostConstruct]
@@ -37,7 +47,25 @@ namespace Alsanor.RoadToGlory.Transfer
             BiddingTransferMarket.OnBiddedOnNewPlayer += OnPlayerChanged;
             BiddingTransferMarket.OnBiddingTransferMarketPlayerAdded += OnPlayerChanged;
             BiddingTransferMarket.OnBiddingTransferMarketPlayerVanished += OnPlayerChanged;
+            AuctionService.OnRoundStarted += OnRoundStarted;
+            AuctionService.OnAuctionEnded += OnAuctionEnded;
             TickEngine.Add(this, UpdateIntervalInSeconds, true);
+        }
+
+        // A new round of an auction the user takes part in: the banner leads him to the market while it runs.
+        private void OnRoundStarted(AuctionRoundStarted roundStarted)
+        {
+            var player = BiddingTransferMarket.Players.FirstOrDefault(p => p.AuctionId == roundStarted.AuctionId);
+            if (player != null && player.HasUserBidOnPlayer && !player.HasBiddingReachedAnEnd)
+            {
+                ShowNotificationBannerSignal.Dispatch(player);
+            }
+        }
+
+        // An auction ended: its result comes as an auction event.
+        private void OnAuctionEnded(AuctionEnded auctionEnded)
+        {
+            GetAuctionEventsSignal.Dispatch(UpdateNotifications);
         }
 
         public void Tick(float delta, float totalDuration)
