@@ -74,8 +74,6 @@ namespace Alsanor.RoadToGlory.Commands
                 .To<ShowFtueOutro>()
                 .InSequence();
 
-            commandBinder.Bind<CollectTaskRewardSignal>().To<PersistGameStateLocal>().To<CheckIfTasksCompleted>().InSequence();
-
             commandBinder.Bind<UserFinishedFtueSignal>()
                 .To<RemoveTaskHeaderView>()
                 .To<CompleteFTUE>()
@@ -93,7 +91,9 @@ namespace Alsanor.RoadToGlory.Commands
                 .InSequence();
 
             commandBinder.Bind<SendStartupBackendRequestsSignal>()
+                .To<LoadLeagueTable>()
                 .To<GetAllBackendEvents>()
+                .To<LoadMatchSchedules>()
                 .To<GetAuctionEvents>()
                 .To<GetBiddingMarketPlayers>();
 
