@@ -20,7 +20,7 @@ namespace RoadToGlory.Tests
                 Tracking.Events.Clear();
                 session.Start();
                 session.WaitFor(NameModal + "/ContinueButton");
-                session.Do("click " + NameModal + "/ContinueButton", "click " + NameModal + "/ContinueButton",
+                session.Do("click " + NameModal + "/ContinueButton", "wait 1", "click " + NameModal + "/ContinueButton", "wait 1",
                     "type " + NameModal + "/TeamNameInputField x", "click " + NameModal + "/SubmitButton",
                     "type " + NameModal + "/TeamNameInputField Glory Town", "click " + NameModal + "/SubmitButton");
                 session.WaitFor("ModalFtueCollect(Clone)/CollectButton");
