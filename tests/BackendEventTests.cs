@@ -27,11 +27,11 @@ namespace RoadToGlory.Tests
                 Assert.Contains("SeasonProgression(Clone)/LeagueLevelLabel: \"League level 1 → 2\"", screen);
                 Assert.Contains("SeasonProgression(Clone)/PositionLabel: \"Final position: 1\"", screen);
 
-                var left = session.ServerGet("/events");
+                var left = session.Server("/events");
                 for (int i = 0; i < 40 && left != "[]"; i++)
                 {
                     session.Do("wait 0.5");
-                    left = session.ServerGet("/events");
+                    left = session.Server("/events");
                 }
                 Assert.Equal("[]", left);
             }

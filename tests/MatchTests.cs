@@ -86,7 +86,7 @@ namespace RoadToGlory.Tests
                     "wait 2");
 
                 var saved = session.Host.Init.InjectionBinder.GetInstance<IMatchScheduleFacade>().MatchProvider.GetScheduleByID("m2");
-                var sent = JsonMapper.ToObject(session.ServerGet("/schedules"))["schedule"].AsArray.First(x => (string)x["match_id"] == "m2")["match_setup"];
+                var sent = JsonMapper.ToObject(session.Server("/schedules"))["schedule"].AsArray.First(x => (string)x["match_id"] == "m2")["match_setup"];
                 Assert.Equal(MatchTempoIntensity.High, saved.TempoIntensity);
                 Assert.Equal(MatchTacklingStyle.Soft, saved.TacklingStyle);
                 Assert.Equal(2, saved.markedPlayers.Count);

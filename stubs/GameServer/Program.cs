@@ -109,7 +109,7 @@ namespace GameServer
                     // The user and the opponent of that practice match.
                     var (_, practices) = Data("practice_schedule");
                     var opponent = (practices as JObject)?.Properties().Select(p => p.Value).FirstOrDefault(p => (string)p["match_id"] == id);
-                    return Profiles(new[] { (string)_user?["user_id"], (string)opponent?["team_id"] });
+                    return Profiles(new JArray((string)_user?["user_id"], (string)opponent?["team_id"]));
                 }
                 return (404, new JObject { ["error"] = "unknown path " + path });
             }
@@ -129,6 +129,8 @@ namespace GameServer
                         if (newStatus != 200) return (newStatus, newUser);
                         _user = (JObject)newUser;
                     }
+                    // a new player's name is not yet known: a null in the request keeps the stored one
+                    if (body is JObject setup) foreach (var unset in setup.Properties().Where(p => p.Value.Type == JTokenType.Null).ToList()) unset.Remove();
                     Merge(_user, body, true);
                     return SaveUser();
                 case "/user/customization":
@@ -137,6 +139,7 @@ namespace GameServer
                     Merge((JObject)_user["customization"], body, false);
                     return SaveUser();
                 case "/auctions/join": return State(body, "auction_join", false);
+                case "/market/premium/hire": return Action("market_premium_hire", body, "player_id");
                 case "/auctions/bid":
                     Bids.Add(body);
                     return Data("auction_bid");
@@ -148,7 +151,14 @@ namespace GameServer
                     if (chosen == null) return practiceStatus != 200 ? (practiceStatus, practice) : (400, new JObject { ["error"] = "unknown competition type" });
                     if (body["match_time"] != null) chosen["match_time"] = body["match_time"];
                     return (200, chosen);
-                case "/profiles": return Profiles((body?["user_ids"] as JArray ?? new JArray()).Select(x => (string)x));
+                case "/profiles": return Profiles(body?["user_ids"] as JArray);
+                case "/sponsors/sign": return Action("sponsors_sign", body, "type", "option");
+                case "/sponsors/skip": return Action("sponsors_skip", body, "type", "option");
+                case "/sponsors/collect":
+                    var collected = State(null, null, false);
+                    foreach (var signed in ((collected.Item2 as JObject)?["sponsorships"] as JObject)?.Properties().ToList() ?? new List<JProperty>())
+                        collected = Action("sponsors_collect", new JObject { ["type"] = signed.Name, ["option"] = signed.Value["option"] }, "type", "option");
+                    return collected;
                 case "/payments/validate": return Data("payments_validate");
                 case "/player/release_info": return Data("release_info");
             }
@@ -176,9 +186,10 @@ namespace GameServer
                 return State(null, schedule == null ? null : new JObject { ["schedule"] = schedule }, false);
             }
             if (s[0] == "team" || s[0] == "player" || s[0] == "sponsors" || s[0] == "cards" || s[0] == "shop" || s[0] == "cheat"
-                || path == "/market/premium/hire" || path == "/auctions/claim")
+                || path == "/auctions/claim")
             {
-                return State(body, null, false);
+                // A data file named after the path (e.g. team_collect_merchandise), when there is one, is what the server changed.
+                return State(body, string.Join("_", s), true);
             }
             return (404, new JObject { ["error"] = "unknown path " + path });
         }
@@ -195,7 +206,7 @@ namespace GameServer
             if (keep) Merge(gameState, extra, false);
             SaveUser();
             var answer = (JObject)gameState.DeepClone();
-            Merge(answer, extra, false);
+            if (!keep) Merge(answer, extra, false);
             return (200, answer);
         }
 
@@ -205,11 +216,58 @@ namespace GameServer
             foreach (var property in values.Properties())
             {
                 if (knownSectionsOnly && target[property.Name] == null) continue;
+                if (property.Value.Type == JTokenType.Null)
+                {
+                    target.Remove(property.Name);
+                    continue;
+                }
+                if (property.Value.Type == JTokenType.String && ((string)property.Value).StartsWith("$add:"))
+                {
+                    var sum = (target[property.Name]?.Value<double>() ?? 0) + double.Parse(((string)property.Value).Substring(5), System.Globalization.CultureInfo.InvariantCulture);
+                    target[property.Name] = sum == Math.Floor(sum) ? new JValue((long)sum) : new JValue(sum);
+                    continue;
+                }
                 if (target[property.Name] is JObject inner && property.Value is JObject && property.Name != "formation")
                     Merge(inner, property.Value, false);
                 else
                     target[property.Name] = property.Value.DeepClone();
             }
+        }
+
+        // An action's answer: the data file's part for the request's values of the keys (e.g. sponsors_sign.json's
+        // {category: {option: changes}}), merged into the stored game state; null removes a value, "$add:N" adds N to a number.
+        static (int, JToken) Action(string name, JToken body, params string[] keys)
+        {
+            var (status, changes) = Data(name);
+            if (status != 200) return (status, changes);
+            foreach (var key in keys) changes = changes is JObject part ? part[(string)body?[key] ?? string.Empty] : null;
+            if (changes == null) return (400, new JObject { ["error"] = "nothing in " + name + " for this request" });
+            return State(null, changes, true);
+        }
+
+        // The profiles of profiles.json asked for (all without a list), and the stored user's own from his team, kit and statistics.
+        static (int, JToken) Profiles(JArray ids)
+        {
+            var asked = ids?.Select(x => (string)x).ToList();
+            var (_, data) = Data("profiles");
+            var profiles = new JArray(((data as JArray) ?? data["profiles"] ?? new JArray()).Where(p => asked == null || asked.Contains((string)p["team"]?["id"])));
+            var state = _user?["gamestate"] as JObject;
+            if (state != null && (asked == null || asked.Contains((string)_user["user_id"])))
+            {
+                var team = (JObject)(state["team"]?.DeepClone() ?? new JObject());
+                team["id"] = _user["user_id"];
+                team["name"] = _user["team_name"];
+                var kit = _user["customization"] ?? state["customization"];
+                if (kit != null) team["customization"] = kit.DeepClone();
+                profiles.Insert(0, new JObject
+                {
+                    ["team"] = team,
+                    ["statistics"] = state["statistics"]?.DeepClone(),
+                    ["date_created"] = _user["date_created"] ?? DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
+                    ["league_level"] = _user["league_level"],
+                });
+            }
+            return (200, new JObject { ["profiles"] = profiles });
         }
 
         static (int, JToken) SaveUser()
@@ -227,15 +285,6 @@ namespace GameServer
         {
             var own = "match_" + matchId;
             return File.Exists(DataPath(own)) ? Data(own) : Data("match");
-        }
-
-        // The profiles of the named teams.
-        static (int, JToken) Profiles(IEnumerable<string> ids)
-        {
-            var (status, data) = Data("profiles");
-            if (status != 200) return (status, data);
-            var wanted = ids.ToList();
-            return (200, new JObject { ["profiles"] = new JArray(((JArray)data["profiles"]).Where(p => wanted.Contains((string)p["team"]["id"]))) });
         }
 
         // The schedule with the match setups the game saved.

@@ -1,0 +1,58 @@
+using System.IO;
+using Xunit;
+
+namespace RoadToGlory.Tests
+{
+    [Collection("game")]
+    public class ErrorScreenTests
+    {
+        [Fact]
+        public void NoInternetPopupRepeatsTheRequestWhenTheServerIsBack()
+        {
+            using (var session = new GameSession())
+            {
+                session.JoinedPlayer();
+                session.Start();
+                session.WaitFor("GameStopped(Clone)/ContinueButton");
+                session.Do("click Canvas/PopUp/GameStopped(Clone)/ContinueButton");
+
+                session.StopServer();
+                session.Do("click Canvas/Navigation/Navigation(Clone)/CompetitionsButton/button");
+                var screen = session.WaitFor("ModalNoInternet(Clone)/RetryButton");
+                Assert.Contains("ModalNoInternet(Clone)/RetryButton/Label: \"Retry\"", screen);
+
+                // The server comes back with a renamed club: the repeated request brings the new table.
+                var league = Path.Combine(session.ServerData, "league.json");
+                File.WriteAllText(league, File.ReadAllText(league).Replace("FC Nordhafen", "SC Westufer"));
+                session.StartServer();
+                session.Do("click Canvas/PopUp/ModalNoInternet(Clone)/RetryButton");
+                screen = session.WaitFor("SC Westufer");
+                Assert.Contains("LeagueTableCell(Clone)/TeamNameLabel: \"SC Westufer\"", screen);
+                Assert.DoesNotContain("ModalNoInternet(Clone)", screen);
+            }
+        }
+
+        [Fact]
+        public void AServerFailureOpensTheFatalErrorScreenWhoseRetryRestartsTheGame()
+        {
+            using (var session = new GameSession())
+            {
+                var league = Path.Combine(session.ServerData, "league.json");
+                var served = File.ReadAllText(league);
+                File.WriteAllText(league, "{\"_status\":500,\"error\":\"internal error\"}");
+                session.JoinedPlayer();
+                session.Start();
+
+                var screen = session.WaitFor("ModalFatalError(Clone)");
+                Assert.Contains("ModalFatalError(Clone)/ContentLabel: \"", screen);
+                Assert.DoesNotContain("Next match:", screen);
+
+                File.WriteAllText(league, served);
+                session.Do("click Canvas/PopUp/ModalFatalError(Clone)/Retrybutton");
+                screen = session.WaitFor("Next match:");
+                Assert.Contains("Dashboard(Clone)/matchBox/time: \"Next match:", screen);
+                Assert.DoesNotContain("ModalFatalError(Clone)", screen);
+            }
+        }
+    }
+}
