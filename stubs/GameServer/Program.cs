@@ -104,7 +104,13 @@ namespace GameServer
                 }
                 if (s.Length == 2 && s[0] == "config") return Data("config");
                 if (s.Length == 2 && s[0] == "matches") return MatchData(id);
-                if (s.Length == 3 && s[0] == "practice" && s[2] == "profiles") return Profiles(null);
+                if (s.Length == 3 && s[0] == "practice" && s[2] == "profiles")
+                {
+                    // The user and the opponent of that practice match.
+                    var (_, practices) = Data("practice_schedule");
+                    var opponent = (practices as JObject)?.Properties().Select(p => p.Value).FirstOrDefault(p => (string)p["match_id"] == id);
+                    return Profiles(new JArray((string)_user?["user_id"], (string)opponent?["team_id"]));
+                }
                 return (404, new JObject { ["error"] = "unknown path " + path });
             }
             if (method != "POST") return (405, new JObject { ["error"] = "method not allowed" });
@@ -133,12 +139,18 @@ namespace GameServer
                     Merge((JObject)_user["customization"], body, false);
                     return SaveUser();
                 case "/auctions/join": return State(body, "auction_join", false);
+                case "/market/premium/hire": return Action("market_premium_hire", body, "player_id");
                 case "/auctions/bid":
                     Bids.Add(body);
                     return Data("auction_bid");
                 case "/practice/schedule":
                 case "/cheat/practice":
-                    return Data("practice_schedule");
+                    // The practice match of the chosen competition type; the cheat names its time.
+                    var (practiceStatus, practice) = Data("practice_schedule");
+                    var chosen = practiceStatus == 200 ? practice[(string)body?["competition_type"] ?? ""] : null;
+                    if (chosen == null) return practiceStatus != 200 ? (practiceStatus, practice) : (400, new JObject { ["error"] = "unknown competition type" });
+                    if (body["match_time"] != null) chosen["match_time"] = body["match_time"];
+                    return (200, chosen);
                 case "/profiles": return Profiles(body?["user_ids"] as JArray);
                 case "/sponsors/sign": return Action("sponsors_sign", body, "type", "option");
                 case "/sponsors/skip": return Action("sponsors_skip", body, "type", "option");
@@ -178,7 +190,7 @@ namespace GameServer
                 return State(null, schedule == null ? null : new JObject { ["schedule"] = schedule }, false);
             }
             if (s[0] == "team" || s[0] == "player" || s[0] == "sponsors" || s[0] == "cards" || s[0] == "shop" || s[0] == "cheat"
-                || path == "/market/premium/hire" || path == "/auctions/claim")
+                || path == "/auctions/claim")
             {
                 // A data file named after the path (e.g. team_collect_merchandise), when there is one, is what the server changed.
                 return State(body, string.Join("_", s), true);
