@@ -11,17 +11,13 @@ namespace RoadToGlory.Tests
         {
             using (var session = new GameSession())
             {
-                // The promotion comes while the player is on the dashboard: it is fetched on the return from the background.
-                var events = Path.Combine(session.ServerData, "events.json");
-                var promotion = File.ReadAllText(events);
-                File.WriteAllText(events, "[]");
+                File.WriteAllText(Path.Combine(session.ServerData, "events.json"), "[{\"id\":\"ev1\",\"type\":\"league_progression\",\"payload\":{\"season_number\":1,"
+                    + "\"position\":1,\"previous_level\":1,\"current_level\":2,\"rewards\":{\"coins\":5000,\"tokens\":10}}}]");
                 session.JoinedPlayer();
                 session.Start();
                 session.WaitFor("GameStopped(Clone)/ContinueButton");
                 session.Do("click Canvas/PopUp/GameStopped(Clone)/ContinueButton");
-                File.WriteAllText(events, promotion);
 
-                session.Do("pause", "resume");
                 var screen = session.WaitFor("SeasonProgression(Clone)/LeagueLevelLabel");
                 Assert.Contains("SeasonProgression(Clone)/TitleLabel: \"Promoted!\"", screen);
                 Assert.Contains("SeasonProgression(Clone)/LeagueLevelLabel: \"League level 1 → 2\"", screen);

@@ -64,6 +64,7 @@ namespace Alsanor.RoadToGlory.Commands
                 .To<ShowNavigation>()
                 .To<ShowDashboard>()
                 .To<CheckIfShouldShowGameGotStoppedButStillPlayableView>()
+                .To<GetAllBackendEvents>()
                 .InSequence();
 
             commandBinder.Bind<TeamNameChangedSignal>()
@@ -88,11 +89,11 @@ namespace Alsanor.RoadToGlory.Commands
                 .To<StartValidatingPayments>()
                 .To<DispatchJoinProcessCompleted>()
                 .To<ShowFtuePromotionPopups>()
+                .To<GetAllBackendEvents>()
                 .InSequence();
 
             commandBinder.Bind<SendStartupBackendRequestsSignal>()
                 .To<LoadLeagueTable>()
-                .To<GetAllBackendEvents>()
                 .To<LoadMatchSchedules>()
                 .To<GetAuctionEvents>()
                 .To<GetBiddingMarketPlayers>();
