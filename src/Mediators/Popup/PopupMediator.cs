@@ -22,9 +22,14 @@ namespace Alsanor.RoadToGlory.Popup
             view.CloseButton.onClick.RemoveListener(HandleCloseClicked);
         }
 
+        public override void OnBackButtonClicked()
+        {
+            HandleCloseClicked();
+        }
+
         private void HandleCloseClicked()
         {
-            ViewManager.CloseView(this, null, CloseType.Cancel);
+            ViewManager.CloseView(this, CloseType.Cancel, CloseType.Cancel);
         }
     }
 }

@@ -61,7 +61,7 @@ namespace Alsanor.RoadToGlory.Commands
             ViewManager.OpenView(ViewType.release_player_confirm, mediatorPayload,
                 closePayload =>
                 {
-                    var closeType = (CloseType)(closePayload ?? CloseType.Cancel);
+                    var closeType = (CloseType)closePayload;
                     if (closeType != CloseType.Ok)
                     {
                         TrackingService.TrackReleasePlayer(TeamPlayerData, "release_player", "cancel", sellingValue);
