@@ -113,7 +113,6 @@ namespace RoadToGlory.Tests
                 {
                     Click(session, "Canvas/PopUp/MultiStepTutorial(Clone)/ContinueButton");
                 }
-                Click(session, "Canvas/PopUp/SeasonProgression(Clone)/ContinueButton");
                 session.Do("click " + Menu + "SquadButton/button");
                 session.WaitFor(Squad + "TacticsButton");
                 Click(session, Squad + "TacticsButton");
