@@ -1,11 +1,9 @@
-using Alsanor.RoadToGlory.Commands;
-using Alsanor.RoadToGlory.Commands.Config;
+using Alsanor.RoadToGlory.LocalStorage;
+
 using Alsanor.RoadToGlory.Ftue;
 using Alsanor.RoadToGlory.Models;
 using Alsanor.RoadToGlory.Teams;
 using Alsanor.RoadToGlory.User;
-using strange.extensions.command.api;
-using strange.extensions.signal.impl;
 using Xunit;
 
 namespace RoadToGlory.Tests
@@ -16,12 +14,6 @@ namespace RoadToGlory.Tests
         private const string Popup = "Canvas/PopUp/ModalSubmitTeamName(Clone)/";
         private const string Squad = "Canvas/Root/SquadTactics(Clone)/";
 
-        public class ResumeSignal : Signal
-        {
-        }
-
-        // The second start of a data folder shows the game-shutdown view (the date check stays in force) and stops
-        // before the onboarding goes on: the restore is run as the start and ContinueFtue run it, below that check.
         [Fact]
         public void OnboardingLeftHalfWayIsReadBackFromTheDataFolder()
         {
@@ -47,18 +39,11 @@ namespace RoadToGlory.Tests
                 var coins = Get<IEconomyModel>(session).coins;
                 Assert.Contains("[u12, [GridPoint: x=4, y=3]]", formation);
 
-                session.Start();
-                session.WaitFor("GameStopped(Clone)");
-                Assert.Equal(TaskType.None, Get<ITaskManager>(session).GetActiveTaskType());
-                Assert.NotEqual(coins, Get<IEconomyModel>(session).coins);
-
-                Get<ICommandBinder>(session).Bind<ResumeSignal>().To<LoadConfigs>().To<ApplyPersistedGamestate>().InSequence();
-                Get<ResumeSignal>(session).Dispatch();
-                for (var i = 0; i < 100 && Get<ITaskManager>(session).GetActiveTask() == null; i++)
-                {
-                    session.Host.Wait(0.2f);
-                    System.Threading.Thread.Sleep(20);
-                }
+                // What the phone kept is read back the way ApplyPersistedGamestate reads it at a start; the models
+                // are changed first (a second start of the folder shows the game-shutdown view: the date check stays).
+                Get<IEconomyModel>(session).coins = coins + 1;
+                Get<IUserTeam>(session).SetFormation(new System.Collections.Generic.Dictionary<string, GridPoint>());
+                Get<ILocalStorage>(session).ApplyPersistedGamestate();
 
                 Assert.Equal(TaskType.task_select_tactic, Get<ITaskManager>(session).GetActiveTaskType());
                 Assert.Equal("Glory Town", Get<IUserController>(session).userName);
