@@ -134,7 +134,20 @@ namespace RoadToGlory.Tests
 
         public string Do(params string[] commands)
         {
-            return string.Join(Environment.NewLine, commands.Select(command => Host.Execute(command)));
+            return string.Join(Environment.NewLine, commands.Select(Run));
+        }
+
+        // A click is tried again for a moment while nothing takes it (a view in its opening transition does not yet).
+        private string Run(string command)
+        {
+            var watch = Stopwatch.StartNew();
+            var result = Host.Execute(command);
+            while (command.StartsWith("click ") && result != "ok" && watch.Elapsed < TimeSpan.FromSeconds(3))
+            {
+                Thread.Sleep(50);
+                result = Host.Execute(command);
+            }
+            return result;
         }
 
         public void Dispose()
