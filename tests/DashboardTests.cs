@@ -112,6 +112,21 @@ namespace RoadToGlory.Tests
         }
 
         [Fact]
+        public void BackButtonOnAScreenOpenedFromTheMenuGoesBackToTheDashboard()
+        {
+            using (var session = new GameSession())
+            {
+                StartJoined(session);
+
+                session.Do("click " + Nav + "CompetitionsButton/button");
+                session.WaitFor("Competitions(Clone)/LeagueView");
+                session.Do("back");
+                var screen = session.WaitFor("Dashboard(Clone)");
+                Assert.DoesNotContain("Competitions(Clone)", screen);
+            }
+        }
+
+        [Fact]
         public void DuringTheOnboardingALockedMenuButtonOpensTheLockNoticeAndTheTaskMarksItsButton()
         {
             using (var session = new GameSession())

@@ -205,6 +205,8 @@ namespace Alsanor.Strange.Mediators
         {
             GetTransitionProxy().OpenView(() =>
             {
+                // the loading indicator the navigation showed for this view while it loaded
+                ContextView.LoadingIndicator.Hide(viewType);
                 OnViewOpened();
                 Action onOpened = _onOpened;
                 _onOpened = null;
