@@ -52,6 +52,16 @@ namespace UnityEngine.Headless
             {
                 lines.Add(path + " [input \"" + input.text + "\"]" + (input.IsInteractable() ? "" : " (disabled)"));
             }
+            // what a finger can tap or drag besides buttons, toggles and fields (cells, drag handles)
+            var handlers = go.GetComponents<MonoBehaviour>().Where(c => c.enabled && !(c is Selectable)).ToList();
+            if (handlers.Any(c => c is IPointerClickHandler))
+            {
+                lines.Add(path + " [tap]");
+            }
+            if (handlers.Any(c => c is IBeginDragHandler || c is IDragHandler))
+            {
+                lines.Add(path + " [drag]");
+            }
             for (int i = 0; i < transform.childCount; i++)
             {
                 Describe(transform.GetChild(i), lines);
