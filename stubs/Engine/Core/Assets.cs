@@ -314,11 +314,6 @@ namespace UnityEngine
         {
             get { return new StreamReader(new MemoryStream(data), Encoding.UTF8, true).ReadToEnd(); }
         }
-
-        public byte[] bytes
-        {
-            get { return data; }
-        }
     }
 
     public class Sprite : Object
@@ -326,12 +321,6 @@ namespace UnityEngine
     }
 
     public class Texture : Object
-    {
-        public int width;
-        public int height;
-    }
-
-    public class Texture2D : Texture
     {
     }
 
@@ -343,7 +332,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public bool mute;
         public float volume = 1f;
 
         public bool isPlaying { get; private set; }
@@ -351,11 +339,6 @@ namespace UnityEngine
         public void Play()
         {
             isPlaying = clip != null;
-        }
-
-        public void Stop()
-        {
-            isPlaying = false;
         }
     }
 
@@ -377,7 +360,6 @@ namespace UnityEngine
     public class CanvasGroup : Behaviour
     {
         public float alpha = 1f;
-        public bool interactable = true;
         public bool blocksRaycasts = true;
     }
 
@@ -429,11 +411,6 @@ namespace UnityEngine
             }
         }
 
-        public bool GetBool(string name)
-        {
-            return parameters.TryGetValue(StringToHash(name), out var v) && (bool)v;
-        }
-
         public void SetTrigger(string name)
         {
             state = name;
@@ -458,9 +435,6 @@ namespace UnityEngine
         {
             this.hash = hash;
         }
-
-        public int shortNameHash => hash;
-        public float normalizedTime => 1f;
 
         public bool IsName(string name)
         {

@@ -77,14 +77,6 @@ namespace UnityEngine.Headless
             objects.RemoveAll(o => o.destroyed);
         }
 
-        public static void RunFrames(float seconds, float step = 1f / 30f)
-        {
-            for (int n = (int)Math.Ceiling(seconds / step - 1e-3); n > 0; n--)
-            {
-                Frame(step);
-            }
-        }
-
         public static void SetPaused(bool paused)
         {
             foreach (var b in behaviours.ToList())

@@ -31,14 +31,6 @@ namespace UnityEngine
             HeadlessPlayer.coroutines.ForEach(c => c.done |= c.owner == this && c.routine == routine);
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null)
-            {
-                routine.done = true;
-            }
-        }
-
         public void StopAllCoroutines()
         {
             HeadlessPlayer.coroutines.ForEach(c => c.done |= ReferenceEquals(c.owner, this));

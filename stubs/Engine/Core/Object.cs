@@ -43,11 +43,6 @@ namespace UnityEngine
             return !(x == y);
         }
 
-        public static implicit operator bool(Object exists)
-        {
-            return Alive(exists);
-        }
-
         public override bool Equals(object other)
         {
             return (other == null || other is Object) && this == other as Object;
@@ -76,11 +71,6 @@ namespace UnityEngine
         public static Object Instantiate(Object original)
         {
             return Cloner.Clone(original, null);
-        }
-
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Cloner.Clone(original, parent);
         }
 
         public static T Instantiate<T>(T original) where T : Object
@@ -144,11 +134,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             return owner.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            return owner.GetComponentInParent<T>();
         }
     }
 

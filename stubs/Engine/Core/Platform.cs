@@ -30,12 +30,8 @@ namespace UnityEngine
     public enum RuntimePlatform
     {
         OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
         IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13
+        Android = 11
     }
 
     public enum SystemLanguage
@@ -43,7 +39,7 @@ namespace UnityEngine
         Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish,
         French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian,
         Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian,
-        Vietnamese, ChineseSimplified, ChineseTraditional, Unknown
+        Vietnamese, Unknown
     }
 
     public enum LogType
@@ -151,10 +147,8 @@ namespace UnityEngine
         }
 
         public static int GetInt(string key, int defaultValue = 0) => Get(key, defaultValue);
-        public static float GetFloat(string key, float defaultValue = 0f) => Get(key, defaultValue);
         public static string GetString(string key, string defaultValue = "") => Get(key, defaultValue);
         public static void SetInt(string key, int value) => Set(key, value);
-        public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value ?? "");
         public static void DeleteKey(string key) => Set(key, null);
 
@@ -163,15 +157,6 @@ namespace UnityEngine
             lock (typeof(PlayerPrefs))
             {
                 return Values.ContainsKey(key);
-            }
-        }
-
-        public static void DeleteAll()
-        {
-            lock (typeof(PlayerPrefs))
-            {
-                Values.Clear();
-                Save();
             }
         }
 
@@ -216,10 +201,7 @@ namespace UnityEngine
     public enum KeyCode
     {
         None = 0,
-        Backspace = 8,
-        Return = 13,
         Escape = 27,
-        Space = 32,
         UpArrow = 273,
         DownArrow = 274,
         RightArrow = 275,
@@ -229,10 +211,7 @@ namespace UnityEngine
     public enum TouchPhase
     {
         Began,
-        Moved,
-        Stationary,
-        Ended,
-        Canceled
+        Ended
     }
 
     public struct Touch
@@ -250,10 +229,8 @@ namespace UnityEngine
 
         public static bool multiTouchEnabled { get; set; } = true;
         public static Touch[] touches => new Touch[0];
-        public static int touchCount => 0;
 
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-        public static bool GetKey(KeyCode key) => down.Contains(key);
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
 
         internal static void Press(KeyCode key)
@@ -288,13 +265,9 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Write(LogType.Log, message, null);
-        public static void Log(object message, Object context) => Write(LogType.Log, message, null);
         public static void LogWarning(object message) => Write(LogType.Warning, message, null);
-        public static void LogWarning(object message, Object context) => Write(LogType.Warning, message, null);
         public static void LogError(object message) => Write(LogType.Error, message, null);
-        public static void LogError(object message, Object context) => Write(LogType.Error, message, null);
         public static void LogException(Exception exception) => Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.ToString());
-        public static void LogException(Exception exception, Object context) => LogException(exception);
 
         private static void Write(LogType type, object message, string stackTrace)
         {
@@ -315,6 +288,5 @@ namespace UnityEngine
     {
         public static string deviceModel => "Headless " + Environment.MachineName;
         public static string operatingSystem => Environment.OSVersion.ToString();
-        public static string deviceUniqueIdentifier => Convert.ToHexString(System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName + "/" + Environment.UserName))).ToLowerInvariant();
     }
 }

@@ -198,18 +198,6 @@ namespace UnityEngine
             set { pivotPoint = value; }
         }
 
-        public Vector2 anchorMin
-        {
-            get { return min; }
-            set { min = value; }
-        }
-
-        public Vector2 anchorMax
-        {
-            get { return max; }
-            set { max = value; }
-        }
-
         public Vector2 offsetMin
         {
             get { return anchoredPosition - Vector2.Scale(size, pivotPoint); }

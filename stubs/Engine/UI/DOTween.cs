@@ -53,10 +53,6 @@ namespace DG.Tweening.Plugins.Options
     public struct VectorOptions : IPlugOptions
     {
     }
-
-    public struct ColorOptions : IPlugOptions
-    {
-    }
 }
 
 namespace DG.Tweening
@@ -84,8 +80,7 @@ namespace DG.Tweening
     public enum LoopType
     {
         Restart,
-        Yoyo,
-        Incremental
+        Yoyo
     }
 
     public abstract class Tween

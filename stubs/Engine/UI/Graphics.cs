@@ -6,8 +6,6 @@ namespace UnityEngine.UI
 {
     public struct UIVertex
     {
-        public Vector3 position;
-        public Color32 color;
     }
 
     public abstract class Graphic : UIBehaviour
@@ -39,8 +37,6 @@ namespace UnityEngine.UI
         public enum Type
         {
             Simple,
-            Sliced,
-            Tiled,
             Filled
         }
 
@@ -48,17 +44,13 @@ namespace UnityEngine.UI
         {
             Horizontal,
             Vertical,
-            Radial90,
-            Radial180,
             Radial360
         }
 
         public enum Origin360
         {
             Bottom,
-            Right,
-            Top,
-            Left
+            Top
         }
 
         [SerializeField] private float _fillAmount = 1f;

@@ -175,15 +175,10 @@ namespace UnityEngine.UI
         public enum ContentType
         {
             Standard,
-            Autocorrected,
             IntegerNumber,
             DecimalNumber,
             Alphanumeric,
-            Name,
-            EmailAddress,
-            Password,
-            Pin,
-            Custom
+            Pin
         }
 
         public class OnChangeEvent : UnityEvent<string>

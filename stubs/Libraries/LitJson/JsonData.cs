@@ -76,16 +76,7 @@ namespace LitJson
 
         public bool IsObject { get { return _type == JsonType.Object; } }
         public bool IsArray { get { return _type == JsonType.Array; } }
-        public bool IsString { get { return _type == JsonType.String; } }
         public bool IsInt { get { return _type == JsonType.Int; } }
-        public bool IsLong { get { return _type == JsonType.Long; } }
-        public bool IsDouble { get { return _type == JsonType.Double; } }
-        public bool IsBoolean { get { return _type == JsonType.Boolean; } }
-
-        public JsonType GetJsonType()
-        {
-            return _type;
-        }
 
         public void SetJsonType(JsonType type)
         {
@@ -116,16 +107,6 @@ namespace LitJson
             get { return EnsureArray(); }
         }
 
-        public ICollection<string> Keys
-        {
-            get { return EnsureObject().Keys; }
-        }
-
-        public int Count
-        {
-            get { return _type == JsonType.Array ? _array.Count : EnsureObject().Count; }
-        }
-
         public bool ContainsKey(string key)
         {
             return EnsureObject().ContainsKey(key);
@@ -135,12 +116,6 @@ namespace LitJson
         {
             get { return EnsureObject()[key]; }
             set { EnsureObject()[key] = value; }
-        }
-
-        public JsonData this[int index]
-        {
-            get { return EnsureArray()[index]; }
-            set { EnsureArray()[index] = value; }
         }
 
         public int Add(object value)
@@ -182,19 +157,8 @@ namespace LitJson
         public static implicit operator JsonData(double data) { return new JsonData(data); }
         public static implicit operator JsonData(string data) { return data == null ? null : new JsonData(data); }
 
-        public static explicit operator bool(JsonData data)
-        {
-            if (data._type == JsonType.String)
-            {
-                return bool.Parse((string)data._value);
-            }
-            return data._type == JsonType.Boolean ? (bool)data._value : Convert.ToDouble(data.Number()) != 0;
-        }
-
         public static explicit operator int(JsonData data) { return Convert.ToInt32(data.Number(), CultureInfo.InvariantCulture); }
-        public static explicit operator long(JsonData data) { return Convert.ToInt64(data.Number(), CultureInfo.InvariantCulture); }
         public static explicit operator double(JsonData data) { return Convert.ToDouble(data.Number(), CultureInfo.InvariantCulture); }
-        public static explicit operator float(JsonData data) { return (float)(double)data; }
 
         public static explicit operator string(JsonData data)
         {

@@ -20,14 +20,5 @@ namespace Helpshift
         {
             Calls.Add("ShowConversation");
         }
-
-        public static void SetNotificationCount(int count)
-        {
-            NotificationCount = count;
-            if (NotificationCountChanged != null)
-            {
-                NotificationCountChanged();
-            }
-        }
     }
 }

@@ -20,19 +20,15 @@ namespace Alsanor.Services.InAppPurchase
     public enum InitializationFailureReason
     {
         PurchasingUnavailable,
-        NoProductsAvailable,
-        AppNotKnown
+        NoProductsAvailable
     }
 
     public enum PurchaseFailureReason
     {
         PurchasingUnavailable,
-        ExistingPurchasePending,
         ProductUnavailable,
-        SignatureInvalid,
         UserCancelled,
         PaymentDeclined,
-        DuplicateTransaction,
         Unknown
     }
 

@@ -10,18 +10,14 @@ namespace strange.extensions.command.api
     public interface ICommandBinding
     {
         ICommandBinding To<T>();
-        ICommandBinding To(Type command);
         ICommandBinding InSequence();
         ICommandBinding Pooled();
-        ICommandBinding Once();
     }
 
     public interface ICommandBinder
     {
         ICommandBinding Bind<T>();
-        ICommandBinding Bind(object key);
         void Unbind<T>();
-        void Unbind(object key);
     }
 }
 
@@ -111,12 +107,6 @@ namespace strange.extensions.command.impl
         public ICommandBinding Pooled()
         {
             pooled = true;
-            return this;
-        }
-
-        public ICommandBinding Once()
-        {
-            once = true;
             return this;
         }
     }

@@ -9,7 +9,6 @@ namespace strange.extensions.context.api
     public interface IContext
     {
         IContext Start();
-        void Launch();
     }
 }
 
@@ -83,13 +82,6 @@ namespace strange.extensions.mediation.impl
 {
     public abstract class Mediator
     {
-        public virtual void OnRegister()
-        {
-        }
-
-        public virtual void OnRemove()
-        {
-        }
     }
 }
 
@@ -98,11 +90,5 @@ namespace strange.extensions.implicitBind
     [AttributeUsage(AttributeTargets.Class)]
     public class ImplementsAttribute : Attribute
     {
-        public ImplementsAttribute(Type type)
-        {
-            this.type = type;
-        }
-
-        public Type type { get; private set; }
     }
 }

@@ -60,14 +60,12 @@ namespace strange.extensions.injector.api
     public interface IInjectionBinding
     {
         IInjectionBinding Bind<T>();
-        IInjectionBinding Bind(Type key);
         IInjectionBinding To<T>();
         IInjectionBinding To(object o);
         IInjectionBinding ToValue(object o);
         IInjectionBinding ToSingleton();
         IInjectionBinding ToName(object name);
         IInjectionBinding ToInject(bool value);
-        object name { get; }
     }
 
     public interface IInjectionBinder : IInstanceProvider
@@ -75,12 +73,7 @@ namespace strange.extensions.injector.api
         IInjector injector { get; }
         IInjectionBinding Bind<T>();
         IInjectionBinding Bind(Type key);
-        IInjectionBinding GetBinding<T>();
         IInjectionBinding GetBinding(Type key, object name = null);
-        T GetInstance<T>(object name);
-        object GetInstance(Type key, object name);
-        void Unbind<T>();
-        void Unbind(Type key, object name = null);
         void Unbind(IInjectionBinding binding);
     }
 }
@@ -206,20 +199,10 @@ namespace strange.extensions.injector.impl
             return new InjectionBinding(this).Bind(key);
         }
 
-        public IInjectionBinding GetBinding<T>()
-        {
-            return GetBinding(typeof(T));
-        }
-
         public IInjectionBinding GetBinding(Type key, object name = null)
         {
             List<InjectionBinding> list;
             return bindings.TryGetValue(key, out list) ? list.LastOrDefault(b => Equals(b.name, name)) : null;
-        }
-
-        public void Unbind<T>()
-        {
-            Unbind(typeof(T));
         }
 
         public void Unbind(Type key, object name = null)
@@ -243,11 +226,6 @@ namespace strange.extensions.injector.impl
         public T GetInstance<T>()
         {
             return (T)GetInstance(typeof(T), null);
-        }
-
-        public T GetInstance<T>(object name)
-        {
-            return (T)GetInstance(typeof(T), name);
         }
 
         public object GetInstance(Type key)

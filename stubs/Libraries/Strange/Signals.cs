@@ -36,12 +36,6 @@ namespace strange.extensions.signal.impl
             once -= callback;
         }
 
-        public void RemoveAllListeners()
-        {
-            listener = null;
-            once = null;
-        }
-
         public void Dispatch()
         {
             var o = once;
@@ -59,18 +53,10 @@ namespace strange.extensions.signal.impl
 
         public void AddListener(Action<T> callback) => listener = Unique(listener, callback);
 
-        public void AddOnce(Action<T> callback) => once = Unique(once, callback);
-
         public void RemoveListener(Action<T> callback)
         {
             listener -= callback;
             once -= callback;
-        }
-
-        public void RemoveAllListeners()
-        {
-            listener = null;
-            once = null;
         }
 
         public override List<Type> GetTypes() => new List<Type> { typeof(T) };
@@ -92,18 +78,10 @@ namespace strange.extensions.signal.impl
 
         public void AddListener(Action<T, U> callback) => listener = Unique(listener, callback);
 
-        public void AddOnce(Action<T, U> callback) => once = Unique(once, callback);
-
         public void RemoveListener(Action<T, U> callback)
         {
             listener -= callback;
             once -= callback;
-        }
-
-        public void RemoveAllListeners()
-        {
-            listener = null;
-            once = null;
         }
 
         public override List<Type> GetTypes() => new List<Type> { typeof(T), typeof(U) };
@@ -125,18 +103,10 @@ namespace strange.extensions.signal.impl
 
         public void AddListener(Action<T, U, V> callback) => listener = Unique(listener, callback);
 
-        public void AddOnce(Action<T, U, V> callback) => once = Unique(once, callback);
-
         public void RemoveListener(Action<T, U, V> callback)
         {
             listener -= callback;
             once -= callback;
-        }
-
-        public void RemoveAllListeners()
-        {
-            listener = null;
-            once = null;
         }
 
         public override List<Type> GetTypes() => new List<Type> { typeof(T), typeof(U), typeof(V) };
@@ -155,22 +125,6 @@ namespace strange.extensions.signal.impl
     {
         private Action<T, U, V, W> listener;
         private Action<T, U, V, W> once;
-
-        public void AddListener(Action<T, U, V, W> callback) => listener = Unique(listener, callback);
-
-        public void AddOnce(Action<T, U, V, W> callback) => once = Unique(once, callback);
-
-        public void RemoveListener(Action<T, U, V, W> callback)
-        {
-            listener -= callback;
-            once -= callback;
-        }
-
-        public void RemoveAllListeners()
-        {
-            listener = null;
-            once = null;
-        }
 
         public override List<Type> GetTypes() => new List<Type> { typeof(T), typeof(U), typeof(V), typeof(W) };
 
