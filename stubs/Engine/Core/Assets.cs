@@ -320,10 +320,6 @@ namespace UnityEngine
     {
     }
 
-    public class Texture : Object
-    {
-    }
-
     public class AudioClip : Object
     {
     }

@@ -158,7 +158,6 @@ namespace LitJson
         public static implicit operator JsonData(string data) { return data == null ? null : new JsonData(data); }
 
         public static explicit operator int(JsonData data) { return Convert.ToInt32(data.Number(), CultureInfo.InvariantCulture); }
-        public static explicit operator double(JsonData data) { return Convert.ToDouble(data.Number(), CultureInfo.InvariantCulture); }
 
         public static explicit operator string(JsonData data)
         {

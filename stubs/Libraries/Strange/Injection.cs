@@ -205,15 +205,6 @@ namespace strange.extensions.injector.impl
             return bindings.TryGetValue(key, out list) ? list.LastOrDefault(b => Equals(b.name, name)) : null;
         }
 
-        public void Unbind(Type key, object name = null)
-        {
-            List<InjectionBinding> list;
-            if (bindings.TryGetValue(key, out list))
-            {
-                list.RemoveAll(b => Equals(b.name, name));
-            }
-        }
-
         public void Unbind(IInjectionBinding binding)
         {
             var b = (InjectionBinding)binding;
