@@ -8,7 +8,6 @@ namespace Alsanor.Strange.Mediators
     {
         ViewType viewType { get; set; }
         bool viewDidLoad { get; }
-        MediatorType MediatorType { get; }
 
         void Setup(IMediatableView view);
         void Open(Action onComplete = null, object payload = null);

@@ -4,7 +4,6 @@ namespace Alsanor.RoadToGlory.Net.Http
 {
     public class BidAccepted
     {
-        public string AuctionId { get; set; }
         public string PlayerId { get; set; }
         public int NextBidCoins { get; set; }
         public int TokensLeft { get; set; }

@@ -2,8 +2,6 @@ namespace Alsanor.RoadToGlory.Localization
 {
     public interface ILocalizationService
     {
-        void SetLanguage(string languageIsoCode);
-
         string GetText(string key, params object[] values);
 
         string GetText(LocalizationSingularPlural key, int amount, params object[] values);

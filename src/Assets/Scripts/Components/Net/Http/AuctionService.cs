@@ -147,7 +147,6 @@ namespace Alsanor.RoadToGlory.Net.Http
                 case "bid_accepted":
                     OnBidAccepted(new BidAccepted
                     {
-                        AuctionId = values.ContainsKey("auction_id") ? message["auction_id"].ToString() : null,
                         PlayerId = message.ParseString("player_id"),
                         NextBidCoins = message.ParseInt32("next_bid_coins"),
                         TokensLeft = message.ParseInt32("tokens_left"),
@@ -157,16 +156,11 @@ namespace Alsanor.RoadToGlory.Net.Http
                 case "bid_rejected":
                     OnBidRejected(new BidRejected
                     {
-                        AuctionId = values.ContainsKey("auction_id") ? message["auction_id"].ToString() : null,
                         Reason = message.ParseEnum<BidRejectReason>("reason")
                     });
                     break;
                 case "auction_ended":
-                    OnAuctionEnded(new AuctionEnded
-                    {
-                        AuctionId = message.ParseString("auction_id"),
-                        PlayerId = values.ContainsKey("player_id") ? message["player_id"].ToString() : null
-                    });
+                    OnAuctionEnded(new AuctionEnded());
                     break;
             }
         }
