@@ -96,10 +96,15 @@ namespace RoadToGlory.Tests
                 PlayMatch(session, 6);
                 Collect(session, "You did it! Promotion earned.");
 
-                // The onboarding ends: the local game state joins the server, the promotion contract and newspaper follow.
-                Assert.Contains("Your first professional contract", session.WaitFor("FtuePromotionContract(Clone)/SignButton"));
+                // The onboarding ends: the local game state joins the server, the promotion contract shows what the join gave
+                // (the stand-in's user_join.json: +5000 coins, +10 tokens), the newspaper the league table loaded after the join.
+                var contract = session.WaitFor("FtuePromotionContract(Clone)/SignButton");
+                Assert.Contains("Your first professional contract", contract);
+                Assert.Contains("RewardListView/CoinsLabel: \"5,000\"", contract);
                 Click(session, "Canvas/PopUp/FtuePromotionContract(Clone)/SignButton");
-                Assert.Contains("Rising club makes headlines!", session.WaitFor("FtuePromotionNewspaper(Clone)/TitleLabel"));
+                var newspaper = session.WaitFor("FtuePromotionNewspaper(Clone)/TitleLabel");
+                Assert.Contains("Rising club makes headlines!", newspaper);
+                Assert.Contains("SimpleLeagueCell(Clone)#2/TeamNameLabel: \"Glory Town\"", newspaper);
                 Click(session, "Canvas/PopUp/FtuePromotionNewspaper(Clone)");
                 Assert.False(Get<IUserController>(session).IsFTUE());
                 var user = ServerUser();

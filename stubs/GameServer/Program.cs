@@ -119,10 +119,14 @@ namespace GameServer
             {
                 case "/user/join":
                     if (!(body is JObject joined)) return (400, new JObject { ["error"] = "game state expected" });
+                    // What the server changes for a join from the league level the phone sends (user_join.json: {level: changes};
+                    // level 0, the amateur league of the onboarding, gets the promotion's signing bonus).
+                    var joinChanges = File.Exists(DataPath("user_join")) ? Data("user_join").Item2[(string)joined["league_level"] ?? string.Empty] : null;
                     // the league is the server's (the phone plays its amateur league as level 0 until it joins)
                     foreach (var own in new[] { "league_level", "day_of_season" })
                         if (_user?[own] != null) joined[own] = _user[own].DeepClone();
                     _user = joined;
+                    Merge(_user, joinChanges, false);
                     return SaveUser();
                 case "/user/new":
                 case "/user/setup":
