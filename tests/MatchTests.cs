@@ -37,7 +37,7 @@ namespace RoadToGlory.Tests
                     .Replace("\"match_time\":\"$date:now+3600\"", "\"match_time\":\"$date:now-200\"")
                     .Replace("\"home_goals\":0,\"away_goals\":0,\"competition_type\":\"league\",\"played\":false", "\"home_goals\":3,\"away_goals\":1,\"competition_type\":\"league\",\"played\":true"));
                 OpenMatchList(session);
-                Assert.Contains("MatchListCell(Clone)#2/MatchStateIndicator/ActionLabel: \"Watch live\"", session.Screen());
+                Assert.Contains("MatchListCell(Clone)#2/MatchStateIndicator/ActionLabel: \"Watch live\"", session.WaitFor("\"Watch live\""));
 
                 session.Do("click " + List + "MatchListCell(Clone)#2/middleButton");
                 var live = new StringBuilder(session.WaitFor("LiveMatch(Clone)/ScoreView"));
