@@ -18,13 +18,12 @@ namespace RoadToGlory.Tests
         private static GameSession DrillOnThirdDay()
         {
             var session = new GameSession();
-            session.JoinedPlayer();
             string Day(int ago) => DateTime.Now.AddDays(-ago).ToString("yyyyMMdd", CultureInfo.InvariantCulture);
-            PlayerPrefs.SetString("usage_statistics", Day(2) + ":2:1;" + Day(1) + ":2:1;" + Day(0) + ":1:0");
-            PlayerPrefs.Save();
-            session.Start();
-            session.WaitFor("GameStopped(Clone)/ContinueButton");
-            session.Do("click Canvas/PopUp/GameStopped(Clone)/ContinueButton");
+            session.StartJoined(() =>
+            {
+                PlayerPrefs.SetString("usage_statistics", Day(2) + ":2:1;" + Day(1) + ":2:1;" + Day(0) + ":1:0");
+                PlayerPrefs.Save();
+            });
             session.WaitFor("Dashboard(Clone)");
             session.Do("click Canvas/Navigation/Navigation(Clone)/NavigationFooter/Button");
             session.WaitFor("DrillButton/button");
@@ -34,14 +33,6 @@ namespace RoadToGlory.Tests
             session.WaitFor("TeamDrillsDetail(Clone)/DrillButton");
             session.Do("click Canvas/PopUp/TeamDrillsDetail(Clone)/DrillButton", "click Canvas/PopUp/TeamDrillsExecution(Clone)/ClickForeground");
             return session;
-        }
-
-        private static void WaitGone(GameSession session, string text)
-        {
-            for (int i = 0; i < 100 && session.Screen().Contains(text); i++)
-            {
-                session.Host.Wait(0.2f);
-            }
         }
 
         [Fact]
@@ -57,7 +48,7 @@ namespace RoadToGlory.Tests
 
                 session.Do("pause", "resume");
                 Assert.Contains("Thank you!", session.WaitFor("AppRatingThanks(Clone)"));
-                Assert.True(session.Host.Init.InjectionBinder.GetInstance<IAppRatingInfo>().HasAlreadyRatedApp());
+                Assert.True(session.Get<IAppRatingInfo>().HasAlreadyRatedApp());
             }
         }
 
@@ -81,7 +72,7 @@ namespace RoadToGlory.Tests
                 }
                 session.WaitFor("AppRatingEnjoy(Clone)");
                 session.Do("click " + Enjoy + "LaterButton");
-                WaitGone(session, "AppRatingEnjoy(Clone)");
+                session.WaitGone("AppRatingEnjoy(Clone)");
                 DrillAgain();
                 Assert.DoesNotContain("AppRatingEnjoy(Clone)", session.Screen());
 
@@ -99,7 +90,7 @@ namespace RoadToGlory.Tests
                 session.Do("click " + Enjoy + "NoButton");
                 Assert.Contains("AppRatingThanks(Clone)", session.WaitFor("AppRatingThanks(Clone)"));
                 session.Do("click Canvas/PopUp/AppRatingThanks(Clone)/YesButton");
-                WaitGone(session, "AppRatingThanks(Clone)");
+                session.WaitGone("AppRatingThanks(Clone)");
 
                 DrillAgain();
                 Assert.DoesNotContain("AppRatingEnjoy(Clone)", session.Screen());

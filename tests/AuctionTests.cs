@@ -14,11 +14,6 @@ namespace RoadToGlory.Tests
     {
         private const string Detail = "Canvas/PopUp/TransferDetail(Clone)/";
 
-        private static T Get<T>(GameSession session)
-        {
-            return session.Host.Init.InjectionBinder.GetInstance<T>();
-        }
-
         [Fact]
         public void ABidOnARunningAuctionLeadsItAndCostsTheBidsTokens()
         {
@@ -40,7 +35,7 @@ namespace RoadToGlory.Tests
                 Assert.Contains(Detail + "Bidders/BidderTeam-user-1/Coins: \"6,000\"", screen);
                 Assert.Contains(cell + "/LeaderButton [button]", screen);
                 Assert.DoesNotContain(cell + "/LosingButton", screen);
-                Assert.Equal(50 - 2, Get<IEconomyModel>(session).token);
+                Assert.Equal(50 - 2, session.Get<IEconomyModel>().token);
                 Assert.Contains("Header(Clone)/TokensLabel: \"48\"", screen);
             }
         }
@@ -56,7 +51,7 @@ namespace RoadToGlory.Tests
                 session.Do("click " + Detail + "AuctionButton/Button");
 
                 Assert.Contains("ModalPurchasePrompt(Clone)/title: \"Not enough tokens\"", session.WaitFor("ModalPurchasePrompt(Clone)/title"));
-                var jansen = Get<IBiddingTransferMarket>(session).Players.First(p => p.PlayerData.lastName == "Jansen");
+                var jansen = session.Get<IBiddingTransferMarket>().Players.First(p => p.PlayerData.lastName == "Jansen");
                 Assert.Equal(AuctionState.not_participating, jansen.State);
             }
         }
@@ -73,8 +68,8 @@ namespace RoadToGlory.Tests
                 session.Do("click " + cell + "/WonButton");
                 screen = session.WaitFor("PlayerPurchaseConfirm(Clone)/HeaderText");
 
-                Assert.Contains(Get<IUserTeam>(session).Players, p => p.ID == "b5" && p.lastName == "Bakker");
-                Assert.Equal(20000 - 5000, Get<IEconomyModel>(session).coins);
+                Assert.Contains(session.Get<IUserTeam>().Players, p => p.ID == "b5" && p.lastName == "Bakker");
+                Assert.Equal(20000 - 5000, session.Get<IEconomyModel>().coins);
                 Assert.DoesNotContain("playerName: \"Bakker\"", screen);
             }
         }
@@ -93,8 +88,8 @@ namespace RoadToGlory.Tests
 
                 Assert.Contains("ModalSuccess(Clone)/message: \"Tokens reclaimed\"", screen);
                 Assert.DoesNotContain("playerName: \"Smit\"", screen);
-                Assert.DoesNotContain(Get<IBiddingTransferMarket>(session).Players, p => p.PlayerData.ID == "b4");
-                Assert.Equal(50 + 2, Get<IEconomyModel>(session).token);
+                Assert.DoesNotContain(session.Get<IBiddingTransferMarket>().Players, p => p.PlayerData.ID == "b4");
+                Assert.Equal(50 + 2, session.Get<IEconomyModel>().token);
             }
         }
 
@@ -116,7 +111,7 @@ namespace RoadToGlory.Tests
                 screen = session.WaitFor(cell + "/WonButton");
 
                 Assert.Contains(cell + "/WonButton [button]", screen);
-                Assert.Equal(AuctionState.auction_won, Get<IBiddingTransferMarket>(session).Players.First(p => p.PlayerData.ID == "b2").State);
+                Assert.Equal(AuctionState.auction_won, session.Get<IBiddingTransferMarket>().Players.First(p => p.PlayerData.ID == "b2").State);
             }
         }
 
@@ -125,10 +120,7 @@ namespace RoadToGlory.Tests
         {
             using (var session = new GameSession())
             {
-                session.JoinedPlayer();
-                session.Start();
-                session.WaitFor("GameStopped(Clone)/ContinueButton");
-                session.Do("click Canvas/PopUp/GameStopped(Clone)/ContinueButton");
+                session.StartJoined();
                 var screen = session.WaitFor("NotificationBanner(Clone)/MessageLabel");
 
                 Assert.Contains("NotificationBanner(Clone)/MessageLabel: \"The auction for Dekker is running. Tap to go to the transfer market.\"", screen);

@@ -17,10 +17,7 @@ namespace RoadToGlory.Tests
         {
             using (var session = new GameSession())
             {
-                session.JoinedPlayer();
-                session.Start();
-                session.WaitFor("GameStopped(Clone)/ContinueButton");
-                session.Do("click Canvas/PopUp/GameStopped(Clone)/ContinueButton");
+                session.StartJoined();
                 session.WaitFor("Dashboard(Clone)");
                 var music = HeadlessPlayer.Find("AudioContainer/audio_background_loop").GetComponent<AudioSource>();
                 Assert.True(music.isPlaying);

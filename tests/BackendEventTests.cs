@@ -13,10 +13,7 @@ namespace RoadToGlory.Tests
             {
                 File.WriteAllText(Path.Combine(session.ServerData, "events.json"), "[{\"id\":\"ev1\",\"type\":\"league_progression\",\"payload\":{\"season_number\":1,"
                     + "\"position\":1,\"previous_level\":1,\"current_level\":2,\"rewards\":{\"coins\":5000,\"tokens\":10}}}]");
-                session.JoinedPlayer();
-                session.Start();
-                session.WaitFor("GameStopped(Clone)/ContinueButton");
-                session.Do("click Canvas/PopUp/GameStopped(Clone)/ContinueButton");
+                session.StartJoined();
 
                 var screen = session.WaitFor("SeasonProgression(Clone)/LeagueLevelLabel");
                 Assert.Contains("SeasonProgression(Clone)/TitleLabel: \"Promoted!\"", screen);

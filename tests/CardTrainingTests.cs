@@ -62,12 +62,12 @@ namespace RoadToGlory.Tests
                 Assert.Contains(cell + "/passingStat: \"2\"", screen);
                 Assert.Contains(cell + "/controlStat: \"1\"", screen);
                 Assert.Contains(cell + "/blockedTransform/resetTime: \"01:59:", screen);
-                var player = JoinedGame.Get<IUserTeam>(session).PlayerByID("u7");
+                var player = session.Get<IUserTeam>().PlayerByID("u7");
                 Assert.Equal(2, player.passing.level);
-                Assert.Equal(0, JoinedGame.Get<ICardModel>(session).AmountOfType(CardType.passing));
+                Assert.Equal(0, session.Get<ICardModel>().AmountOfType(CardType.passing));
 
                 // His detail in the squad shows the new passing level.
-                JoinedGame.WaitGone(session, "ModalSuccess(Clone)/message");
+                session.WaitGone("ModalSuccess(Clone)/message");
                 session.Do("click Canvas/Navigation/Navigation(Clone)/SquadButton/button");
                 session.WaitFor("SquadPlayer(Clone)#6");
                 session.Do("click Canvas/Root/SquadTactics(Clone)/SquadPlayersContainer/SquadPlayer(Clone)#6");

@@ -19,10 +19,7 @@ namespace RoadToGlory.Tests
         private static GameSession OpenClub()
         {
             var session = new GameSession();
-            session.JoinedPlayer();
-            session.Start();
-            session.WaitFor("GameStopped(Clone)/ContinueButton");
-            session.Do("click Canvas/PopUp/GameStopped(Clone)/ContinueButton");
+            session.StartJoined();
             session.WaitFor("Dashboard(Clone)");
             session.Do("click Canvas/Navigation/Navigation(Clone)/NavigationFooter/Button");
             session.WaitFor("ManagementButton/button");
@@ -30,14 +27,6 @@ namespace RoadToGlory.Tests
             session.WaitFor("FeatureTutorialSpeech(Clone)/NextButton");
             session.Do("click Canvas/PopUp/FeatureTutorialSpeech(Clone)/NextButton");
             return session;
-        }
-
-        private static void WaitGone(GameSession session, string text)
-        {
-            for (int i = 0; i < 100 && session.Screen().Contains(text); i++)
-            {
-                session.Host.Wait(0.2f);
-            }
         }
 
         [Fact]
@@ -48,7 +37,7 @@ namespace RoadToGlory.Tests
                 Assert.Equal("ok", session.Do("click " + Jerseys + "JerseyGridCell(Clone)#4"));
                 Assert.Equal("ok", session.Do("click " + Jerseys + "JerseyGridCell(Clone)#4/HomeOrAwayOverlay/HomeKitButton"));
                 Assert.Contains("Jersey changed!", session.WaitFor("Jersey changed!"));
-                WaitGone(session, "ModalSuccess(Clone)");
+                session.WaitGone("ModalSuccess(Clone)");
                 Assert.Equal("ok", session.Do("click " + Club + "EmblemCustomizationView/CustomizationKitGrid/_grid/EmblemGridCell(Clone)#6"));
                 Assert.Contains("Emblem changed!", session.WaitFor("Emblem changed!"));
                 Assert.Contains("JerseyGridCell(Clone)#4/HeaderLabel: \"Home jersey\"", session.Screen());
@@ -80,8 +69,8 @@ namespace RoadToGlory.Tests
         {
             using (var session = OpenClub())
             {
-                var sponsors = session.Host.Init.InjectionBinder.GetInstance<ISponsorModel>();
-                var economy = session.Host.Init.InjectionBinder.GetInstance<IEconomyModel>();
+                var sponsors = session.Get<ISponsorModel>();
+                var economy = session.Get<IEconomyModel>();
                 var config = sponsors.GetSponsorByCategoryAndType("shirt", "garage");
                 session.Do("click " + Shirt);
                 Assert.Contains("sponsorNameLabel: \"Garage\"", session.WaitFor("Garage"));
@@ -100,7 +89,7 @@ namespace RoadToGlory.Tests
                 session.WaitFor(Garage + "skipButton");
                 session.Do("click " + Garage + "skipButton");
                 session.WaitFor("TokensLabel: \"" + (tokens - cost) + "\"");
-                WaitGone(session, "ModalSuccess(Clone)");
+                session.WaitGone("ModalSuccess(Clone)");
                 Assert.Equal(tokens - cost, economy.token);
                 Assert.False(sponsors.IsCategorySigned("shirt"));
 
@@ -108,7 +97,7 @@ namespace RoadToGlory.Tests
                 session.Do("click " + Garage + "signButton");
                 session.WaitFor("SponsorSigned(Clone)");
                 session.Do("click Canvas/PopUp/SponsorSigned(Clone)/CloseButton");
-                WaitGone(session, "SponsorSigned(Clone)");
+                session.WaitGone("SponsorSigned(Clone)");
                 session.Do("click " + Garage + "skipButton");
                 Assert.Contains("ModalPurchasePrompt(Clone)", session.WaitFor("ModalPurchasePrompt(Clone)"));
                 Assert.True(sponsors.IsCategorySigned("shirt"));

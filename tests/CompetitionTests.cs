@@ -16,10 +16,8 @@ namespace RoadToGlory.Tests
         {
             using (var session = new GameSession())
             {
-                session.JoinedPlayer();
-                session.Start();
-                session.WaitFor("GameStopped(Clone)/ContinueButton");
-                session.Do("click Canvas/PopUp/GameStopped(Clone)/ContinueButton", "click Canvas/Navigation/Navigation(Clone)/CompetitionsButton/button");
+                session.StartJoined();
+                session.Do("click Canvas/Navigation/Navigation(Clone)/CompetitionsButton/button");
                 var screen = session.WaitFor(Table + "#4/TeamNameLabel");
 
                 var teams = new[] { "FC Nordhafen", "Glory Town", "SV Eichenau", "Blau-Weiss Talheim" };

@@ -13,10 +13,7 @@ namespace RoadToGlory.Tests
         // A joined player's start: the dashboard under the game-stopped notice (the config shows it), which he closes.
         private static string StartJoined(GameSession session)
         {
-            session.JoinedPlayer();
-            session.Start();
-            session.WaitFor("GameStopped(Clone)/ContinueButton");
-            session.Do("click Canvas/PopUp/GameStopped(Clone)/ContinueButton");
+            session.StartJoined();
             return session.WaitFor("Dashboard(Clone)/leagueLabel");
         }
 

@@ -51,14 +51,14 @@ namespace RoadToGlory.Tests
                 Assert.Contains(Resting + "SkipTimeButton/CostLabel: \"12\"", screen);
                 screen = session.WaitFor("messageLabel: \"Seidel: Passing up!\"");
                 Assert.Contains("TeamDrillsExecution(Clone)/ExecutionMessagesContainer/TeamDrillsExecutionMessageCell(Clone)/messageLabel: \"Seidel: Passing up!\"", screen);
-                JoinedGame.WaitGone(session, "TeamDrillsExecution(Clone)/DrillTypeLabel");
-                var team = JoinedGame.Get<IUserTeam>(session);
-                JoinedGame.WaitUntil(session, () => team.PlayerByID("u7").passing.xp != 99);
+                session.WaitGone("TeamDrillsExecution(Clone)/DrillTypeLabel");
+                var team = session.Get<IUserTeam>();
+                session.WaitUntil(() => team.PlayerByID("u7").passing.xp != 99);
 
                 var seidel = team.PlayerByID("u7");
                 Assert.Equal(2, seidel.passing.level);
                 Assert.Equal(100, seidel.passing.xp);
-                Assert.False(JoinedGame.Get<ITrainingManager>(session).IsDrillAvailable());
+                Assert.False(session.Get<ITrainingManager>().IsDrillAvailable());
                 Assert.Contains(Resting + "RemainingTimeLabel: \"03:59:", session.Screen());
             }
         }
@@ -82,8 +82,8 @@ namespace RoadToGlory.Tests
                 session.Do("click " + Resting + "SkipTimeButton/Button", "click " + Resting + "SkipTimeButton/Button");
                 screen = session.WaitFor("ModalPurchasePrompt(Clone)/title");
                 Assert.Contains("ModalPurchasePrompt(Clone)/title: \"Not enough tokens\"", screen);
-                Assert.False(JoinedGame.Get<ITrainingManager>(session).IsDrillAvailable());
-                Assert.Equal(5, JoinedGame.Get<Alsanor.RoadToGlory.Models.IEconomyModel>(session).token);
+                Assert.False(session.Get<ITrainingManager>().IsDrillAvailable());
+                Assert.Equal(5, session.Get<Alsanor.RoadToGlory.Models.IEconomyModel>().token);
             }
         }
     }

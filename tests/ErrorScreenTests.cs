@@ -11,10 +11,7 @@ namespace RoadToGlory.Tests
         {
             using (var session = new GameSession())
             {
-                session.JoinedPlayer();
-                session.Start();
-                session.WaitFor("GameStopped(Clone)/ContinueButton");
-                session.Do("click Canvas/PopUp/GameStopped(Clone)/ContinueButton");
+                session.StartJoined();
 
                 session.StopServer();
                 session.Do("click Canvas/Navigation/Navigation(Clone)/CompetitionsButton/button");

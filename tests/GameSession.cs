@@ -113,6 +113,17 @@ namespace RoadToGlory.Tests
             storage.SaveInt("FTUE_COMPLETE", 1, true);
         }
 
+        // The joined player's start (what prepare sets up comes before it), past the closing notice that the config's
+        // past shutdown date shows.
+        public void StartJoined(Action prepare = null)
+        {
+            JoinedPlayer();
+            prepare?.Invoke();
+            Start();
+            WaitFor("GameStopped(Clone)/ContinueButton");
+            Do("click Canvas/PopUp/GameStopped(Clone)/ContinueButton");
+        }
+
         public string Screen()
         {
             return Host.Execute("screen");
@@ -121,15 +132,31 @@ namespace RoadToGlory.Tests
         // Runs frames until the screen shows the text (the server answers in real time), at most 20 seconds.
         public string WaitFor(string text)
         {
-            var watch = Stopwatch.StartNew();
             var screen = Screen();
-            while (!screen.Contains(text) && watch.Elapsed < TimeSpan.FromSeconds(20))
+            WaitUntil(() => (screen = Screen()).Contains(text));
+            return screen;
+        }
+
+        public void WaitGone(string text)
+        {
+            WaitUntil(() => !Screen().Contains(text));
+        }
+
+        // Runs frames until the condition holds, at most 20 seconds.
+        public void WaitUntil(Func<bool> condition)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!condition() && watch.Elapsed < TimeSpan.FromSeconds(20))
             {
                 Host.Wait(0.2f);
                 Thread.Sleep(20);
-                screen = Screen();
             }
-            return screen;
+        }
+
+        // The game's own instance of T, as its injection binder hands it out.
+        public T Get<T>()
+        {
+            return Host.Init.InjectionBinder.GetInstance<T>();
         }
 
         public string Do(params string[] commands)

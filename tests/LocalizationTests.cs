@@ -25,10 +25,7 @@ namespace RoadToGlory.Tests
             {
                 using (var session = new GameSession())
                 {
-                    session.JoinedPlayer();
-                    session.Start();
-                    session.WaitFor("GameStopped(Clone)/ContinueButton");
-                    session.Do("click Canvas/PopUp/GameStopped(Clone)/ContinueButton");
+                    session.StartJoined();
                     var screen = session.WaitFor("Dashboard(Clone)/leagueLabel");
 
                     var nav = "Canvas/Navigation/Navigation(Clone)/";
@@ -56,7 +53,7 @@ namespace RoadToGlory.Tests
             using (var session = new GameSession())
             {
                 session.Start(1f);
-                var localization = session.Host.Init.InjectionBinder.GetInstance<ILocalizationService>();
+                var localization = session.Get<ILocalizationService>();
                 var matches = new LocalizationSingularPlural("nav_lock_s", "nav_lock_p");
 
                 Assert.Equal("Unlocks after 1 more match", localization.GetText(matches, 1));

@@ -15,10 +15,8 @@ namespace RoadToGlory.Tests
         // A joined player on the match list (the shutdown notice and the first-visit tips closed).
         internal static void OpenMatchList(GameSession session)
         {
-            session.JoinedPlayer();
-            session.Start();
-            session.WaitFor("GameStopped(Clone)/ContinueButton");
-            session.Do("click Canvas/PopUp/GameStopped(Clone)/ContinueButton", "click Canvas/Navigation/Navigation(Clone)/MatchlistButton/button");
+            session.StartJoined();
+            session.Do("click Canvas/Navigation/Navigation(Clone)/MatchlistButton/button");
             session.WaitFor("MultiStepTutorial(Clone)/ContinueButton");
             for (int i = 0; i < 3; i++)
             {
@@ -61,7 +59,7 @@ namespace RoadToGlory.Tests
                 var postMatch = session.WaitFor("PostMatch(Clone)/MatchListTableCell/MatchStateIndicator/ScoreLabel");
                 Assert.Contains("PostMatch(Clone)/MatchListTableCell/MatchStateIndicator/ScoreLabel: \"3:1\"", postMatch);
                 Assert.Contains("Header(Clone)/CoinsLabel: \"22K\"", postMatch);
-                var economy = session.Host.Init.InjectionBinder.GetInstance<IEconomyModel>();
+                var economy = session.Get<IEconomyModel>();
                 Assert.Equal(22000, economy.coins);
                 Assert.Equal(53, economy.token);
             }
@@ -85,7 +83,7 @@ namespace RoadToGlory.Tests
                     "click Canvas/PopUp/MatchSetup(Clone)/completeButton",
                     "wait 2");
 
-                var saved = session.Host.Init.InjectionBinder.GetInstance<IMatchScheduleFacade>().MatchProvider.GetScheduleByID("m2");
+                var saved = session.Get<IMatchScheduleFacade>().MatchProvider.GetScheduleByID("m2");
                 var sent = JsonMapper.ToObject(session.Server("/schedules"))["schedule"].AsArray.First(x => (string)x["match_id"] == "m2")["match_setup"];
                 Assert.Equal(MatchTempoIntensity.High, saved.TempoIntensity);
                 Assert.Equal(MatchTacklingStyle.Soft, saved.TacklingStyle);

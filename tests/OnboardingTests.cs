@@ -34,7 +34,7 @@ namespace RoadToGlory.Tests
                 Assert.Contains("ModalSavedTeamName(Clone)/TeamNameLabel: \"Glory Town\"", session.Screen());
                 Assert.Contains("RewardAmountLabel: \"1000\"", Collect(session, "Great name!"));
                 Assert.Contains("Time for your first match", ClosePreview(session));
-                Assert.Equal(21000, Get<IEconomyModel>(session).coins);
+                Assert.Equal(21000, session.Get<IEconomyModel>().coins);
 
                 PlayMatch(session, 1);
                 Collect(session, "First win! Well done.");
@@ -106,10 +106,10 @@ namespace RoadToGlory.Tests
                 Assert.Contains("Rising club makes headlines!", newspaper);
                 Assert.Contains("SimpleLeagueCell(Clone)#2/TeamNameLabel: \"Glory Town\"", newspaper);
                 Click(session, "Canvas/PopUp/FtuePromotionNewspaper(Clone)");
-                Assert.False(Get<IUserController>(session).IsFTUE());
+                Assert.False(session.Get<IUserController>().IsFTUE());
                 var user = ServerUser();
                 Assert.Equal("Glory Town", (string)user["team_name"]);
-                Assert.Equal(Get<IEconomyModel>(session).coins, (int)user["gamestate"]["economy"]["coins"]);
+                Assert.Equal(session.Get<IEconomyModel>().coins, (int)user["gamestate"]["economy"]["coins"]);
                 Assert.Equal("5,5", (string)user["gamestate"]["team"]["formation"]["s2"]);
 
                 // The match list's tips, then the default commands (BindSignals): a tactic now goes to the server.
@@ -184,9 +184,5 @@ namespace RoadToGlory.Tests
             }
         }
 
-        private static T Get<T>(GameSession session)
-        {
-            return session.Host.Init.InjectionBinder.GetInstance<T>();
-        }
     }
 }

@@ -23,10 +23,8 @@ namespace RoadToGlory.Tests
                 user["gamestate"]["economy"]["tokens"] = tokens;
                 File.WriteAllText(file, user.ToString());
             }
-            session.JoinedPlayer();
-            session.Start();
-            session.WaitFor("GameStopped(Clone)/ContinueButton");
-            session.Do("click Canvas/PopUp/GameStopped(Clone)/ContinueButton", "click Canvas/Navigation/Navigation(Clone)/PlayerTransferButton/button");
+            session.StartJoined();
+            session.Do("click Canvas/Navigation/Navigation(Clone)/PlayerTransferButton/button");
             session.WaitFor("FeatureTutorialSpeech(Clone)/NextButton");
             while (session.Screen().Contains("FeatureTutorialSpeech(Clone)/NextButton"))
             {
@@ -40,11 +38,6 @@ namespace RoadToGlory.Tests
         {
             var line = screen.Split('\n').First(l => l.EndsWith("layerName: \"" + lastName + "\""));
             return line.Substring(0, line.LastIndexOf('/'));
-        }
-
-        private static T Get<T>(GameSession session)
-        {
-            return session.Host.Init.InjectionBinder.GetInstance<T>();
         }
 
         [Fact]
@@ -62,8 +55,8 @@ namespace RoadToGlory.Tests
                 screen = session.WaitFor("PlayerPurchaseConfirm(Clone)/HeaderText");
 
                 Assert.Contains("PlayerPurchaseConfirm(Clone)/DescriptionText: \"The player has joined your squad.\"", screen);
-                Assert.Contains(Get<IUserTeam>(session).Players, p => p.ID == "s1" && p.lastName == "Ramos");
-                Assert.Equal(50 - 40, Get<IEconomyModel>(session).token);
+                Assert.Contains(session.Get<IUserTeam>().Players, p => p.ID == "s1" && p.lastName == "Ramos");
+                Assert.Equal(50 - 40, session.Get<IEconomyModel>().token);
                 Assert.Contains("Header(Clone)/TokensLabel: \"10\"", screen);
             }
         }
@@ -74,14 +67,14 @@ namespace RoadToGlory.Tests
             using (var session = new GameSession())
             {
                 var screen = OpenMarket(session, 39);
-                var squad = Get<IUserTeam>(session).Players.Count;
+                var squad = session.Get<IUserTeam>().Players.Count;
 
                 session.Do("click " + Cell(screen, "Ramos"), "click " + Detail + "hireButton");
                 screen = session.WaitFor("ModalPurchasePrompt(Clone)/title");
 
                 Assert.Contains("ModalPurchasePrompt(Clone)/title: \"Not enough tokens\"", screen);
-                Assert.Equal(squad, Get<IUserTeam>(session).Players.Count);
-                Assert.Equal(39, Get<IEconomyModel>(session).token);
+                Assert.Equal(squad, session.Get<IUserTeam>().Players.Count);
+                Assert.Equal(39, session.Get<IEconomyModel>().token);
                 Assert.DoesNotContain("PlayerPurchaseConfirm(Clone)", screen);
             }
         }
@@ -93,15 +86,15 @@ namespace RoadToGlory.Tests
             {
                 File.WriteAllText(Path.Combine(session.ServerData, "market_premium_hire.json"), "{}");
                 var screen = OpenMarket(session);
-                var squad = Get<IUserTeam>(session).Players.Count;
+                var squad = session.Get<IUserTeam>().Players.Count;
 
                 session.Do("click " + Cell(screen, "Ortiz"), "click " + Detail + "hireButton");
                 screen = session.WaitFor("ModalFailure(Clone)/message");
 
                 Assert.Contains("ModalFailure(Clone)/message: \"POST /market/premium/hire: The remote server returned an error: (400) Bad Request.\"", screen);
                 Assert.DoesNotContain("PlayerPurchaseConfirm(Clone)", screen);
-                Assert.Equal(squad, Get<IUserTeam>(session).Players.Count);
-                Assert.Equal(50, Get<IEconomyModel>(session).token);
+                Assert.Equal(squad, session.Get<IUserTeam>().Players.Count);
+                Assert.Equal(50, session.Get<IEconomyModel>().token);
             }
         }
 

@@ -35,26 +35,22 @@ namespace RoadToGlory.Tests
                 session.Do("click " + Squad + "BenchButton", "drag " + Squad + "BenchView/BenchScrollList/content/BenchPlayerCell(Clone) " + Squad + "SquadPlayersContainer/SquadPlayer(Clone)#6");
                 OnboardingTests.Click(session, Squad + "SaveFormationView/applyChangesButton");
                 session.WaitFor("ModalSuccess(Clone)");
-                var formation = string.Join(";", Get<IUserTeam>(session).Formation);
-                var coins = Get<IEconomyModel>(session).coins;
+                var formation = string.Join(";", session.Get<IUserTeam>().Formation);
+                var coins = session.Get<IEconomyModel>().coins;
                 Assert.Contains("[u12, [GridPoint: x=4, y=3]]", formation);
 
                 // What the phone kept is read back the way ApplyPersistedGamestate reads it at a start; the models
                 // are changed first (a second start of the folder shows the game-shutdown view: the date check stays).
-                Get<IEconomyModel>(session).coins = coins + 1;
-                Get<IUserTeam>(session).SetFormation(new System.Collections.Generic.Dictionary<string, GridPoint>());
-                Get<ILocalStorage>(session).ApplyPersistedGamestate();
+                session.Get<IEconomyModel>().coins = coins + 1;
+                session.Get<IUserTeam>().SetFormation(new System.Collections.Generic.Dictionary<string, GridPoint>());
+                session.Get<ILocalStorage>().ApplyPersistedGamestate();
 
-                Assert.Equal(TaskType.task_select_tactic, Get<ITaskManager>(session).GetActiveTaskType());
-                Assert.Equal("Glory Town", Get<IUserController>(session).userName);
-                Assert.Equal(formation, string.Join(";", Get<IUserTeam>(session).Formation));
-                Assert.Equal(coins, Get<IEconomyModel>(session).coins);
+                Assert.Equal(TaskType.task_select_tactic, session.Get<ITaskManager>().GetActiveTaskType());
+                Assert.Equal("Glory Town", session.Get<IUserController>().userName);
+                Assert.Equal(formation, string.Join(";", session.Get<IUserTeam>().Formation));
+                Assert.Equal(coins, session.Get<IEconomyModel>().coins);
             }
         }
 
-        private static T Get<T>(GameSession session)
-        {
-            return session.Host.Init.InjectionBinder.GetInstance<T>();
-        }
     }
 }

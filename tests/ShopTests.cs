@@ -21,20 +21,9 @@ namespace RoadToGlory.Tests
                 var config = Path.Combine(session.ServerData, "config.json");
                 File.WriteAllText(config, File.ReadAllText(config).Replace("\"bacon_shutdown_show_iap\":true", "\"bacon_shutdown_show_iap\":false"));
             }
-            session.JoinedPlayer();
-            session.Start();
-            session.WaitFor("GameStopped(Clone)/ContinueButton");
-            session.Do("click Canvas/PopUp/GameStopped(Clone)/ContinueButton");
+            session.StartJoined();
             session.WaitFor("Dashboard(Clone)");
             return session;
-        }
-
-        private static void WaitGone(GameSession session, string text)
-        {
-            for (int i = 0; i < 100 && session.Screen().Contains(text); i++)
-            {
-                session.Host.Wait(0.2f);
-            }
         }
 
         [Fact]
@@ -57,7 +46,7 @@ namespace RoadToGlory.Tests
                 Assert.Equal(3, binder.GetInstance<IUnopenedCardsModel>().CardsToUncover.Count);
 
                 // The config closes real-money purchases: the tokens shop shows that instead.
-                WaitGone(session, "ModalSuccess(Clone)");
+                session.WaitGone("ModalSuccess(Clone)");
                 session.Do("click " + Header + "TokensButton");
                 Assert.Contains("Purchases are no longer available.", session.WaitFor("GameStopped(Clone)"));
                 Assert.DoesNotContain("rtg.tokens.50", session.Screen());
@@ -69,7 +58,7 @@ namespace RoadToGlory.Tests
         {
             using (var session = Dashboard(false))
             {
-                var economy = session.Host.Init.InjectionBinder.GetInstance<IEconomyModel>();
+                var economy = session.Get<IEconomyModel>();
                 int tokens = economy.token;
                 session.Do("click " + Header + "TokensButton");
                 session.WaitFor("rtg.tokens.50/BuyButton");
@@ -77,7 +66,7 @@ namespace RoadToGlory.Tests
                 // The purchasing stand-in answers unpaid.
                 session.Do("click " + Products + "rtg.tokens.50/BuyButton");
                 Assert.Contains("The purchase was not paid", session.WaitFor("ModalFailure(Clone)"));
-                WaitGone(session, "ModalFailure(Clone)");
+                session.WaitGone("ModalFailure(Clone)");
 
                 // Paid, but the server refuses the receipt.
                 StubStore.PayNextPurchase = true;
@@ -85,7 +74,7 @@ namespace RoadToGlory.Tests
                 var refused = session.WaitFor("ModalFailure(Clone)");
                 Assert.Contains("The purchase failed", refused);
                 Assert.DoesNotContain("not paid", refused);
-                WaitGone(session, "ModalFailure(Clone)");
+                session.WaitGone("ModalFailure(Clone)");
                 Assert.Equal(tokens, economy.token);
 
                 // Paid and validated: the server's answer credits the product.

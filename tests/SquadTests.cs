@@ -12,44 +12,21 @@ namespace RoadToGlory.Tests
     {
         public static void Start(GameSession session, Action<JObject> prepareGameState = null)
         {
-            session.JoinedPlayer();
-            if (prepareGameState != null)
+            session.StartJoined(() =>
             {
-                var user = JObject.Parse(session.Server("/user"));
-                prepareGameState((JObject)user["gamestate"]);
-                session.Server("/user/join", user.ToString());
-            }
-            session.Start();
-            session.WaitFor("GameStopped(Clone)/ContinueButton");
-            session.Do("click Canvas/PopUp/GameStopped(Clone)/ContinueButton");
+                if (prepareGameState != null)
+                {
+                    var user = JObject.Parse(session.Server("/user"));
+                    prepareGameState((JObject)user["gamestate"]);
+                    session.Server("/user/join", user.ToString());
+                }
+            });
             session.WaitFor("Dashboard(Clone)");
         }
 
         public static JObject Player(JObject gameState, string id)
         {
             return (JObject)gameState["team"]["players"][id];
-        }
-
-        // Runs frames until the screen no longer shows the text (a message closing on its own), at most 20 seconds.
-        public static void WaitGone(GameSession session, string text)
-        {
-            WaitUntil(session, () => !session.Screen().Contains(text));
-        }
-
-        // Runs frames until the condition holds (an answer without a message of its own), at most 20 seconds.
-        public static void WaitUntil(GameSession session, Func<bool> condition)
-        {
-            var watch = System.Diagnostics.Stopwatch.StartNew();
-            while (!condition() && watch.Elapsed < TimeSpan.FromSeconds(20))
-            {
-                session.Host.Wait(0.2f);
-                System.Threading.Thread.Sleep(20);
-            }
-        }
-
-        public static T Get<T>(GameSession session)
-        {
-            return session.Host.Init.InjectionBinder.GetInstance<T>();
         }
     }
 
@@ -82,7 +59,7 @@ namespace RoadToGlory.Tests
 
                 screen = session.Do("click " + Squad + "SaveFormationView/applyChangesButton", "screen");
                 Assert.Contains("ModalSuccess(Clone)/message: \"Formation saved\"", screen);
-                var formation = JoinedGame.Get<IUserTeam>(session).Formation;
+                var formation = session.Get<IUserTeam>().Formation;
                 Assert.Equal(new GridPoint(4, 3), formation["u12"]);
                 Assert.False(formation.ContainsKey("u7"));
                 var team = JObject.Parse(session.Server("/user"))["gamestate"]["team"];
@@ -90,14 +67,14 @@ namespace RoadToGlory.Tests
                 Assert.Null(team["formation"]["u7"]);
 
                 // Another tactic: picked, saved, shown on the squad screen.
-                JoinedGame.WaitGone(session, "ModalSuccess(Clone)/message");
+                session.WaitGone("ModalSuccess(Clone)/message");
                 session.Do("click " + Squad + "TacticsButton");
                 session.WaitFor("TacticsSelect(Clone)/OkButton");
                 session.Do("click Canvas/PopUp/TacticsSelect(Clone)/PressingButton", "click Canvas/PopUp/TacticsSelect(Clone)/OkButton");
                 screen = session.WaitFor("Tactic saved");
                 Assert.Contains("ModalSuccess(Clone)/message: \"Tactic saved\"", screen);
                 Assert.Contains(Squad + "SelectedTacticLabel: \"Pressing\"", screen);
-                Assert.Equal(TacticsType.highpressing, JoinedGame.Get<ITacticsModel>(session).SelectedTactic.Type);
+                Assert.Equal(TacticsType.highpressing, session.Get<ITacticsModel>().SelectedTactic.Type);
                 Assert.Equal("highpressing", (string)JObject.Parse(session.Server("/user"))["gamestate"]["team"]["tactic"]);
             }
         }
@@ -117,7 +94,7 @@ namespace RoadToGlory.Tests
                 var screen = session.WaitFor("ReleasePlayerConfirm(Clone)/CoinGainBox/CoinGainText");
                 Assert.Contains("ReleasePlayerConfirm(Clone)/CoinGainBox/CoinGainText: \"1,500\"", screen);
                 session.Do("click Canvas/PopUp/ReleasePlayerConfirm(Clone)/CloseButton");
-                Assert.Equal(13, JoinedGame.Get<IUserTeam>(session).Players.Count);
+                Assert.Equal(13, session.Get<IUserTeam>().Players.Count);
 
                 // The server's part (it computes no rule): its team without the sold player.
                 var user = JObject.Parse(session.Server("/user"));
@@ -128,7 +105,7 @@ namespace RoadToGlory.Tests
                 session.WaitFor("ReleasePlayerConfirm(Clone)/ReleaseButton");
                 screen = session.Do("click Canvas/PopUp/ReleasePlayerConfirm(Clone)/ReleaseButton", "screen");
                 Assert.Contains("ModalSuccess(Clone)/message: \"Player released\"", screen);
-                var players = JoinedGame.Get<IUserTeam>(session).Players;
+                var players = session.Get<IUserTeam>().Players;
                 Assert.Equal(12, players.Count);
                 Assert.DoesNotContain(players, p => p.ID == "u13");
             }
@@ -152,7 +129,7 @@ namespace RoadToGlory.Tests
                 var screen = session.WaitFor("ReleasePlayerConfirm(Clone)/Description");
                 Assert.Contains("ReleasePlayerConfirm(Clone)/Description: \"You need at least 11 players in your squad.\"", screen);
                 Assert.Contains("ReleasePlayerConfirm(Clone)/ReleaseButton [button] (disabled)", screen);
-                Assert.Equal(11, JoinedGame.Get<IUserTeam>(session).Players.Count);
+                Assert.Equal(11, session.Get<IUserTeam>().Players.Count);
             }
         }
 
@@ -184,8 +161,8 @@ namespace RoadToGlory.Tests
                 Assert.Contains(Detail + "RestOrCureButton/CostLabel: \"1\"", screen);
                 screen = session.Do("click " + Detail + "RestOrCureButton/Button", "click " + Detail + "RestOrCureButton/Button", "screen");
                 Assert.Contains("ModalSuccess(Clone)/message: \"Your player is fit again!\"", screen);
-                Assert.False(JoinedGame.Get<IUserTeam>(session).PlayerByID("u12").IsInjured);
-                Assert.Equal(1, JoinedGame.Get<IEconomyModel>(session).healingTokens);
+                Assert.False(session.Get<IUserTeam>().PlayerByID("u12").IsInjured);
+                Assert.Equal(1, session.Get<IEconomyModel>().healingTokens);
             }
         }
     }

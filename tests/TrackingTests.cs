@@ -56,10 +56,7 @@ namespace RoadToGlory.Tests
                     + "\"condition\":100,\"injured\":0,\"injury_timestamp\":0,\"training_timeout\":0,\"passing\":30,\"intercepting\":25,\"control\":30,"
                     + "\"tackling\":25,\"scoring\":30,\"blocking\":20,\"ability\":\"\",\"special_xp\":0,\"required_xp\":100,\"cards\":[],\"player_cost\":40}}}");
                 File.WriteAllText(file, user.ToString());
-                session.JoinedPlayer();
-                session.Start();
-                session.WaitFor("GameStopped(Clone)/ContinueButton");
-                session.Do("click Canvas/PopUp/GameStopped(Clone)/ContinueButton");
+                session.StartJoined();
                 Tracking.Events.Clear();
 
                 session.Do("click Canvas/Navigation/Navigation(Clone)/PlayerTransferButton/button");
