@@ -5,8 +5,6 @@ namespace Alsanor.RoadToGlory.Util
     // The game's clock: the device's UTC time, moved by the offset to the server's time when the backend tells it.
     public class TimeUtil : ITimeUtil
     {
-        static readonly DateTime Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-
         TimeSpan _serverOffset = TimeSpan.Zero;
 
         [Inject]
@@ -39,18 +37,17 @@ namespace Alsanor.RoadToGlory.Util
 
         public long ConvertDateTimeToUnixTime(DateTime dateTime)
         {
-            var utc = dateTime.Kind == DateTimeKind.Local ? dateTime.ToUniversalTime() : dateTime;
-            return (long)(utc - Epoch).TotalSeconds;
+            return (dateTime.Kind == DateTimeKind.Local ? dateTime.ToUniversalTime() : dateTime).ToUnixTimestamp();
         }
 
         public DateTime ConvertUnixTimeToDateTime(double unixTime)
         {
-            return Epoch.AddSeconds(unixTime);
+            return DateTimeExtensions.FromUnixTimestamp(unixTime);
         }
 
         public DateTime ConvertUnixTimeToDateTime(long unixTime)
         {
-            return Epoch.AddSeconds(unixTime);
+            return DateTimeExtensions.FromUnixTimestamp(unixTime);
         }
 
         public bool IsInFuture(DateTime matchDate, TimeSpan maximum)
