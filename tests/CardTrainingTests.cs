@@ -40,8 +40,11 @@ namespace RoadToGlory.Tests
                 screen = session.WaitFor(Detail + "cardsLabel");
                 Assert.Contains(Detail + "cardsScrollList/content/passing/AmountLabel: \"x2\"", screen);
 
-                // Two passing cards (config: passing 3, control 1 each): passing 95 + 6 reaches level 2, control 20 + 2.
-                screen = session.Do("click " + Detail + "cardsScrollList/content/passing", "click " + Detail + "cardsScrollList/content/passing", "screen");
+                // Train takes two cards. Two passing cards (config: passing 3, control 1 each): passing 95 + 6 reaches level 2, control 20 + 2.
+                screen = session.Do("click " + Detail + "cardsScrollList/content/passing", "screen");
+                Assert.Contains(Detail + "OkButton [button] (disabled)", screen);
+                screen = session.Do("click " + Detail + "cardsScrollList/content/passing", "screen");
+                Assert.DoesNotContain(Detail + "OkButton [button] (disabled)", screen);
                 Assert.Contains(Detail + "cardsScrollList/content/passing/AmountLabel: \"x0\"", screen);
                 Assert.Contains(Detail + "passingLabel: \"2 (+6 XP)\"", screen);
                 Assert.Contains(Detail + "ballControlLabel: \"1 (+2 XP)\"", screen);

@@ -151,7 +151,7 @@ namespace Alsanor.RoadToGlory.Mediators
             ShowSelectedCard(view.firstSelectedCard, 0);
             ShowSelectedCard(view.secondSelectedCard, 1);
             view.cardsLabel.text = localization.GetText(CardModel.AmountOfAllCards() > 0 ? "player_training_choose_cards" : "player_training_no_cards");
-            view.OkButton.interactable = _selected.Count > 0;
+            view.OkButton.interactable = _selected.Count == MaxSelectedCards;
 
             var xp = new StatXpGain();
             _selected.ForEach(type => xp += CardModel.GetXpForCardType(type));
