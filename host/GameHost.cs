@@ -155,7 +155,8 @@ namespace RoadToGlory.Host
                 input.Add("quit");
             }) { IsBackground = true };
             reader.Start();
-            while (true)
+            // Runs until the player types quit or the game asks to quit (the exit prompt's Quit).
+            while (!Application.QuitRequested)
             {
                 if (input.TryTake(out var line))
                 {
@@ -167,6 +168,7 @@ namespace RoadToGlory.Host
                 }
                 host.Wait(GameHost.FrameTime);
             }
+            return 0;
         }
     }
 }

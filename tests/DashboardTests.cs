@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.IO;
 using UnityEngine.Headless;
 using Xunit;
@@ -89,6 +90,58 @@ namespace RoadToGlory.Tests
                 Assert.Contains(Header + "CoinsLabel: \"20.5K\"", screen);
                 Assert.Contains("Dashboard(Clone)/collectedCash: \"0 / 5K\"", screen);
             }
+        }
+
+        [Fact]
+        public void QuitOnTheExitPromptEndsTheProgram()
+        {
+            using (var session = new GameSession())
+            {
+                session.JoinedPlayer();
+                var info = new ProcessStartInfo("dotnet", $"RoadToGlory.Host.dll \"{session.DataPath}\"")
+                {
+                    WorkingDirectory = System.AppContext.BaseDirectory,
+                    RedirectStandardInput = true,
+                    RedirectStandardOutput = true,
+                };
+                using (var host = Process.Start(info))
+                {
+                    try
+                    {
+                        var watch = Stopwatch.StartNew();
+                        while (!Send(host, "click Canvas/PopUp/GameStopped(Clone)/ContinueButton").EndsWith("ok") && watch.Elapsed.TotalSeconds < 30)
+                        {
+                        }
+                        while (!(Send(host, "back") + Send(host, "wait 1") + Send(host, "screen")).Contains("ModalExitGame(Clone)/QuitButton") && watch.Elapsed.TotalSeconds < 30)
+                        {
+                        }
+                        Send(host, "click Canvas/PopUp/ModalExitGame(Clone)/QuitButton");
+
+                        Assert.True(host.WaitForExit(10000));
+                        Assert.Equal(0, host.ExitCode);
+                    }
+                    finally
+                    {
+                        if (!host.HasExited)
+                        {
+                            host.Kill();
+                        }
+                    }
+                }
+            }
+        }
+
+        // A typed command to the host program; what it printed before it read the next line.
+        private static string Send(Process host, string command)
+        {
+            host.StandardInput.WriteLine(command);
+            host.StandardInput.WriteLine("end");
+            var printed = "";
+            for (var line = host.StandardOutput.ReadLine(); line != null && line != "unknown command: end"; line = host.StandardOutput.ReadLine())
+            {
+                printed += line;
+            }
+            return printed;
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -22,7 +23,14 @@ namespace Alsanor.RoadToGlory.Util.Extensions
         public static void SetBoolWithCallback(this Animator animator, string name, bool value, Action callback)
         {
             animator.SetBool(name, value);
-            UnityEngine.Headless.HeadlessPlayer.Post(() => callback?.Invoke());
+            animator.gameObject.GetComponentInParent<MonoBehaviour>().StartCoroutine(CallbackNextFrame(callback));
+        }
+
+        // The animation's end: a frame later.
+        private static IEnumerator CallbackNextFrame(Action callback)
+        {
+            yield return null;
+            callback?.Invoke();
         }
 
         public static void TriggerWithCallback(this Animator animator, string name, Action callback)
