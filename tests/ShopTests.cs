@@ -18,12 +18,18 @@ namespace RoadToGlory.Tests
             var session = new GameSession();
             if (!purchasesClosed)
             {
-                var config = Path.Combine(session.ServerData, "config.json");
-                File.WriteAllText(config, File.ReadAllText(config).Replace("\"bacon_shutdown_show_iap\":true", "\"bacon_shutdown_show_iap\":false"));
+                OpenPurchases(session);
             }
             session.StartJoined();
             session.WaitFor("Dashboard(Clone)");
             return session;
+        }
+
+        // The server's config copy opens real-money purchases.
+        private static void OpenPurchases(GameSession session)
+        {
+            var config = Path.Combine(session.ServerData, "config.json");
+            File.WriteAllText(config, File.ReadAllText(config).Replace("\"bacon_shutdown_show_iap\":true", "\"bacon_shutdown_show_iap\":false"));
         }
 
         [Fact]
@@ -50,6 +56,57 @@ namespace RoadToGlory.Tests
                 session.Do("click " + Header + "TokensButton");
                 Assert.Contains("Purchases are no longer available.", session.WaitFor("GameStopped(Clone)"));
                 Assert.DoesNotContain("rtg.tokens.50", session.Screen());
+            }
+        }
+
+        [Fact]
+        public void ShopUnderAClosedShopStillSellsItsPacks()
+        {
+            using (var session = new GameSession())
+            {
+                JoinedGame.Start(session, state => state["economy"]["coins"] = 1000);
+                session.Do("click " + Header + "CardsButton");
+                session.WaitFor("cards_small/BuyButton");
+
+                // A pack too dear: the prompt's way to coins opens the coins shop over the cards shop; 10 tokens buy 10,000 coins there.
+                session.Do("click " + Products + "cards_small/BuyButton");
+                session.WaitFor("ModalPurchasePrompt(Clone)/confirmButton");
+                session.Do("click Canvas/PopUp/ModalPurchasePrompt(Clone)/confirmButton");
+                session.WaitFor("coins_small/BuyButton");
+                session.Do("click Canvas/Root/Shop(Clone)#2/ProductContainer/coins_small/BuyButton");
+                session.WaitFor("You got 10000 coins!");
+                session.WaitGone("ModalSuccess(Clone)");
+                session.Do("click Canvas/Root/Shop(Clone)#2/CloseButton");
+                session.WaitGone("Shop(Clone)#2");
+
+                session.Do("click " + Products + "cards_small/BuyButton");
+                Assert.Contains("You got 3 training cards!", session.WaitFor("You got"));
+                Assert.Equal(11000 - 5000, session.Get<IEconomyModel>().coins);
+            }
+        }
+
+        [Fact]
+        public void RealMoneyProductDuringTheOnboardingGoesToTheStore()
+        {
+            using (var session = new GameSession())
+            {
+                OpenPurchases(session);
+                session.Start();
+                var popup = "Canvas/PopUp/ModalSubmitTeamName(Clone)/";
+                session.WaitFor(popup + "ContinueButton");
+                session.Do("click " + popup + "ContinueButton", "click " + popup + "ContinueButton", "type " + popup + "TeamNameInputField Glory Town", "click " + popup + "SubmitButton");
+                session.WaitFor("ModalFtueCollect(Clone)/CollectButton");
+                session.Do("click Canvas/PopUp/ModalFtueCollect(Clone)/CollectButton");
+                session.WaitFor("ModalFtuePreview(Clone)/closeButton");
+                session.Do("click Canvas/PopUp/ModalFtuePreview(Clone)/closeButton");
+                int tokens = session.Get<IEconomyModel>().token;
+
+                session.Do("click " + Header + "TokensButton");
+                session.WaitFor("rtg.tokens.50/BuyButton");
+                session.Do("click " + Products + "rtg.tokens.50/BuyButton");
+
+                Assert.Contains("The purchase was not paid", session.WaitFor("ModalFailure(Clone)"));
+                Assert.Equal(tokens, session.Get<IEconomyModel>().token);
             }
         }
 

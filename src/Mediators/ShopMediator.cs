@@ -30,6 +30,9 @@ namespace Alsanor.RoadToGlory.Mediators
         [Inject]
         public PurchaseProductSignal PurchaseProductSignal { get; set; }
 
+        [Inject]
+        public IPaymentService PaymentService { get; set; }
+
         private ShopMediatorPayload ShopPayload
         {
             get { return (ShopMediatorPayload)payload; }
@@ -76,6 +79,12 @@ namespace Alsanor.RoadToGlory.Mediators
                 return;
             }
             var shopPurchase = ShopPurchaseFactory.Create(product.Id, ShopPayload.InsufficientFundsType, ShopPayload.FromView);
+            if (product.CostType == EconomyType.store)
+            {
+                // Real money goes through the store, during the onboarding as after it (as PurchaseProduct does).
+                PaymentService.InitiatePurchase(shopPurchase);
+                return;
+            }
             // PurchaseSuccess shows the result and the header the new balance: nothing more to do here.
             PurchaseProductSignal.Dispatch(shopPurchase, () => { });
         }

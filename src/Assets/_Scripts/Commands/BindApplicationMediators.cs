@@ -31,7 +31,7 @@ namespace Alsanor.RoadToGlory.Commands
             injectionBinder.Bind<IViewManager>().To<ViewManager>().ToSingleton();
             injectionBinder.Bind<ChangeViewTypeInTopBar>().ToSingleton();
             injectionBinder.Bind<IPlayerTrainingTableViewDataSource>().To<PlayerTrainingTableViewDataSource>().ToSingleton();
-            injectionBinder.Bind<IProductItemCellProvider>().To<ProductItemCellProvider>().ToSingleton();
+            injectionBinder.Bind<IProductItemCellProvider>().To<ProductItemCellProvider>();
             injectionBinder.Bind<MediatorMap>().ToValue(new MediatorMap()
                 .Map<CardUncoveringView, CardUncoveringMediator>()
                 .Map<ClubManagementView, ClubManagementMediator>()
