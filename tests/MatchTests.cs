@@ -35,7 +35,7 @@ namespace RoadToGlory.Tests
                     .Replace("\"match_time\":\"$date:now+3600\"", "\"match_time\":\"$date:now-200\"")
                     .Replace("\"home_goals\":0,\"away_goals\":0,\"competition_type\":\"league\",\"played\":false", "\"home_goals\":3,\"away_goals\":1,\"competition_type\":\"league\",\"played\":true"));
                 OpenMatchList(session);
-                Assert.Contains("MatchListCell(Clone)#2/MatchStateIndicator/ActionLabel: \"Watch live\"", session.WaitFor("\"Watch live\""));
+                Assert.Contains("MatchListCell(Clone)#2/MatchStateIndicator/ActionContainer/ActionLabel: \"Watch live\"", session.WaitFor("\"Watch live\""));
 
                 session.Do("click " + List + "MatchListCell(Clone)#2/middleButton");
                 var live = new StringBuilder(session.WaitFor("LiveMatch(Clone)/ScoreView"));
@@ -48,7 +48,7 @@ namespace RoadToGlory.Tests
                 Assert.Contains("KeyMoment: \"69' GOAL! SV Eichenau\"", live.ToString());
                 Assert.Contains("KeyMoment#2: \"84' GOAL! Glory Town\"", live.ToString());
                 // The foul's commentary (one of its two texts), naming the fouler and the fouled.
-                Assert.True(live.ToString().Contains("\"Lorenz brings down Roth.\"") || live.ToString().Contains("\"Foul by Lorenz on Roth.\""));
+                Assert.True(live.ToString().Contains("\"Roth brings down Lorenz.\"") || live.ToString().Contains("\"Foul by Roth on Lorenz.\""));
 
                 var result = session.WaitFor("MatchResultView(Clone)/RewardListView/CoinsLabel");
                 Assert.Contains("MatchResultView(Clone)/ScoreView/HomeScore: \"3\"", result);

@@ -21,6 +21,9 @@ namespace RoadToGlory.Tests
         {
             using (var session = new GameSession())
             {
+                // The server's league match m2 kicks off 8 seconds after the join: it goes live in the match list left open since the onboarding.
+                var schedules = System.IO.Path.Combine(session.ServerData, "schedules.json");
+                System.IO.File.WriteAllText(schedules, System.IO.File.ReadAllText(schedules).Replace("\"match_time\":\"$date:now+3600\"", "\"match_time\":\"$date:now+8\""));
                 session.Start();
                 session.WaitFor(Popup + "ContinueButton");
                 session.Do("click " + Popup + "ContinueButton", "click " + Popup + "ContinueButton", "click " + Popup + "SubmitButton");
@@ -118,6 +121,11 @@ namespace RoadToGlory.Tests
                 {
                     Click(session, "Canvas/PopUp/MultiStepTutorial(Clone)/ContinueButton");
                 }
+                var live = WaitForMatch(session, @"\S*MatchListCell\(Clone\)(#\d+)?(?=/awayTeamName: ""SV Eichenau"")") + "/MatchStateIndicator/ActionContainer/ActionLabel: \"Watch live\"";
+                var list = session.WaitFor(live);
+                Assert.Contains(live, list);
+                var cup = WaitForMatch(session, @"\S*MatchListCell\(Clone\)(#\d+)?(?=/awayTeamName: ""Blau-Weiss Talheim"")");
+                Assert.DoesNotContain(cup + "/MatchStateIndicator/", list);
                 session.Do("click " + Menu + "SquadButton/button");
                 session.WaitFor(Squad + "TacticsButton");
                 Click(session, Squad + "TacticsButton");
