@@ -30,7 +30,7 @@ namespace RoadToGlory.Tests
         }
 
         [Fact]
-        public void AServerFailureOpensTheFatalErrorScreenWhoseRetryRestartsTheGame()
+        public void AServerFailureOpensTheFatalErrorScreenWhoseRetryRestartsIntoTheShutdownCheck()
         {
             using (var session = new GameSession())
             {
@@ -44,11 +44,14 @@ namespace RoadToGlory.Tests
                 Assert.Contains("ModalFatalError(Clone)/ContentLabel: \"", screen);
                 Assert.DoesNotContain("Next match:", screen);
 
+                // The first start kept the config's past shutdown date: the restart stops at it, as a second start does.
                 File.WriteAllText(league, served);
                 session.Do("click Canvas/PopUp/ModalFatalError(Clone)/Retrybutton");
-                screen = session.WaitFor("Next match:");
-                Assert.Contains("Dashboard(Clone)/matchBox/time: \"Next match:", screen);
+                screen = session.WaitFor("GameStopped(Clone)");
+                Assert.Contains("GameStopped(Clone)/Message: \"Road to Glory has been shut down. Thank you for playing!\"", screen);
+                Assert.DoesNotContain("GameStopped(Clone)/ContinueButton", screen);
                 Assert.DoesNotContain("ModalFatalError(Clone)", screen);
+                Assert.DoesNotContain("Next match:", screen);
             }
         }
     }

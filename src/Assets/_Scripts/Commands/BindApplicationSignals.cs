@@ -110,6 +110,7 @@ namespace Alsanor.RoadToGlory.Commands
             commandBinder.Bind<RestartApplicationSignal>()
                 .To<DestroyViews>()
                 .To<ImmediateShowLoadingScreen>()
+                .To<CheckIfShouldShowGameGotStoppedAndNotPlayableView>()
                 .To<LoadConfigs>()
                 .To<CheckFtueComplete>()
                 .InSequence();
