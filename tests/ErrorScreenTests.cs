@@ -1,4 +1,5 @@
 using System.IO;
+using Alsanor.RoadToGlory.Net.Http;
 using Xunit;
 
 namespace RoadToGlory.Tests
@@ -26,6 +27,33 @@ namespace RoadToGlory.Tests
                 screen = session.WaitFor("SC Westufer");
                 Assert.Contains("LeagueTableCell(Clone)/TeamNameLabel: \"SC Westufer\"", screen);
                 Assert.DoesNotContain("ModalNoInternet(Clone)", screen);
+            }
+        }
+
+        [Fact]
+        public void OneRetrySendsTwoRequestsLostTogetherAndTheGameGoesOn()
+        {
+            using (var session = new GameSession())
+            {
+                session.StartJoined();
+                var completed = false;
+                session.Get<IBackendService>().OnCompletedAllActiveRequests += () => completed = true;
+
+                session.StopServer();
+                session.Do("click Canvas/Navigation/Navigation(Clone)/CompetitionsButton/button");
+                session.WaitFor("ModalNoInternet(Clone)/RetryButton");
+                // Back from the background, the events are asked for while the popup is up: lost as well.
+                session.Do("pause", "resume", "wait 1");
+                File.WriteAllText(Path.Combine(session.ServerData, "events.json"), "[{\"id\":\"ev1\",\"type\":\"league_progression\",\"payload\":{\"season_number\":1,"
+                    + "\"position\":1,\"previous_level\":1,\"current_level\":2,\"rewards\":{\"coins\":5000,\"tokens\":10}}}]");
+                session.StartServer();
+                session.Do("click Canvas/PopUp/ModalNoInternet(Clone)/RetryButton");
+
+                var screen = session.WaitFor("SeasonProgression(Clone)/TitleLabel");
+                Assert.Contains("SeasonProgression(Clone)/TitleLabel: \"Promoted!\"", screen);
+                Assert.Contains("LeagueTableCell(Clone)/TeamNameLabel", screen);
+                session.WaitUntil(() => completed);
+                Assert.True(completed);
             }
         }
 

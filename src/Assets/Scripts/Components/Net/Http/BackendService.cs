@@ -50,6 +50,8 @@ namespace Alsanor.RoadToGlory.Net.Http
         readonly SignatureBuilder _signatureBuilder = new SignatureBuilder();
         IRequestQueue _queue;
         IRequestSender _sender;
+        // The request of the open no-internet popup: the others wait in the queue until its Retry sends them with it.
+        IBackendRequest _awaitingRetry;
 
         public Action OnCompletedAllActiveRequests { get; set; }
 
@@ -84,6 +86,7 @@ namespace Alsanor.RoadToGlory.Net.Http
                 return;
             }
             _activeRequests.Remove(request);
+            _awaitingRetry = null;
             request.RetriesDone = 0;
             Enqueue(request);
         }
@@ -104,7 +107,7 @@ namespace Alsanor.RoadToGlory.Net.Http
 
         void SendQueuedRequests()
         {
-            while (_queue.HasData() && _sender.CanSendRequest())
+            while (_awaitingRetry == null && _queue.HasData() && _sender.CanSendRequest())
             {
                 var request = _queue.Dequeue();
                 Sign(request);
@@ -204,9 +207,9 @@ namespace Alsanor.RoadToGlory.Net.Http
             var exceptionResponse = error.GetExceptionResponse();
             if (exceptionResponse == null && IsConnectionFailure(error.FailureType))
             {
-                if (request.RetriesDone < MaxRetries)
+                if (request.RetriesDone < MaxRetries || _awaitingRetry != null)
                 {
-                    request.RetriesDone++;
+                    request.RetriesDone = _awaitingRetry != null ? 0 : request.RetriesDone + 1;
                     _activeRequests.Remove(request);
                     Enqueue(request);
                     return;
@@ -215,6 +218,7 @@ namespace Alsanor.RoadToGlory.Net.Http
                 {
                     // Stays active until the player retries it from the popup (RepeatRequest).
                     request.IsHandled = true;
+                    _awaitingRetry = request;
                     NoInternetSignal.Dispatch(new FailedBackendRequest(request, request.OnSuccess, request.OnError, error));
                     return;
                 }
