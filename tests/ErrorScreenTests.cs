@@ -1,5 +1,6 @@
 using System.IO;
 using Alsanor.RoadToGlory.Net.Http;
+using UnityEngine;
 using Xunit;
 
 namespace RoadToGlory.Tests
@@ -54,6 +55,26 @@ namespace RoadToGlory.Tests
                 Assert.Contains("LeagueTableCell(Clone)/TeamNameLabel", screen);
                 session.WaitUntil(() => completed);
                 Assert.True(completed);
+            }
+        }
+
+        [Fact]
+        public void AServerThatWantsANewerClientShowsTheForceUpdateScreenWhoseButtonOpensTheStore()
+        {
+            using (var session = new GameSession())
+            {
+                session.StartJoined();
+
+                // The server comes back wanting a newer client than the game's 1.0.0.
+                session.StopServer();
+                session.StartServer("--min-client-version 2.0");
+                session.Do("click Canvas/Navigation/Navigation(Clone)/CompetitionsButton/button");
+                var screen = session.WaitFor("ForceUpdate(Clone)/UpdateButton");
+                Assert.Contains("ForceUpdate(Clone)/Title: \"Update required\"", screen);
+                Assert.DoesNotContain("ModalFatalError(Clone)", screen);
+
+                session.Do("click Canvas/PopUp/ForceUpdate(Clone)/UpdateButton");
+                Assert.Contains("market://details?id=road.to.glory", Application.OpenedURLs);
             }
         }
 

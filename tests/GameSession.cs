@@ -40,9 +40,9 @@ namespace RoadToGlory.Tests
             StartServer();
         }
 
-        public void StartServer()
+        public void StartServer(string options = "")
         {
-            // A restart keeps the port and the user's state, as a server that comes back does.
+            // A restart keeps the port and the user's state, as a server that comes back does; options go on its command line.
             if (_port == 0)
             {
                 var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -51,7 +51,7 @@ namespace RoadToGlory.Tests
                 listener.Stop();
             }
             var state = Path.Combine(ServerData, "state.json");
-            var info = new ProcessStartInfo("dotnet", $"GameServer.dll {_port} --data \"{ServerData}\" --state \"{state}\"")
+            var info = new ProcessStartInfo("dotnet", $"GameServer.dll {_port} --data \"{ServerData}\" --state \"{state}\" {options}")
             {
                 WorkingDirectory = AppContext.BaseDirectory,
                 RedirectStandardOutput = true,

@@ -18,6 +18,7 @@ namespace GameServer
 
         static string _dataDir;
         static string _stateFile;
+        static string _minClientVersion;
         static JObject _user;
         static readonly HashSet<string> Consumed = new HashSet<string>();
         static readonly List<JToken> Bids = new List<JToken>();
@@ -32,10 +33,11 @@ namespace GameServer
                 if (args[i] == "--data" && i + 1 < args.Length) _dataDir = args[++i];
                 else if (args[i] == "--state" && i + 1 < args.Length) _stateFile = args[++i];
                 else if (args[i] == "--port" && i + 1 < args.Length) port = int.Parse(args[++i]);
+                else if (args[i] == "--min-client-version" && i + 1 < args.Length) _minClientVersion = args[++i];
                 else if (int.TryParse(args[i], out var p)) port = p;
                 else
                 {
-                    Console.Error.WriteLine("usage: GameServer [PORT] [--data DIR] [--state FILE]");
+                    Console.Error.WriteLine("usage: GameServer [PORT] [--data DIR] [--state FILE] [--min-client-version VERSION]");
                     return 2;
                 }
             }
@@ -76,7 +78,11 @@ namespace GameServer
                 catch (JsonException) { Answer(context, 400, new JObject { ["error"] = "body is not JSON" }); return; }
             }
             var segments = request.Url.AbsolutePath.Trim('/').Split('/').Select(Uri.UnescapeDataString).ToArray();
-            var (status, answer) = Route(request.HttpMethod, segments, body);
+            // A client older than the minimum version is told to update (426), its version compared as the game compares versions.
+            var clientVersion = request.Headers["X-Client-Version"];
+            var (status, answer) = _minClientVersion != null && clientVersion != null && AppVersion.Compare(clientVersion, _minClientVersion) < 0
+                ? (426, new JObject { ["error"] = "client version too old", ["min_client_version"] = _minClientVersion })
+                : Route(request.HttpMethod, segments, body);
             Console.WriteLine($"{request.HttpMethod} {request.Url.AbsolutePath} -> {status}");
             Answer(context, status, answer);
         }

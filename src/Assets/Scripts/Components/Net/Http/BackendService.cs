@@ -18,6 +18,7 @@ namespace Alsanor.RoadToGlory.Net.Http
         public const string DeviceIdHeader = "X-Device-Id";
         public const string TimestampHeader = "X-Timestamp";
         public const string SignatureHeader = "X-Signature";
+        public const string ClientVersionHeader = "X-Client-Version";
 
         [Inject]
         public IRequestQueueFactory RequestQueueFactory { get; set; }
@@ -45,6 +46,9 @@ namespace Alsanor.RoadToGlory.Net.Http
 
         [Inject]
         public ConnectionForbiddenSignal ConnectionForbiddenSignal { get; set; }
+
+        [Inject]
+        public ForceUpdateSignal ForceUpdateSignal { get; set; }
 
         readonly List<IBackendRequest> _activeRequests = new List<IBackendRequest>();
         readonly SignatureBuilder _signatureBuilder = new SignatureBuilder();
@@ -129,6 +133,7 @@ namespace Alsanor.RoadToGlory.Net.Http
             request.Headers[UserIdHeader] = userId;
             request.Headers[DeviceIdHeader] = UserController.deviceID ?? string.Empty;
             request.Headers[TimestampHeader] = timestampText;
+            request.Headers[ClientVersionHeader] = UserController.clientVersion;
             request.Headers[SignatureHeader] = _signatureBuilder.BuildSignature(timestampText, userId, request.Body ?? string.Empty);
         }
 
@@ -224,6 +229,12 @@ namespace Alsanor.RoadToGlory.Net.Http
                 }
             }
             Finish(request);
+            if (exceptionResponse != null && (int)exceptionResponse.StatusCode == 426)
+            {
+                // The server no longer serves this client version: the store's update is the only way on.
+                ForceUpdateSignal.Dispatch();
+                return;
+            }
             if (exceptionResponse != null && (int)exceptionResponse.StatusCode == 403)
             {
                 error = new BackendException(request, error.BackendResponse, error.InnerException, FailureType.Forbidden);
