@@ -9,29 +9,6 @@ namespace RoadToGlory.Tests
     public class ErrorScreenTests
     {
         [Fact]
-        public void NoInternetPopupRepeatsTheRequestWhenTheServerIsBack()
-        {
-            using (var session = new GameSession())
-            {
-                session.StartJoined();
-
-                session.StopServer();
-                session.Do("click Canvas/Navigation/Navigation(Clone)/CompetitionsButton/button");
-                var screen = session.WaitFor("ModalNoInternet(Clone)/RetryButton");
-                Assert.Contains("ModalNoInternet(Clone)/RetryButton/Label: \"Retry\"", screen);
-
-                // The server comes back with a renamed club: the repeated request brings the new table.
-                var league = Path.Combine(session.ServerData, "league.json");
-                File.WriteAllText(league, File.ReadAllText(league).Replace("FC Nordhafen", "SC Westufer"));
-                session.StartServer();
-                session.Do("click Canvas/PopUp/ModalNoInternet(Clone)/RetryButton");
-                screen = session.WaitFor("SC Westufer");
-                Assert.Contains("LeagueTableCell(Clone)/TeamNameLabel: \"SC Westufer\"", screen);
-                Assert.DoesNotContain("ModalNoInternet(Clone)", screen);
-            }
-        }
-
-        [Fact]
         public void OneRetrySendsTwoRequestsLostTogetherAndTheGameGoesOn()
         {
             using (var session = new GameSession())
@@ -45,14 +22,17 @@ namespace RoadToGlory.Tests
                 session.WaitFor("ModalNoInternet(Clone)/RetryButton");
                 // Back from the background, the events are asked for while the popup is up: lost as well.
                 session.Do("pause", "resume", "wait 1");
+                // The server comes back with a promotion event and a renamed club: the repeated requests bring both.
                 File.WriteAllText(Path.Combine(session.ServerData, "events.json"), "[{\"id\":\"ev1\",\"type\":\"league_progression\",\"payload\":{\"season_number\":1,"
                     + "\"position\":1,\"previous_level\":1,\"current_level\":2,\"rewards\":{\"coins\":5000,\"tokens\":10}}}]");
+                var league = Path.Combine(session.ServerData, "league.json");
+                File.WriteAllText(league, File.ReadAllText(league).Replace("FC Nordhafen", "SC Westufer"));
                 session.StartServer();
                 session.Do("click Canvas/PopUp/ModalNoInternet(Clone)/RetryButton");
 
                 var screen = session.WaitFor("SeasonProgression(Clone)/TitleLabel");
                 Assert.Contains("SeasonProgression(Clone)/TitleLabel: \"Promoted!\"", screen);
-                Assert.Contains("LeagueTableCell(Clone)/TeamNameLabel", screen);
+                Assert.Contains("LeagueTableCell(Clone)/TeamNameLabel: \"SC Westufer\"", session.WaitFor("SC Westufer"));
                 session.WaitUntil(() => completed);
                 Assert.True(completed);
             }

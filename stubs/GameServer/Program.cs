@@ -78,9 +78,9 @@ namespace GameServer
                 catch (JsonException) { Answer(context, 400, new JObject { ["error"] = "body is not JSON" }); return; }
             }
             var segments = request.Url.AbsolutePath.Trim('/').Split('/').Select(Uri.UnescapeDataString).ToArray();
-            // A client older than the minimum version is told to update (426), its version compared as the game compares versions.
+            // A client older than the minimum version is told to update (426).
             var clientVersion = request.Headers["X-Client-Version"];
-            var (status, answer) = _minClientVersion != null && clientVersion != null && AppVersion.Compare(clientVersion, _minClientVersion) < 0
+            var (status, answer) = _minClientVersion != null && clientVersion != null && Version.Parse(clientVersion) < Version.Parse(_minClientVersion)
                 ? (426, new JObject { ["error"] = "client version too old", ["min_client_version"] = _minClientVersion })
                 : Route(request.HttpMethod, segments, body);
             Console.WriteLine($"{request.HttpMethod} {request.Url.AbsolutePath} -> {status}");
