@@ -18,6 +18,7 @@ namespace Alsanor.RoadToGlory.Net.Http
         public const string DeviceIdHeader = "X-Device-Id";
         public const string TimestampHeader = "X-Timestamp";
         public const string SignatureHeader = "X-Signature";
+        public const string ClientVersionHeader = "X-Client-Version";
 
         [Inject]
         public IRequestQueueFactory RequestQueueFactory { get; set; }
@@ -46,10 +47,15 @@ namespace Alsanor.RoadToGlory.Net.Http
         [Inject]
         public ConnectionForbiddenSignal ConnectionForbiddenSignal { get; set; }
 
+        [Inject]
+        public ForceUpdateSignal ForceUpdateSignal { get; set; }
+
         readonly List<IBackendRequest> _activeRequests = new List<IBackendRequest>();
         readonly SignatureBuilder _signatureBuilder = new SignatureBuilder();
         IRequestQueue _queue;
         IRequestSender _sender;
+        // The request of the open no-internet popup: the others wait in the queue until its Retry sends them with it.
+        IBackendRequest _awaitingRetry;
 
         public Action OnCompletedAllActiveRequests { get; set; }
 
@@ -84,6 +90,7 @@ namespace Alsanor.RoadToGlory.Net.Http
                 return;
             }
             _activeRequests.Remove(request);
+            _awaitingRetry = null;
             request.RetriesDone = 0;
             Enqueue(request);
         }
@@ -104,7 +111,7 @@ namespace Alsanor.RoadToGlory.Net.Http
 
         void SendQueuedRequests()
         {
-            while (_queue.HasData() && _sender.CanSendRequest())
+            while (_awaitingRetry == null && _queue.HasData() && _sender.CanSendRequest())
             {
                 var request = _queue.Dequeue();
                 Sign(request);
@@ -126,6 +133,7 @@ namespace Alsanor.RoadToGlory.Net.Http
             request.Headers[UserIdHeader] = userId;
             request.Headers[DeviceIdHeader] = UserController.deviceID ?? string.Empty;
             request.Headers[TimestampHeader] = timestampText;
+            request.Headers[ClientVersionHeader] = UserController.clientVersion;
             request.Headers[SignatureHeader] = _signatureBuilder.BuildSignature(timestampText, userId, request.Body ?? string.Empty);
         }
 
@@ -204,9 +212,9 @@ namespace Alsanor.RoadToGlory.Net.Http
             var exceptionResponse = error.GetExceptionResponse();
             if (exceptionResponse == null && IsConnectionFailure(error.FailureType))
             {
-                if (request.RetriesDone < MaxRetries)
+                if (request.RetriesDone < MaxRetries || _awaitingRetry != null)
                 {
-                    request.RetriesDone++;
+                    request.RetriesDone = _awaitingRetry != null ? 0 : request.RetriesDone + 1;
                     _activeRequests.Remove(request);
                     Enqueue(request);
                     return;
@@ -215,11 +223,18 @@ namespace Alsanor.RoadToGlory.Net.Http
                 {
                     // Stays active until the player retries it from the popup (RepeatRequest).
                     request.IsHandled = true;
+                    _awaitingRetry = request;
                     NoInternetSignal.Dispatch(new FailedBackendRequest(request, request.OnSuccess, request.OnError, error));
                     return;
                 }
             }
             Finish(request);
+            if (exceptionResponse != null && (int)exceptionResponse.StatusCode == 426)
+            {
+                // The server no longer serves this client version: the store's update is the only way on.
+                ForceUpdateSignal.Dispatch();
+                return;
+            }
             if (exceptionResponse != null && (int)exceptionResponse.StatusCode == 403)
             {
                 error = new BackendException(request, error.BackendResponse, error.InnerException, FailureType.Forbidden);
