@@ -155,10 +155,11 @@ namespace RoadToGlory.Host
                 input.Add("quit");
             }) { IsBackground = true };
             reader.Start();
-            // Runs until the player types quit or the game asks to quit (the exit prompt's Quit).
+            // Runs until the player types quit or the game asks to quit (the exit prompt's Quit). The lines typed so far are
+            // answered before the next frame, so that nothing a frame logs comes between a command's answer and the next command.
             while (!Application.QuitRequested)
             {
-                if (input.TryTake(out var line))
+                while (!Application.QuitRequested && input.TryTake(out var line))
                 {
                     if (line.Trim() == "quit")
                     {

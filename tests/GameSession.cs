@@ -180,6 +180,8 @@ namespace RoadToGlory.Tests
         public void Dispose()
         {
             HeadlessPlayer.Reset();
+            // A payment that a test set and no purchase took is not carried into the next test.
+            Alsanor.Services.InAppPurchase.StubStore.PayNextPurchase = false;
             StopServer();
         }
 
