@@ -100,7 +100,7 @@ namespace UnityEngine
         // a line `field: N` gives an array or list field N children, a line `field: other/path` points a field at that prefab instead;
         // a line `+child/path: Component.Type member=value x,y off` gives the object at the path under the root (made when missing, or a child of the root of
         // that name moved there) that component (added when missing),
-        // its members (`member=@path`: the component at that path), a local position, inactivity.
+        // its members (`member=@path`: the component at that path, `@path,@path` a list of them; `member=x,y` a Vector2), a local position, inactivity.
         private static GameObject Build(string path, string[] lines)
         {
             string typeName = lines.Length > 0 ? lines[0].Trim() : "";
@@ -175,7 +175,8 @@ namespace UnityEngine
                     var property = component.GetType().GetProperty(pair[0]);
                     var field = component.GetType().GetField(pair[0]);
                     var type = property?.PropertyType ?? field.FieldType;
-                    object value = pair[1].StartsWith("@") ? (object)root.transform.Find(pair[1].Substring(1)).GetComponent(type)
+                    object value = pair[1].StartsWith("@") ? Refer(root, pair[1], type)
+                        : type == typeof(Vector2) ? new Vector2(Floats(pair[1])[0], Floats(pair[1])[1])
                         : type.IsEnum ? Enum.Parse(type, pair[1]) : Convert.ChangeType(pair[1], type, System.Globalization.CultureInfo.InvariantCulture);
                     if (property != null)
                     {
@@ -188,7 +189,7 @@ namespace UnityEngine
                 }
                 else if (word.Contains(','))
                 {
-                    var xy = word.Split(',').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                    var xy = Floats(word);
                     go.transform.localPosition = new Vector3(xy[0], xy[1], 0f);
                 }
                 else
@@ -202,6 +203,25 @@ namespace UnityEngine
                     }
                 }
             }
+        }
+
+        private static float[] Floats(string word)
+        {
+            return word.Split(',').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+        }
+
+        // `@path`: the component at that path of the prefab; `@path,@path…` for a list: the components at those paths.
+        private static object Refer(GameObject root, string paths, Type type)
+        {
+            bool list = type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>);
+            var found = paths.Split(',').Select(p => root.transform.Find(p.Substring(1)).GetComponent(list ? type.GetGenericArguments()[0] : type)).ToList();
+            if (!list)
+            {
+                return found[0];
+            }
+            var items = (System.Collections.IList)Activator.CreateInstance(type);
+            found.ForEach(c => items.Add(c));
+            return items;
         }
 
         private static void Fill(Component component, Dictionary<string, string> lines, string prefix, List<Type> path)

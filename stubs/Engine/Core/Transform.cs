@@ -192,6 +192,18 @@ namespace UnityEngine
             set { size = value; }
         }
 
+        public Vector2 anchorMin
+        {
+            get { return min; }
+            set { min = value; }
+        }
+
+        public Vector2 anchorMax
+        {
+            get { return max; }
+            set { max = value; }
+        }
+
         public Vector2 pivot
         {
             get { return pivotPoint; }

@@ -22,7 +22,7 @@ namespace UnityEngine.Headless
         private static void Describe(Transform transform, List<string> lines)
         {
             var go = transform.gameObject;
-            if (!go.activeInHierarchy)
+            if (!go.activeInHierarchy || Clipped(transform))
             {
                 return;
             }
@@ -130,7 +130,7 @@ namespace UnityEngine.Headless
             return true;
         }
 
-        // The object at the path, when it is on screen and a click can reach it (its canvas's raycaster on, no canvas group letting rays through).
+        // The object at the path, when it is on screen and a click can reach it (its canvas's raycaster on, no canvas group letting rays through, not clipped).
         private static GameObject Reachable(string path)
         {
             var go = HeadlessPlayer.Find(path);
@@ -146,12 +146,27 @@ namespace UnityEngine.Headless
             for (var t = go.transform; t != null; t = t.parent)
             {
                 var group = t.GetComponent<CanvasGroup>();
-                if (group != null && !group.blocksRaycasts)
+                if ((group != null && !group.blocksRaycasts) || Clipped(t))
                 {
                     return null;
                 }
             }
             return go;
+        }
+
+        // A page of a scroll view with a RectMask2D (a child of its content) that lies wholly outside the view, as the mask hides it.
+        private static bool Clipped(Transform page)
+        {
+            var content = page.parent;
+            var scroll = content == null || content.parent == null ? null : content.parent.GetComponent<ScrollRect>();
+            if (scroll == null || scroll.GetComponent<RectMask2D>() == null || scroll.content != content)
+            {
+                return false;
+            }
+            var view = ((RectTransform)scroll.transform).rect;
+            var rect = ((RectTransform)page).rect;
+            float min = content.localPosition.x + page.localPosition.x + rect.x;
+            return min >= view.x + view.width || min + rect.width <= view.x;
         }
 
         private static PointerEventData NewData(GameObject go)

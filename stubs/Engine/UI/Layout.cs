@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI scroll rect, layout groups and graphic raycaster: they hold their values; nothing is laid out.
+// Stand-in for UnityEngine.UI scroll rect, layout groups, graphic raycaster and rect mask: they hold their values; nothing is laid out.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -6,7 +6,6 @@ namespace UnityEngine.UI
     public class ScrollRect : UIBehaviour
     {
         [SerializeField] private RectTransform _content;
-        [SerializeField] private float _horizontalPosition;
         [SerializeField] private float _verticalPosition = 1f;
 
         public bool horizontal = true;
@@ -27,10 +26,32 @@ namespace UnityEngine.UI
             set { _content = value; }
         }
 
+        // As Unity's, the horizontal position is where the content lies: 0 with its left edge at the view's, 1 with its right edge at the view's;
+        // setting it moves the content.
         public float horizontalNormalizedPosition
         {
-            get { return _horizontalPosition; }
-            set { _horizontalPosition = value; }
+            get
+            {
+                float hidden = content.rect.width - View.width;
+                float offset = View.x - ContentMin;
+                return hidden > 0f ? offset / hidden : offset > 0f ? 1f : 0f;
+            }
+            set
+            {
+                var position = content.localPosition;
+                position.x += View.x - value * Mathf.Max(0f, content.rect.width - View.width) - ContentMin;
+                content.localPosition = position;
+            }
+        }
+
+        private Rect View
+        {
+            get { return ((RectTransform)transform).rect; }
+        }
+
+        private float ContentMin
+        {
+            get { return content.localPosition.x + content.rect.x; }
         }
 
         public float verticalNormalizedPosition
@@ -57,6 +78,11 @@ namespace UnityEngine.UI
     }
 
     public class GraphicRaycaster : UIBehaviour
+    {
+    }
+
+    // Clips what lies under it to its rect: the host's screen leaves out a page of its scroll view's content that lies outside it.
+    public class RectMask2D : UIBehaviour
     {
     }
 }
