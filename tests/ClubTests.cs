@@ -10,9 +10,12 @@ namespace RoadToGlory.Tests
     [Collection("game")]
     public class ClubTests
     {
+        private const string Menu = "Canvas/Navigation/Navigation(Clone)/";
         private const string Club = "Canvas/Root/ClubManagement(Clone)/";
-        private const string Jerseys = Club + "JerseyCustomizationView/CustomizationKitGrid/_grid/";
-        private const string Shirt = Club + "SponsorshipView/SponsorCategoryList/content/SponsorCategoryView(Clone)";
+        private const string Tabs = Club + "HorizontalPager/ButtonBar/";
+        private const string Pages = Club + "HorizontalPager/ScrollSnap/content/";
+        private const string Jerseys = Pages + "JerseyCustomizationView/CustomizationKitGrid/_grid/";
+        private const string Shirt = Pages + "SponsorshipView/SponsorCategoryList/content/SponsorCategoryView(Clone)";
         private const string Garage = "Canvas/PopUp/SponsorsDetail(Clone)/sponsorItemList/content/SponsorItemView(Clone)/";
 
         // The joined player, past the closing notice, opens the club management screen from the navigation menu.
@@ -34,13 +37,16 @@ namespace RoadToGlory.Tests
         {
             using (var session = OpenClub())
             {
+                Assert.DoesNotContain("JerseyGridCell", session.Screen());
+                Assert.Equal("ok", session.Do("click " + Tabs + "JerseysButton"));
                 Assert.Equal("ok", session.Do("click " + Jerseys + "JerseyGridCell(Clone)#4"));
                 Assert.Equal("ok", session.Do("click " + Jerseys + "JerseyGridCell(Clone)#4/HomeOrAwayOverlay/HomeKitButton"));
                 Assert.Contains("Jersey changed!", session.WaitFor("Jersey changed!"));
                 session.WaitGone("ModalSuccess(Clone)");
-                Assert.Equal("ok", session.Do("click " + Club + "EmblemCustomizationView/CustomizationKitGrid/_grid/EmblemGridCell(Clone)#6"));
-                Assert.Contains("Emblem changed!", session.WaitFor("Emblem changed!"));
                 Assert.Contains("JerseyGridCell(Clone)#4/HeaderLabel: \"Home jersey\"", session.Screen());
+                Assert.Equal("ok", session.Do("click " + Tabs + "EmblemsButton"));
+                Assert.Equal("ok", session.Do("click " + Pages + "EmblemCustomizationView/CustomizationKitGrid/_grid/EmblemGridCell(Clone)#6"));
+                Assert.Contains("Emblem changed!", session.WaitFor("Emblem changed!"));
 
                 var binder = session.Host.Init.InjectionBinder;
                 var kit = binder.GetInstance<IUserCustomizationData>();
@@ -83,6 +89,13 @@ namespace RoadToGlory.Tests
                 Assert.Contains(Garage + "skipButton/skipCostLabel: \"" + cost + "\"", screen);
                 session.Do("click Canvas/PopUp/SponsorSigned(Clone)/CloseButton", "click Canvas/PopUp/SponsorsDetail(Clone)/closeButton");
                 Assert.Contains(Shirt + "/signedTransform/remainingLabel: \"" + config.ContractDuration + " days left\"", session.WaitFor("days left"));
+
+                // With a sponsor signed the Club button asks to customize the club, until the customization tab has been viewed.
+                session.Do("click " + Menu + "NavigationFooter/Button");
+                Assert.Contains(Menu + "ManagementButton/dotMessage: \"Customize your club\"", session.WaitFor("Customize your club"));
+                session.Do("click " + Menu + "NavigationFooter/Button", "click " + Tabs + "JerseysButton", "click " + Menu + "NavigationFooter/Button");
+                Assert.DoesNotContain(Menu + "ManagementButton/dotMessage", session.WaitFor(Menu + "ManagementButton/button"));
+                session.Do("click " + Menu + "NavigationFooter/Button", "click " + Tabs + "SponsorsButton");
 
                 int tokens = economy.token;
                 session.Do("click " + Shirt);

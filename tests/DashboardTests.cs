@@ -129,9 +129,7 @@ namespace RoadToGlory.Tests
             using (var session = new GameSession())
             {
                 session.Start();
-                session.WaitFor("ModalSubmitTeamName(Clone)/TeamNameInputField");
-                session.Do("type Canvas/PopUp/ModalSubmitTeamName(Clone)/TeamNameInputField Glory Town",
-                    "click Canvas/PopUp/ModalSubmitTeamName(Clone)/SubmitButton");
+                session.NameTeam("Glory Town");
                 session.WaitFor("ModalFtueCollect(Clone)/CollectButton");
                 session.Do("click Canvas/PopUp/ModalFtueCollect(Clone)/CollectButton");
                 var screen = session.WaitFor("Win your first match");

@@ -124,6 +124,15 @@ namespace RoadToGlory.Tests
             Do("click Canvas/PopUp/GameStopped(Clone)/ContinueButton");
         }
 
+        // A new player's first steps: the coach's intro tapped through, then the team's name typed and saved.
+        public void NameTeam(string name)
+        {
+            const string popup = "Canvas/PopUp/ModalSubmitTeamName(Clone)/";
+            WaitFor(popup + "InformationTransform/ContinueButton");
+            Do("click " + popup + "InformationTransform/ContinueButton", "click " + popup + "InformationTransform/ContinueButton",
+                "type " + popup + "SubmitTeamNameTransform/TeamNameInputField " + name, "click " + popup + "SubmitTeamNameTransform/SubmitButton");
+        }
+
         public string Screen()
         {
             return Host.Execute("screen");

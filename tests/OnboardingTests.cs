@@ -12,7 +12,8 @@ namespace RoadToGlory.Tests
     [Collection("game")]
     public class OnboardingTests
     {
-        private const string Popup = "Canvas/PopUp/ModalSubmitTeamName(Clone)/";
+        private const string Intro = "Canvas/PopUp/ModalSubmitTeamName(Clone)/InformationTransform/";
+        private const string Popup = "Canvas/PopUp/ModalSubmitTeamName(Clone)/SubmitTeamNameTransform/";
         private const string Menu = "Canvas/Navigation/Navigation(Clone)/";
         private const string Squad = "Canvas/Root/SquadTactics(Clone)/";
 
@@ -22,8 +23,13 @@ namespace RoadToGlory.Tests
             using (var session = new GameSession())
             {
                 session.Start();
-                session.WaitFor(Popup + "ContinueButton");
-                session.Do("click " + Popup + "ContinueButton", "click " + Popup + "ContinueButton", "click " + Popup + "SubmitButton");
+                // The name can be typed only once the coach's intro is tapped through.
+                Assert.DoesNotContain("TeamNameInputField", session.WaitFor(Intro + "ContinueButton"));
+                session.Do("click " + Intro + "ContinueButton");
+                Assert.DoesNotContain("TeamNameInputField", session.Screen());
+                session.Do("click " + Intro + "ContinueButton");
+                Assert.DoesNotContain("ContinueButton", session.Screen());
+                session.Do("click " + Popup + "SubmitButton");
                 Assert.Contains("ValidationWarningLabel: \"The name is too short.\"", session.Screen());
                 Assert.Contains("\"The name is too long.\"", session.Do("type " + Popup + "TeamNameInputField Glory Town United FC", "screen"));
                 Assert.Contains("\"Use only one space between words.\"", session.Do("type " + Popup + "TeamNameInputField Glory  Town", "screen"));

@@ -11,7 +11,6 @@ namespace RoadToGlory.Tests
     [Collection("game")]
     public class SavedStateTests
     {
-        private const string Popup = "Canvas/PopUp/ModalSubmitTeamName(Clone)/";
         private const string Squad = "Canvas/Root/SquadTactics(Clone)/";
 
         [Fact]
@@ -20,9 +19,7 @@ namespace RoadToGlory.Tests
             using (var session = new GameSession())
             {
                 session.Start();
-                session.WaitFor(Popup + "ContinueButton");
-                session.Do("click " + Popup + "ContinueButton", "click " + Popup + "ContinueButton",
-                    "type " + Popup + "TeamNameInputField Glory Town", "click " + Popup + "SubmitButton");
+                session.NameTeam("Glory Town");
                 OnboardingTests.Collect(session, "Great name!");
                 OnboardingTests.ClosePreview(session);
                 OnboardingTests.PlayMatch(session, 1);

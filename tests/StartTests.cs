@@ -14,7 +14,7 @@ namespace RoadToGlory.Tests
 
                 var screen = session.WaitFor("ModalSubmitTeamName(Clone)");
                 Assert.Contains("LoadingScreen(Clone)", screen);
-                Assert.Contains("ModalSubmitTeamName(Clone)/TeamNameInputField", screen);
+                Assert.Contains("ModalSubmitTeamName(Clone)/InformationTransform/ContinueButton", screen);
             }
         }
 

@@ -10,7 +10,8 @@ namespace RoadToGlory.Tests
     [Collection("game")]
     public class TrackingTests
     {
-        private const string NameModal = "Canvas/PopUp/ModalSubmitTeamName(Clone)";
+        private const string Intro = "Canvas/PopUp/ModalSubmitTeamName(Clone)/InformationTransform";
+        private const string NameModal = "Canvas/PopUp/ModalSubmitTeamName(Clone)/SubmitTeamNameTransform";
 
         [Fact]
         public void OnboardingStepsReachTheAnalyticsAsFunnelEvents()
@@ -19,8 +20,8 @@ namespace RoadToGlory.Tests
             {
                 Tracking.Events.Clear();
                 session.Start();
-                session.WaitFor(NameModal + "/ContinueButton");
-                session.Do("click " + NameModal + "/ContinueButton", "wait 1", "click " + NameModal + "/ContinueButton", "wait 1",
+                session.WaitFor(Intro + "/ContinueButton");
+                session.Do("click " + Intro + "/ContinueButton", "wait 1", "click " + Intro + "/ContinueButton", "wait 1",
                     "type " + NameModal + "/TeamNameInputField x", "click " + NameModal + "/SubmitButton",
                     "type " + NameModal + "/TeamNameInputField Glory Town", "click " + NameModal + "/SubmitButton");
                 session.WaitFor("ModalFtueCollect(Clone)/CollectButton");
