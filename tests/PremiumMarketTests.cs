@@ -33,6 +33,13 @@ namespace RoadToGlory.Tests
             return session.WaitFor("PlayerBiddingCell(Clone)");
         }
 
+        // The market's scout tab, once its players show.
+        private static string Scouts(GameSession session)
+        {
+            session.Do("click " + Market + "horizontalScroll/ButtonBar/ScoutButton");
+            return session.WaitFor("PlayerPremiumCell(Clone)/PlayerName");
+        }
+
         // The path of the list cell that shows the player's last name.
         internal static string Cell(string screen, string lastName)
         {
@@ -45,7 +52,8 @@ namespace RoadToGlory.Tests
         {
             using (var session = new GameSession())
             {
-                var screen = OpenMarket(session);
+                OpenMarket(session);
+                var screen = Scouts(session);
                 var cell = Cell(screen, "Ramos");
                 Assert.Contains(cell + "/PriceContainer/Price: \"40\"", screen);
 
@@ -66,7 +74,8 @@ namespace RoadToGlory.Tests
         {
             using (var session = new GameSession())
             {
-                var screen = OpenMarket(session, 39);
+                OpenMarket(session, 39);
+                var screen = Scouts(session);
                 var squad = session.Get<IUserTeam>().Players.Count;
 
                 session.Do("click " + Cell(screen, "Ramos"), "click " + Detail + "hireButton");
@@ -85,7 +94,8 @@ namespace RoadToGlory.Tests
             using (var session = new GameSession())
             {
                 File.WriteAllText(Path.Combine(session.ServerData, "market_premium_hire.json"), "{}");
-                var screen = OpenMarket(session);
+                OpenMarket(session);
+                var screen = Scouts(session);
                 var squad = session.Get<IUserTeam>().Players.Count;
 
                 session.Do("click " + Cell(screen, "Ortiz"), "click " + Detail + "hireButton");

@@ -66,7 +66,8 @@ namespace RoadToGlory.Tests
                 {
                     session.Do("click Canvas/PopUp/FeatureTutorialSpeech(Clone)/NextButton");
                 }
-                session.Do("click Canvas/Root/TransferMarket(Clone)/premiumList/content/PlayerPremiumCell(Clone)");
+                session.Do("click Canvas/Root/TransferMarket(Clone)/horizontalScroll/ButtonBar/ScoutButton",
+                    "click Canvas/Root/TransferMarket(Clone)/horizontalScroll/ScrollSnap/content/premiumList/content/PlayerPremiumCell(Clone)");
                 session.Do("click Canvas/PopUp/PremiumDetail(Clone)/hireButton");
                 session.WaitFor("PlayerPurchaseConfirm(Clone)");
                 session.Do("click Canvas/PopUp/PlayerPurchaseConfirm(Clone)/CloseButton", "click Canvas/Navigation/Navigation(Clone)/TrainingButton/button",
