@@ -19,6 +19,7 @@ namespace RoadToGlory.Tests
         private const string Popup = "Canvas/PopUp/ModalSubmitTeamName(Clone)/SubmitTeamNameTransform/";
         private const string Menu = "Canvas/Navigation/Navigation(Clone)/";
         private const string Squad = "Canvas/Root/SquadTactics(Clone)/";
+        private const string Market = "Canvas/Root/TransferMarket(Clone)/horizontalScroll/";
 
         [Fact]
         public void NewPlayerNamesHisTeamAndPlaysTheOnboardingTasksInOrder()
@@ -86,8 +87,9 @@ namespace RoadToGlory.Tests
                 ClosePreview(session);
                 session.Do("click " + Menu + "PlayerTransferButton/button");
                 Assert.Contains("Welcome to the transfer market!", session.WaitFor("FeatureTutorialSpeech(Clone)/NextButton"));
-                session.Do("click Canvas/PopUp/FeatureTutorialSpeech(Clone)/NextButton", "click Canvas/PopUp/FeatureTutorialSpeech(Clone)/NextButton",
-                    "click Canvas/Root/TransferMarket(Clone)/horizontalScroll/ScrollSnap/content/premiumList/content/PlayerPremiumCell(Clone)#2");
+                session.Do("click Canvas/PopUp/FeatureTutorialSpeech(Clone)/NextButton", "click Canvas/PopUp/FeatureTutorialSpeech(Clone)/NextButton");
+                Assert.Contains(Market + "ButtonBar/AuctionsButton [button] (disabled)", session.WaitFor("PlayerPremiumCell(Clone)#2"));
+                session.Do("click " + Market + "ScrollSnap/content/premiumList/content/PlayerPremiumCell(Clone)#2");
                 session.WaitFor("PremiumDetail(Clone)/hireButton");
                 session.Do("click Canvas/PopUp/PremiumDetail(Clone)/hireButton");
                 Collect(session, "Welcome to your new player!");
@@ -142,95 +144,30 @@ namespace RoadToGlory.Tests
                 session.Do("click Canvas/PopUp/TacticsSelect(Clone)/CounterAttackButton", "click Canvas/PopUp/TacticsSelect(Clone)/OkButton");
                 session.WaitFor("ModalSuccess(Clone)");
                 Assert.Equal("counter", (string)ServerUser()["gamestate"]["team"]["tactic"]);
-            }
-        }
 
-        // The onboarding played through (its market visit locked on the scout tab), then the transfer market kept since: it opens on the
-        // auctions, both tabs switch and the extended funnel hears of each, a scout is hired and a bid placed, and the menu still answers.
-        [Fact]
-        public void AfterTheOnboardingTheTransferMarketsTabsSwitchForAHireAndABid()
-        {
-            using (var session = new GameSession())
-            {
-                const string Market = "Canvas/Root/TransferMarket(Clone)/horizontalScroll/";
-                const string Training = "Canvas/PopUp/TrainingPlayerDetail(Clone)/";
-                session.Start();
-                session.NameTeam("Glory Town");
-                Reward(session);
-                PlayMatch(session, 1);
-                Reward(session);
-                Tap(session, Menu + "SquadButton/button", Squad + "TacticsButton", "Canvas/PopUp/TacticsSelect(Clone)/PressingButton", "Canvas/PopUp/TacticsSelect(Clone)/OkButton");
-                Reward(session);
-                PlayMatch(session, 2);
-                Reward(session);
-                Tap(session, Menu + "TrainingButton/button", "Canvas/Root/CardTraining(Clone)/PlayerTableView/content/PlayerTrainCell(Clone)",
-                    Training + "cardsScrollList/content/passing", Training + "cardsScrollList/content/passing", Training + "OkButton");
-                Reward(session);
-                PlayMatch(session, 3);
-                Reward(session);
-                Tap(session, Menu + "DrillButton/button", "Canvas/Root/TeamDrills(Clone)/DrillOptionButtonsVerticalList/DrillOptionButtonCell(Clone)",
-                    "Canvas/PopUp/TeamDrillsDetail(Clone)/DrillButton");
-                Reward(session, false);
-                PlayMatch(session, 4);
-                Reward(session);
-                Tap(session, Menu + "PlayerTransferButton/button", "Canvas/PopUp/FeatureTutorialSpeech(Clone)/NextButton", "Canvas/PopUp/FeatureTutorialSpeech(Clone)/NextButton");
-                Assert.Contains(Market + "ButtonBar/AuctionsButton [button] (disabled)", session.WaitFor("PlayerPremiumCell(Clone)#2"));
-                Tap(session, Market + "ScrollSnap/content/premiumList/content/PlayerPremiumCell(Clone)#2", "Canvas/PopUp/PremiumDetail(Clone)/hireButton");
-                Reward(session, false);
-                Tap(session, "Canvas/PopUp/PlayerPurchaseConfirm(Clone)/ToSquadButton");
-                ClosePreview(session);
-                Tap(session, Squad + "BenchButton");
-                session.Do("drag " + Squad + "BenchView/BenchScrollList/content/BenchPlayerCell(Clone) " + Squad + "SquadPlayersContainer/SquadPlayer(Clone)#10");
-                Tap(session, Squad + "SaveFormationView/applyChangesButton");
-                Reward(session, false);
-                PlayMatch(session, 5);
-                Reward(session, false);
-                Tap(session, Menu + "DashboardButton/button", "Canvas/Root/Dashboard(Clone)/collectedButton");
-                Reward(session, false);
-                PlayMatch(session, 6);
-                Reward(session, false);
-                Tap(session, "Canvas/PopUp/FtuePromotionContract(Clone)/SignButton", "Canvas/PopUp/FtuePromotionNewspaper(Clone)",
-                    "Canvas/PopUp/MultiStepTutorial(Clone)/ContinueButton", "Canvas/PopUp/MultiStepTutorial(Clone)/ContinueButton", "Canvas/PopUp/MultiStepTutorial(Clone)/ContinueButton");
-                Assert.False(session.Get<IUserController>().IsFTUE());
-
+                // The transfer market kept since the onboarding locked its tabs: it opens on the auctions, both tabs switch and the
+                // extended funnel hears of each, a scout is hired and a bid placed, and the menu still answers.
                 Tracking.Events.Clear();
-                Tap(session, Menu + "PlayerTransferButton/button");
+                session.WaitGone("ModalSuccess(Clone)");
+                Click(session, Menu + "PlayerTransferButton/button");
                 var screen = session.WaitFor("PlayerBiddingCell(Clone)");
                 Assert.DoesNotContain("PlayerPremiumCell(Clone)", screen);
-                Tap(session, Market + "ButtonBar/ScoutButton");
+                Click(session, Market + "ButtonBar/ScoutButton");
                 screen = session.WaitFor("PlayerPremiumCell(Clone)");
                 Assert.DoesNotContain("PlayerBiddingCell(Clone)", screen);
-                Tap(session, PremiumMarketTests.Cell(screen, "Ramos"), "Canvas/PopUp/PremiumDetail(Clone)/hireButton", "Canvas/PopUp/PlayerPurchaseConfirm(Clone)/CloseButton");
+                Click(session, PremiumMarketTests.Cell(screen, "Ramos"));
+                Click(session, "Canvas/PopUp/PremiumDetail(Clone)/hireButton");
+                Click(session, "Canvas/PopUp/PlayerPurchaseConfirm(Clone)/CloseButton");
                 Assert.Contains(session.Get<IUserTeam>().Players, p => p.lastName == "Ramos");
-                Tap(session, Market + "ButtonBar/AuctionsButton");
+                Click(session, Market + "ButtonBar/AuctionsButton");
                 var dekker = PremiumMarketTests.Cell(session.WaitFor("playerName: \"Dekker\""), "Dekker");
-                Tap(session, dekker + "/LosingButton");
+                Click(session, dekker + "/LosingButton");
                 Assert.DoesNotContain(dekker + "/LosingButton", session.WaitFor(dekker + "/LeaderButton"));
                 var steps = Tracking.Events.Where(e => e.Name == "funnel").Select(e => (string)e.Parameters["step_name"]).ToList();
                 Assert.Contains("840_transfer_market_enter_auction", steps);
                 Assert.Contains("860_transfer_market_enter_scouting", steps);
-
-                Tap(session, Menu + "MatchlistButton/button");
+                Click(session, Menu + "MatchlistButton/button");
                 Assert.DoesNotContain("TransferMarket(Clone)", session.WaitFor("MatchList(Clone)/matchList"));
-            }
-        }
-
-        // A task's reward collected, and the next task's preview closed where one follows.
-        private static void Reward(GameSession session, bool preview = true)
-        {
-            Collect(session, "");
-            if (preview)
-            {
-                ClosePreview(session);
-            }
-        }
-
-        // Clicks on the objects at the paths in turn, each as soon as it takes the click.
-        private static void Tap(GameSession session, params string[] paths)
-        {
-            foreach (var path in paths)
-            {
-                Click(session, path);
             }
         }
 

@@ -92,13 +92,9 @@ namespace RoadToGlory.Tests
             {
                 OpenPurchases(session);
                 session.Start();
-                var popup = "Canvas/PopUp/ModalSubmitTeamName(Clone)/";
-                session.WaitFor(popup + "ContinueButton");
-                session.Do("click " + popup + "ContinueButton", "click " + popup + "ContinueButton", "type " + popup + "TeamNameInputField Glory Town", "click " + popup + "SubmitButton");
-                session.WaitFor("ModalFtueCollect(Clone)/CollectButton");
-                session.Do("click Canvas/PopUp/ModalFtueCollect(Clone)/CollectButton");
-                session.WaitFor("ModalFtuePreview(Clone)/closeButton");
-                session.Do("click Canvas/PopUp/ModalFtuePreview(Clone)/closeButton");
+                session.NameTeam("Glory Town");
+                OnboardingTests.Collect(session, "Great name!");
+                OnboardingTests.ClosePreview(session);
                 int tokens = session.Get<IEconomyModel>().token;
 
                 session.Do("click " + Header + "TokensButton");

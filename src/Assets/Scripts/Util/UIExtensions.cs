@@ -23,13 +23,13 @@ namespace Alsanor.RoadToGlory.Util.Extensions
         public static void SetBoolWithCallback(this Animator animator, string name, bool value, Action callback)
         {
             animator.SetBool(name, value);
-            animator.gameObject.GetComponentInParent<MonoBehaviour>().StartCoroutine(CallbackNextFrame(callback));
+            animator.gameObject.GetComponentInParent<MonoBehaviour>().StartCoroutine(CallbackAtEndOfFrame(callback));
         }
 
-        // The animation's end: a frame later.
-        private static IEnumerator CallbackNextFrame(Action callback)
+        // The animation's end: at the end of the frame.
+        private static IEnumerator CallbackAtEndOfFrame(Action callback)
         {
-            yield return null;
+            yield return new WaitForEndOfFrame();
             callback?.Invoke();
         }
 
