@@ -45,7 +45,8 @@ namespace RoadToGlory.Tests
                 session.Server("/user/join", user.ToString());
 
                 // The drill: the team rests for the config's 4 hours, skipping costs 3 tokens an hour; Seidel's passing goes up.
-                screen = session.Do("click Canvas/PopUp/TeamDrillsDetail(Clone)/DrillButton", "screen");
+                session.Do("click Canvas/PopUp/TeamDrillsDetail(Clone)/DrillButton");
+                screen = session.WaitFor(Resting + "TeamRestingLabel");
                 Assert.Contains(Resting + "TeamRestingLabel: \"Your team is resting\"", screen);
                 Assert.Contains(Resting + "RemainingTimeLabel: \"03:59:", screen);
                 Assert.Contains(Resting + "SkipTimeButton/CostLabel: \"12\"", screen);

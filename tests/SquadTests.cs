@@ -57,8 +57,8 @@ namespace RoadToGlory.Tests
                 Assert.Contains("SquadPlayer(Clone)#6/CompactPlayerViewContainer/BaseTeamPlayer(Clone)/NameElement/PlayerNameLabel: \"Arnold\"", screen);
                 Assert.Contains("BenchPlayerCell(Clone)/CompactPlayerViewContainer/BaseTeamPlayer(Clone)/NameElement/PlayerNameLabel: \"Seidel\"", screen);
 
-                screen = session.Do("click " + Squad + "SaveFormationView/applyChangesButton", "screen");
-                Assert.Contains("ModalSuccess(Clone)/message: \"Formation saved\"", screen);
+                session.Do("click " + Squad + "SaveFormationView/applyChangesButton");
+                Assert.Contains("ModalSuccess(Clone)/message: \"Formation saved\"", session.WaitFor("Formation saved"));
                 var formation = session.Get<IUserTeam>().Formation;
                 Assert.Equal(new GridPoint(4, 3), formation["u12"]);
                 Assert.False(formation.ContainsKey("u7"));
@@ -103,8 +103,8 @@ namespace RoadToGlory.Tests
 
                 session.Do("click " + Detail + "ReleaseButton");
                 session.WaitFor("ReleasePlayerConfirm(Clone)/ReleaseButton");
-                screen = session.Do("click Canvas/PopUp/ReleasePlayerConfirm(Clone)/ReleaseButton", "screen");
-                Assert.Contains("ModalSuccess(Clone)/message: \"Player released\"", screen);
+                session.Do("click Canvas/PopUp/ReleasePlayerConfirm(Clone)/ReleaseButton");
+                Assert.Contains("ModalSuccess(Clone)/message: \"Player released\"", session.WaitFor("Player released"));
                 var players = session.Get<IUserTeam>().Players;
                 Assert.Equal(12, players.Count);
                 Assert.DoesNotContain(players, p => p.ID == "u13");
@@ -159,8 +159,8 @@ namespace RoadToGlory.Tests
                 session.Do("click " + Bench);
                 screen = session.WaitFor(Detail + "RestOrCureButton/CostLabel");
                 Assert.Contains(Detail + "RestOrCureButton/CostLabel: \"1\"", screen);
-                screen = session.Do("click " + Detail + "RestOrCureButton/Button", "click " + Detail + "RestOrCureButton/Button", "screen");
-                Assert.Contains("ModalSuccess(Clone)/message: \"Your player is fit again!\"", screen);
+                session.Do("click " + Detail + "RestOrCureButton/Button", "click " + Detail + "RestOrCureButton/Button");
+                Assert.Contains("ModalSuccess(Clone)/message: \"Your player is fit again!\"", session.WaitFor("fit again"));
                 Assert.False(session.Get<IUserTeam>().PlayerByID("u12").IsInjured);
                 Assert.Equal(1, session.Get<IEconomyModel>().healingTokens);
             }
