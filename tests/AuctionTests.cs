@@ -37,6 +37,33 @@ namespace RoadToGlory.Tests
                 Assert.DoesNotContain(cell + "/LosingButton", screen);
                 Assert.Equal(50 - 2, session.Get<IEconomyModel>().token);
                 Assert.Contains("Header(Clone)/TokensLabel: \"48\"", screen);
+                Assert.Equal(48, StoredEconomy(session, "tokens"));
+
+                // The next round, where a rival bids first: the user's next bid, of the new coins, is answered and costs its tokens again.
+                File.WriteAllText(Path.Combine(session.ServerData, "auction_messages.json"), "[{\"id\":\"m4\",\"type\":\"round_started\",\"auction_id\":\"a2\",\"round\":3,\"next_round_at\":\"$now+600\"},"
+                    + "{\"id\":\"m5\",\"type\":\"status_update\",\"auction_id\":\"a2\",\"round\":3,\"next_bid_coins\":7000,\"next_bid_tokens\":2,\"bids\":[{\"team_id\":\"user-77\",\"coins\":6500}]}]");
+                session.WaitFor("BidderTeam-user-77/Coins: \"6,500\"");
+                session.Do("click " + Detail + "AuctionButton/Button");
+                screen = session.WaitFor("BidderTeam-user-1/Coins: \"7,000\"");
+                Assert.Contains(Detail + "BiddingStatusHeaderLabel: \"You are leading, others are bidding\"", screen);
+                Assert.Contains("Header(Clone)/TokensLabel: \"46\"", screen);
+            }
+        }
+
+        [Fact]
+        public void JoiningAnAuctionCostsItsEntryTokens()
+        {
+            using (var session = new GameSession())
+            {
+                var screen = PremiumMarketTests.OpenMarket(session);
+                session.Do("click " + PremiumMarketTests.Cell(screen, "Jansen"));
+                Assert.Contains(Detail + "AuctionButton/CostLabel: \"1\"", session.WaitFor(Detail + "AuctionButton/Button"));
+                session.Do("click " + Detail + "AuctionButton/Button");
+                screen = session.WaitFor("You are in the auction");
+
+                Assert.Contains("Header(Clone)/TokensLabel: \"49\"", screen);
+                Assert.Equal(49, StoredEconomy(session, "tokens"));
+                Assert.Equal(AuctionState.in_lobby, session.Get<IBiddingTransferMarket>().Players.First(p => p.PlayerData.lastName == "Jansen").State);
             }
         }
 
@@ -70,6 +97,7 @@ namespace RoadToGlory.Tests
 
                 Assert.Contains(session.Get<IUserTeam>().Players, p => p.ID == "b5" && p.lastName == "Bakker");
                 Assert.Equal(20000 - 5000, session.Get<IEconomyModel>().coins);
+                Assert.Equal(15000, StoredEconomy(session, "coins"));
                 Assert.DoesNotContain("playerName: \"Bakker\"", screen);
             }
         }
@@ -90,6 +118,7 @@ namespace RoadToGlory.Tests
                 Assert.DoesNotContain("playerName: \"Smit\"", screen);
                 Assert.DoesNotContain(session.Get<IBiddingTransferMarket>().Players, p => p.PlayerData.ID == "b4");
                 Assert.Equal(50 + 2, session.Get<IEconomyModel>().token);
+                Assert.Equal(52, StoredEconomy(session, "tokens"));
             }
         }
 
@@ -113,6 +142,12 @@ namespace RoadToGlory.Tests
                 Assert.Contains(cell + "/WonButton [button]", screen);
                 Assert.Equal(AuctionState.auction_won, session.Get<IBiddingTransferMarket>().Players.First(p => p.PlayerData.ID == "b2").State);
             }
+        }
+
+        // The stored user's figure of that currency, as the server's next answer brings it.
+        internal static int StoredEconomy(GameSession session, string currency)
+        {
+            return (int)JObject.Parse(session.Server("/user"))["gamestate"]["economy"][currency];
         }
 
         [Fact]

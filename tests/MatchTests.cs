@@ -59,9 +59,12 @@ namespace RoadToGlory.Tests
                 var postMatch = session.WaitFor("PostMatch(Clone)/MatchListTableCell/MatchStateIndicator/ScoreLabel");
                 Assert.Contains("PostMatch(Clone)/MatchListTableCell/MatchStateIndicator/ScoreLabel: \"3:1\"", postMatch);
                 Assert.Contains("Header(Clone)/CoinsLabel: \"22K\"", postMatch);
+                // The match's rewards (match_m2.json: 2,000 coins, 3 tokens, a passing and a tackling card) added to the economy.
                 var economy = session.Get<IEconomyModel>();
-                Assert.Equal(22000, economy.coins);
-                Assert.Equal(53, economy.token);
+                Assert.Equal(20000 + 2000, economy.coins);
+                Assert.Equal(50 + 3, economy.token);
+                Assert.Equal(2 + 1, session.Get<ICardModel>().AmountOfType(CardType.passing));
+                Assert.Equal(22000, AuctionTests.StoredEconomy(session, "coins"));
             }
         }
 

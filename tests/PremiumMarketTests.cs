@@ -58,6 +58,7 @@ namespace RoadToGlory.Tests
                 Assert.Contains(session.Get<IUserTeam>().Players, p => p.ID == "s1" && p.lastName == "Ramos");
                 Assert.Equal(50 - 40, session.Get<IEconomyModel>().token);
                 Assert.Contains("Header(Clone)/TokensLabel: \"10\"", screen);
+                Assert.Equal(10, AuctionTests.StoredEconomy(session, "tokens"));
             }
         }
 

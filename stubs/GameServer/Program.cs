@@ -145,11 +145,28 @@ namespace GameServer
                     if (!(_user["customization"] is JObject)) _user["customization"] = new JObject();
                     Merge((JObject)_user["customization"], body, false);
                     return SaveUser();
-                case "/auctions/join": return State(body, "auction_join", false);
-                case "/market/premium/hire": return Action("market_premium_hire", body, "player_id");
+                case "/auctions/join":
+                    // The entry costs the auction's next bid in tokens (market_bidding.json).
+                    var entry = Data("market_bidding").Item2[(string)body?["player_id"] ?? string.Empty]?["next_bid_tokens"];
+                    return State(Added(new JObject { ["tokens"] = -((int?)entry ?? 0) }), "auction_join", false);
+                case "/market/premium/hire":
+                    // The scout costs his player_cost in tokens (the stored premium market's).
+                    var cost = _user?["gamestate"]?["premium_scouts"]?["players"]?[(string)body?["player_id"] ?? string.Empty]?["player_cost"];
+                    var hired = Action("market_premium_hire", body, "player_id");
+                    return hired.Item1 != 200 ? hired : State(Added(new JObject { ["tokens"] = -((int?)cost ?? 0) }), null, false);
                 case "/auctions/bid":
+                    // The bid costs its tokens; auction_bid.json's message for the request's auction answers with an id of its
+                    // own, the user's bid of the request's coins and the tokens left.
+                    var accepted = Data("auction_bid").Item2[(string)body?["auction_id"] ?? string.Empty];
+                    if (accepted == null) return (400, new JObject { ["error"] = "nothing in auction_bid for this request" });
                     Bids.Add(body);
-                    return Data("auction_bid");
+                    var (bidStatus, spent) = State(Added(new JObject { ["tokens"] = -((int?)body["tokens"] ?? 0) }), null, false);
+                    if (bidStatus != 200) return (bidStatus, spent);
+                    accepted["id"] = "bid" + Bids.Count;
+                    accepted["auction_id"] = body["auction_id"];
+                    accepted["tokens_left"] = spent["economy"]?["tokens"];
+                    ((JArray)accepted["bids"]).Add(new JObject { ["team_id"] = _user["user_id"], ["team_name"] = _user["team_name"], ["emblem"] = _user["customization"]?["emblem"], ["coins"] = body["coins"] });
+                    return (200, new JArray(accepted));
                 case "/practice/schedule":
                 case "/cheat/practice":
                     // The practice match of the chosen competition type; the cheat names its time.
@@ -180,15 +197,20 @@ namespace GameServer
             }
             if (s.Length == 4 && s[0] == "auctions" && s[1] == "events" && s[3] == "dismiss")
             {
-                Consumed.Add("auction:" + s[2]);
-                var dismissed = List("auction_events").FirstOrDefault(e => (string)e["id"] == s[2]);
-                return State(dismissed?["gamestate"], null, false, true);
+                var dismissed = Consumed.Add("auction:" + s[2]) ? List("auction_events").FirstOrDefault(e => (string)e["id"] == s[2]) : null;
+                // A won auction's player costs the won bid's coins; a lost auction gives its tokens back.
+                var payload = dismissed?["payload"];
+                var claimed = Added((string)dismissed?["type"] == "auction_win"
+                    ? new JObject { ["coins"] = -((int?)payload?["claim_coins"] ?? 0) }
+                    : new JObject { ["tokens"] = (int?)payload?["reclaim_tokens"] ?? 0 });
+                Merge(claimed, dismissed?["gamestate"], false);
+                return State(claimed, null, false, true);
             }
             if (s.Length == 3 && s[0] == "matches" && s[2] == "collect")
             {
                 var (status, match) = MatchData(id);
-                // The match data's "economy" is the economy after its rewards: kept in the game state.
-                return status != 200 ? (status, match) : State(match, match, false);
+                // The match's rewards are added to the stored economy at its first collect.
+                return status != 200 ? (status, match) : State(Consumed.Add("collect:" + id) ? Added(match["rewards"]) : null, match, false);
             }
             if (s.Length == 3 && s[0] == "schedules" && s[2] == "setup")
             {
@@ -243,6 +265,21 @@ namespace GameServer
                 else
                     target[property.Name] = property.Value.DeepClone();
             }
+        }
+
+        // A change of the stored economy by the amounts named (e.g. {"coins": -5000}; a list of cards adds one of each), in the
+        // data files' "$add:N" form, for State or Merge.
+        static JObject Added(JToken amounts)
+        {
+            var economy = new JObject();
+            foreach (var amount in (amounts as JObject)?.Properties() ?? Enumerable.Empty<JProperty>())
+            {
+                if (amount.Value is JArray cards)
+                    economy[amount.Name] = new JObject(cards.GroupBy(c => (string)c).Select(c => new JProperty(c.Key, "$add:" + c.Count())));
+                else if (amount.Value.Type == JTokenType.Integer)
+                    economy[amount.Name] = "$add:" + ((long)amount.Value).ToString(System.Globalization.CultureInfo.InvariantCulture);
+            }
+            return new JObject { ["economy"] = economy };
         }
 
         // An action's answer: the data file's part for the request's values of the keys (e.g. sponsors_sign.json's
