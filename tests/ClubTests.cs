@@ -58,7 +58,11 @@ namespace RoadToGlory.Tests
                     profiles = loaded;
                     binder.GetInstance<IViewManager>().OpenView(ViewType.user_profile, loaded);
                 }, error => Assert.Fail(error.Message));
-                Assert.Contains("statsOwnTeamName: \"Glory Town\"", session.WaitFor("statsOwnTeamName"));
+                var profile = session.WaitFor("statsOwnTeamName");
+                Assert.Contains("statsOwnTeamName: \"Glory Town\"", profile);
+                // The own column: the club's goals in the league table, the pass rate of its played match (310 of 310 + 8 intercepted).
+                Assert.Contains("UserProfile(Clone)/goalsFor/statA: \"7.0\"", profile);
+                Assert.Contains("UserProfile(Clone)/passPercent/statA: \"97.5\"", profile);
                 var ownTeam = profiles.profiles.Find(profile => profile.team.ID == own).team;
                 Assert.Equal((3, 5), (ownTeam.CustomizationData.HomeJerseyId, ownTeam.CustomizationData.EmblemId));
             }

@@ -3,7 +3,10 @@ using System.Net.Http;
 using System.Text.RegularExpressions;
 using Alsanor.RoadToGlory.Ftue;
 using Alsanor.RoadToGlory.Models;
+using Alsanor.RoadToGlory.Teams;
+using Alsanor.RoadToGlory.Transfer;
 using Alsanor.RoadToGlory.User;
+using Alsanor.RoadToGlory.Util;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -66,8 +69,12 @@ namespace RoadToGlory.Tests
                 session.WaitFor("DrillOptionButtonCell(Clone)");
                 session.Do("click Canvas/Root/TeamDrills(Clone)/DrillOptionButtonsVerticalList/DrillOptionButtonCell(Clone)");
                 session.WaitFor("TeamDrillsDetail(Clone)/DrillButton");
+                var keeper = session.Get<IUserTeam>().PlayerByID("u1");
+                var condition = keeper.condition;
                 session.Do("click Canvas/PopUp/TeamDrillsDetail(Clone)/DrillButton");
                 Collect(session, "Drill done!");
+                // The drill costs the condition the config names (train.generic_GK.condition: 5).
+                Assert.Equal(condition - 5, keeper.condition);
 
                 PlayMatch(session, 4);
                 Collect(session, "Well played!");
@@ -107,6 +114,8 @@ namespace RoadToGlory.Tests
                 Assert.Contains("SimpleLeagueCell(Clone)#2/TeamNameLabel: \"Glory Town\"", newspaper);
                 Click(session, "Canvas/PopUp/FtuePromotionNewspaper(Clone)");
                 Assert.False(session.Get<IUserController>().IsFTUE());
+                // The join's answer brings the premium market's next scouts (user_join.json).
+                Assert.True(session.Get<IPremiumTransferMarket>().GetExpiryDate() > session.Get<ITimeUtil>().CurrentTime);
                 var user = ServerUser();
                 Assert.Equal("Glory Town", (string)user["team_name"]);
                 Assert.Equal(session.Get<IEconomyModel>().coins, (int)user["gamestate"]["economy"]["coins"]);

@@ -33,6 +33,12 @@ namespace RoadToGlory.Tests
                 Assert.DoesNotContain("SchedulePracticeMatch(Clone)", list);
                 Assert.Contains("MatchList(Clone)/schedulePracticeMatchButton [button] (disabled)", list);
                 Assert.Contains("MatchList(Clone)/schedulePracticeMatchLabel: \"Next practice match in 01:59:", list);
+
+                // The practice match's own setup: its opponent and competition.
+                session.Do("click " + OnboardingTests.WaitForMatch(session, @"\S*MatchListCell\(Clone\)(#\d+)?(?=/league: ""NATIONAL PRACTICE"")") + "/middleButton");
+                var setup = session.WaitFor("MatchSetup(Clone)/awayName");
+                Assert.Contains("MatchSetup(Clone)/awayName: \"Union Westfeld\"", setup);
+                Assert.Contains("MatchSetup(Clone)/leagueLabel: \"National Practice\"", setup);
             }
         }
     }

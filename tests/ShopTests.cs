@@ -45,6 +45,18 @@ namespace RoadToGlory.Tests
                 Assert.Equal(coins - 5000, economy.coins);
                 Assert.Equal(3, binder.GetInstance<IUnopenedCardsModel>().CardsToUncover.Count);
 
+                // Opened on the training screen, the pack's cards (passing, tackling, finishing) become training cards.
+                session.WaitGone("ModalSuccess(Clone)");
+                session.Do("click Canvas/Navigation/Navigation(Clone)/TrainingButton/button");
+                session.WaitFor("UnopenedCardsButton");
+                session.Do("click Canvas/Root/CardTraining(Clone)/UnopenedCardsButton");
+                session.WaitFor("UncoverTrainingCards(Clone)/UncoverAllCardsButton");
+                session.Do("click Canvas/PopUp/UncoverTrainingCards(Clone)/UncoverAllCardsButton", "wait 1", "click Canvas/PopUp/UncoverTrainingCards(Clone)/CloseButton");
+                var cards = binder.GetInstance<ICardModel>();
+                session.WaitUntil(() => cards.AmountOfType(CardType.passing) == 2 + 1);
+                Assert.Equal((3, 2, 2), (cards.AmountOfType(CardType.passing), cards.AmountOfType(CardType.tackling), cards.AmountOfType(CardType.finishing)));
+                Assert.Empty(binder.GetInstance<IUnopenedCardsModel>().CardsToUncover);
+
                 // The config closes real-money purchases: the tokens shop shows that instead.
                 session.WaitGone("ModalSuccess(Clone)");
                 session.Do("click " + Header + "TokensButton");

@@ -107,9 +107,7 @@ namespace GameServer
                 if (s.Length == 3 && s[0] == "practice" && s[2] == "profiles")
                 {
                     // The user and the opponent of that practice match.
-                    var (_, practices) = Data("practice_schedule");
-                    var opponent = (practices as JObject)?.Properties().Select(p => p.Value).FirstOrDefault(p => (string)p["match_id"] == id);
-                    return Profiles(new JArray((string)_user?["user_id"], (string)opponent?["team_id"]));
+                    return Profiles(new JArray((string)_user?["user_id"], (string)Practice(id)?["team_id"]));
                 }
                 return (404, new JObject { ["error"] = "unknown path " + path });
             }
@@ -120,7 +118,8 @@ namespace GameServer
                 case "/user/join":
                     if (!(body is JObject joined)) return (400, new JObject { ["error"] = "game state expected" });
                     // What the server changes for a join from the league level the phone sends (user_join.json: {level: changes};
-                    // level 0, the amateur league of the onboarding, gets the promotion's signing bonus).
+                    // level 0, the amateur league of the onboarding, gets the promotion's signing bonus and the server's time of the
+                    // premium market's next scouts).
                     var joinChanges = File.Exists(DataPath("user_join")) ? Data("user_join").Item2[(string)joined["league_level"] ?? string.Empty] : null;
                     // the league is the server's (the phone plays its amateur league as level 0 until it joins)
                     foreach (var own in new[] { "league_level", "day_of_season" })
@@ -189,6 +188,18 @@ namespace GameServer
                     return Action("payments_validate", new JObject { ["product"] = ReceiptProduct((string)body?["receipt"]) }, "product");
                 case "/shop/purchase": return Action("shop_purchase", body, "purchase_id");
                 case "/player/release_info": return Data("release_info");
+                case "/cards/uncover":
+                    // The opened cards move from the purchases to the training cards.
+                    var unopened = _user?["gamestate"]?["economy"]?["purchases"]?["training_cards"] as JArray;
+                    var opened = new JArray();
+                    foreach (var card in body?["cards"] as JArray ?? new JArray())
+                    {
+                        var bought = unopened?.FirstOrDefault(c => (string)c == (string)card);
+                        if (bought == null) continue;
+                        bought.Remove();
+                        opened.Add(card);
+                    }
+                    return State(Added(new JObject { ["training_cards"] = opened }), null, false);
             }
             if (s.Length == 3 && s[0] == "events" && s[2] == "consume")
             {
@@ -317,12 +328,44 @@ namespace GameServer
                 profiles.Insert(0, new JObject
                 {
                     ["team"] = team,
-                    ["statistics"] = state["statistics"]?.DeepClone(),
+                    ["statistics"] = Statistics(),
                     ["date_created"] = _user["date_created"] ?? DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
                     ["league_level"] = _user["league_level"],
                 });
             }
             return (200, new JObject { ["profiles"] = profiles });
+        }
+
+        // The user's statistics as an opponent's: his row of the league table, and the results and sim stats of his played
+        // matches (a pass is completed or intercepted).
+        static JObject Statistics()
+        {
+            var table = Data("league").Item2["league"] as JArray ?? new JArray();
+            var row = table.FirstOrDefault(r => (string)r["team_id"] == (string)_user["user_id"]);
+            var results = new JArray();
+            var own = new List<JToken>();
+            var other = new List<JToken>();
+            foreach (var played in Schedules().Where(e => (bool?)e["played"] == true))
+            {
+                var match = MatchData((string)played["match_id"]).Item2["match"];
+                var home = (string)match["home_team"]["id"] == (string)_user["user_id"];
+                own.Add(match[home ? "home_team" : "away_team"]["sim_results"]["stats"]);
+                other.Add(match[home ? "away_team" : "home_team"]["sim_results"]["stats"]);
+                var goals = (int)match[home ? "home_goals" : "away_goals"] - (int)match[home ? "away_goals" : "home_goals"];
+                results.Add(goals > 0 ? "PlayerWon" : goals < 0 ? "PlayerLost" : "Draw");
+            }
+            return new JObject
+            {
+                ["position_in_league"] = table.IndexOf(row) + 1,
+                ["past_match_results"] = results,
+                ["goals_for"] = row?["goals_scored"],
+                ["goals_against"] = row?["goals_conceded"],
+                ["attempts_for"] = own.Sum(stats => (int)stats["attempts"]),
+                ["attempts_against"] = other.Sum(stats => (int)stats["attempts"]),
+                ["passes"] = own.Sum(stats => (int)stats["passes_completed"]) + other.Sum(stats => (int)stats["interceptions"]),
+                ["passes_completed"] = own.Sum(stats => (int)stats["passes_completed"]),
+                ["possesion"] = own.Count == 0 ? 0 : own.Average(stats => (double)stats["possession"]),
+            };
         }
 
         static (int, JToken) SaveUser()
@@ -339,7 +382,20 @@ namespace GameServer
         static (int, JToken) MatchData(string matchId)
         {
             var own = "match_" + matchId;
-            return File.Exists(DataPath(own)) ? Data(own) : Data("match");
+            if (File.Exists(DataPath(own))) return Data(own);
+            // A practice match that the stand-in scheduled: the user against its opponent (profiles), not played yet.
+            var practice = Practice(matchId);
+            if (practice == null) return Data("match");
+            var teams = (JArray)Profiles(new JArray((string)_user?["user_id"], (string)practice["team_id"])).Item2["profiles"];
+            var match = new JObject { ["match_id"] = matchId, ["home_goals"] = 0, ["away_goals"] = 0, ["home_team"] = teams.First?["team"], ["away_team"] = teams.Last?["team"], ["history"] = new JArray() };
+            return (200, new JObject { ["match"] = match, ["rewards"] = new JObject() });
+        }
+
+        // The practice match of practice_schedule.json with that id.
+        static JToken Practice(string matchId)
+        {
+            var (_, practices) = Data("practice_schedule");
+            return (practices as JObject)?.Properties().Select(p => p.Value).FirstOrDefault(p => (string)p["match_id"] == matchId);
         }
 
         // The schedule with the match setups the game saved.
