@@ -60,9 +60,9 @@ namespace RoadToGlory.Tests
                 }, error => Assert.Fail(error.Message));
                 var profile = session.WaitFor("statsOwnTeamName");
                 Assert.Contains("statsOwnTeamName: \"Glory Town\"", profile);
-                // The own column: the club's goals in the league table, the pass rate of its played match (310 of 310 + 8 intercepted).
+                // The own column: the goals of the club in the league table, its pass rate (860 of 1120 passes).
                 Assert.Contains("UserProfile(Clone)/goalsFor/statA: \"7.0\"", profile);
-                Assert.Contains("UserProfile(Clone)/passPercent/statA: \"97.5\"", profile);
+                Assert.Contains("UserProfile(Clone)/passPercent/statA: \"76.8\"", profile);
                 var ownTeam = profiles.profiles.Find(profile => profile.team.ID == own).team;
                 Assert.Equal((3, 5), (ownTeam.CustomizationData.HomeJerseyId, ownTeam.CustomizationData.EmblemId));
             }

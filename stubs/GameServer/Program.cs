@@ -311,7 +311,8 @@ namespace GameServer
             catch (Exception e) when (e is FormatException || e is JsonException) { return null; }
         }
 
-        // The profiles of profiles.json asked for (all without a list), and the stored user's own from his team, kit and statistics.
+        // The profiles of profiles.json asked for (all without a list), and the stored user's own from his team and kit, with his
+        // statistics, as an opponent's, from user_statistics.json.
         static (int, JToken) Profiles(JArray ids)
         {
             var asked = ids?.Select(x => (string)x).ToList();
@@ -328,44 +329,12 @@ namespace GameServer
                 profiles.Insert(0, new JObject
                 {
                     ["team"] = team,
-                    ["statistics"] = Statistics(),
+                    ["statistics"] = Data("user_statistics").Item2,
                     ["date_created"] = _user["date_created"] ?? DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
                     ["league_level"] = _user["league_level"],
                 });
             }
             return (200, new JObject { ["profiles"] = profiles });
-        }
-
-        // The user's statistics as an opponent's: his row of the league table, and the results and sim stats of his played
-        // matches (a pass is completed or intercepted).
-        static JObject Statistics()
-        {
-            var table = Data("league").Item2["league"] as JArray ?? new JArray();
-            var row = table.FirstOrDefault(r => (string)r["team_id"] == (string)_user["user_id"]);
-            var results = new JArray();
-            var own = new List<JToken>();
-            var other = new List<JToken>();
-            foreach (var played in Schedules().Where(e => (bool?)e["played"] == true))
-            {
-                var match = MatchData((string)played["match_id"]).Item2["match"];
-                var home = (string)match["home_team"]["id"] == (string)_user["user_id"];
-                own.Add(match[home ? "home_team" : "away_team"]["sim_results"]["stats"]);
-                other.Add(match[home ? "away_team" : "home_team"]["sim_results"]["stats"]);
-                var goals = (int)match[home ? "home_goals" : "away_goals"] - (int)match[home ? "away_goals" : "home_goals"];
-                results.Add(goals > 0 ? "PlayerWon" : goals < 0 ? "PlayerLost" : "Draw");
-            }
-            return new JObject
-            {
-                ["position_in_league"] = table.IndexOf(row) + 1,
-                ["past_match_results"] = results,
-                ["goals_for"] = row?["goals_scored"],
-                ["goals_against"] = row?["goals_conceded"],
-                ["attempts_for"] = own.Sum(stats => (int)stats["attempts"]),
-                ["attempts_against"] = other.Sum(stats => (int)stats["attempts"]),
-                ["passes"] = own.Sum(stats => (int)stats["passes_completed"]) + other.Sum(stats => (int)stats["interceptions"]),
-                ["passes_completed"] = own.Sum(stats => (int)stats["passes_completed"]),
-                ["possesion"] = own.Count == 0 ? 0 : own.Average(stats => (double)stats["possession"]),
-            };
         }
 
         static (int, JToken) SaveUser()
