@@ -64,7 +64,11 @@ namespace RoadToGlory.Tests
                     profiles = loaded;
                     binder.GetInstance<IViewManager>().OpenView(ViewType.user_profile, loaded);
                 }, error => Assert.Fail(error.Message));
-                Assert.Contains("statsOwnTeamName: \"Glory Town\"", session.WaitFor("statsOwnTeamName"));
+                var profile = session.WaitFor("statsOwnTeamName");
+                Assert.Contains("statsOwnTeamName: \"Glory Town\"", profile);
+                // The own column: the goals of the club in the league table, its pass rate (860 of 1120 passes).
+                Assert.Contains("UserProfile(Clone)/goalsFor/statA: \"7.0\"", profile);
+                Assert.Contains("UserProfile(Clone)/passPercent/statA: \"76.8\"", profile);
                 var ownTeam = profiles.profiles.Find(profile => profile.team.ID == own).team;
                 Assert.Equal((3, 5), (ownTeam.CustomizationData.HomeJerseyId, ownTeam.CustomizationData.EmblemId));
             }

@@ -113,9 +113,7 @@ namespace GameServer
                 if (s.Length == 3 && s[0] == "practice" && s[2] == "profiles")
                 {
                     // The user and the opponent of that practice match.
-                    var (_, practices) = Data("practice_schedule");
-                    var opponent = (practices as JObject)?.Properties().Select(p => p.Value).FirstOrDefault(p => (string)p["match_id"] == id);
-                    return Profiles(new JArray((string)_user?["user_id"], (string)opponent?["team_id"]));
+                    return Profiles(new JArray((string)_user?["user_id"], (string)Practice(id)?["team_id"]));
                 }
                 return (404, new JObject { ["error"] = "unknown path " + path });
             }
@@ -126,7 +124,8 @@ namespace GameServer
                 case "/user/join":
                     if (!(body is JObject joined)) return (400, new JObject { ["error"] = "game state expected" });
                     // What the server changes for a join from the league level the phone sends (user_join.json: {level: changes};
-                    // level 0, the amateur league of the onboarding, gets the promotion's signing bonus).
+                    // level 0, the amateur league of the onboarding, gets the promotion's signing bonus and the server's time of the
+                    // premium market's next scouts).
                     var joinChanges = File.Exists(DataPath("user_join")) ? Data("user_join").Item2[(string)joined["league_level"] ?? string.Empty] : null;
                     // the league is the server's (the phone plays its amateur league as level 0 until it joins)
                     foreach (var own in new[] { "league_level", "day_of_season" })
@@ -151,11 +150,28 @@ namespace GameServer
                     if (!(_user["customization"] is JObject)) _user["customization"] = new JObject();
                     Merge((JObject)_user["customization"], body, false);
                     return SaveUser();
-                case "/auctions/join": return State(body, "auction_join", false);
-                case "/market/premium/hire": return Action("market_premium_hire", body, "player_id");
+                case "/auctions/join":
+                    // The entry costs the auction's next bid in tokens (market_bidding.json).
+                    var entry = Data("market_bidding").Item2[(string)body?["player_id"] ?? string.Empty]?["next_bid_tokens"];
+                    return State(Added(new JObject { ["tokens"] = -((int?)entry ?? 0) }), "auction_join", false);
+                case "/market/premium/hire":
+                    // The scout costs his player_cost in tokens (the stored premium market's).
+                    var cost = _user?["gamestate"]?["premium_scouts"]?["players"]?[(string)body?["player_id"] ?? string.Empty]?["player_cost"];
+                    var hired = Action("market_premium_hire", body, "player_id");
+                    return hired.Item1 != 200 ? hired : State(Added(new JObject { ["tokens"] = -((int?)cost ?? 0) }), null, false);
                 case "/auctions/bid":
+                    // The bid costs its tokens; auction_bid.json's message for the request's auction answers with an id of its
+                    // own, the user's bid of the request's coins and the tokens left.
+                    var accepted = Data("auction_bid").Item2[(string)body?["auction_id"] ?? string.Empty];
+                    if (accepted == null) return (400, new JObject { ["error"] = "nothing in auction_bid for this request" });
                     Bids.Add(body);
-                    return Data("auction_bid");
+                    var (bidStatus, spent) = State(Added(new JObject { ["tokens"] = -((int?)body["tokens"] ?? 0) }), null, false);
+                    if (bidStatus != 200) return (bidStatus, spent);
+                    accepted["id"] = "bid" + Bids.Count;
+                    accepted["auction_id"] = body["auction_id"];
+                    accepted["tokens_left"] = spent["economy"]?["tokens"];
+                    ((JArray)accepted["bids"]).Add(new JObject { ["team_id"] = _user["user_id"], ["team_name"] = _user["team_name"], ["emblem"] = _user["customization"]?["emblem"], ["coins"] = body["coins"] });
+                    return (200, new JArray(accepted));
                 case "/practice/schedule":
                 case "/cheat/practice":
                     // The practice match of the chosen competition type; the cheat names its time.
@@ -178,6 +194,18 @@ namespace GameServer
                     return Action("payments_validate", new JObject { ["product"] = ReceiptProduct((string)body?["receipt"]) }, "product");
                 case "/shop/purchase": return Action("shop_purchase", body, "purchase_id");
                 case "/player/release_info": return Data("release_info");
+                case "/cards/uncover":
+                    // The opened cards move from the purchases to the training cards.
+                    var unopened = _user?["gamestate"]?["economy"]?["purchases"]?["training_cards"] as JArray;
+                    var opened = new JArray();
+                    foreach (var card in body?["cards"] as JArray ?? new JArray())
+                    {
+                        var bought = unopened?.FirstOrDefault(c => (string)c == (string)card);
+                        if (bought == null) continue;
+                        bought.Remove();
+                        opened.Add(card);
+                    }
+                    return State(Added(new JObject { ["training_cards"] = opened }), null, false);
             }
             if (s.Length == 3 && s[0] == "events" && s[2] == "consume")
             {
@@ -186,15 +214,20 @@ namespace GameServer
             }
             if (s.Length == 4 && s[0] == "auctions" && s[1] == "events" && s[3] == "dismiss")
             {
-                Consumed.Add("auction:" + s[2]);
-                var dismissed = List("auction_events").FirstOrDefault(e => (string)e["id"] == s[2]);
-                return State(dismissed?["gamestate"], null, false, true);
+                var dismissed = Consumed.Add("auction:" + s[2]) ? List("auction_events").FirstOrDefault(e => (string)e["id"] == s[2]) : null;
+                // A won auction's player costs the won bid's coins; a lost auction gives its tokens back.
+                var payload = dismissed?["payload"];
+                var claimed = Added((string)dismissed?["type"] == "auction_win"
+                    ? new JObject { ["coins"] = -((int?)payload?["claim_coins"] ?? 0) }
+                    : new JObject { ["tokens"] = (int?)payload?["reclaim_tokens"] ?? 0 });
+                Merge(claimed, dismissed?["gamestate"], false);
+                return State(claimed, null, false, true);
             }
             if (s.Length == 3 && s[0] == "matches" && s[2] == "collect")
             {
                 var (status, match) = MatchData(id);
-                // The match data's "economy" is the economy after its rewards: kept in the game state.
-                return status != 200 ? (status, match) : State(match, match, false);
+                // The match's rewards are added to the stored economy at its first collect.
+                return status != 200 ? (status, match) : State(Consumed.Add("collect:" + id) ? Added(match["rewards"]) : null, match, false);
             }
             if (s.Length == 3 && s[0] == "schedules" && s[2] == "setup")
             {
@@ -251,6 +284,21 @@ namespace GameServer
             }
         }
 
+        // A change of the stored economy by the amounts named (e.g. {"coins": -5000}; a list of cards adds one of each), in the
+        // data files' "$add:N" form, for State or Merge.
+        static JObject Added(JToken amounts)
+        {
+            var economy = new JObject();
+            foreach (var amount in (amounts as JObject)?.Properties() ?? Enumerable.Empty<JProperty>())
+            {
+                if (amount.Value is JArray cards)
+                    economy[amount.Name] = new JObject(cards.GroupBy(c => (string)c).Select(c => new JProperty(c.Key, "$add:" + c.Count())));
+                else if (amount.Value.Type == JTokenType.Integer)
+                    economy[amount.Name] = "$add:" + ((long)amount.Value).ToString(System.Globalization.CultureInfo.InvariantCulture);
+            }
+            return new JObject { ["economy"] = economy };
+        }
+
         // An action's answer: the data file's part for the request's values of the keys (e.g. sponsors_sign.json's
         // {category: {option: changes}}), merged into the stored game state; null removes a value, "$add:N" adds N to a number.
         static (int, JToken) Action(string name, JToken body, params string[] keys)
@@ -269,7 +317,8 @@ namespace GameServer
             catch (Exception e) when (e is FormatException || e is JsonException) { return null; }
         }
 
-        // The profiles of profiles.json asked for (all without a list), and the stored user's own from his team, kit and statistics.
+        // The profiles of profiles.json asked for (all without a list), and the stored user's own from his team and kit, with his
+        // statistics, as an opponent's, from user_statistics.json.
         static (int, JToken) Profiles(JArray ids)
         {
             var asked = ids?.Select(x => (string)x).ToList();
@@ -286,7 +335,7 @@ namespace GameServer
                 profiles.Insert(0, new JObject
                 {
                     ["team"] = team,
-                    ["statistics"] = state["statistics"]?.DeepClone(),
+                    ["statistics"] = Data("user_statistics").Item2,
                     ["date_created"] = _user["date_created"] ?? DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
                     ["league_level"] = _user["league_level"],
                 });
@@ -308,7 +357,20 @@ namespace GameServer
         static (int, JToken) MatchData(string matchId)
         {
             var own = "match_" + matchId;
-            return File.Exists(DataPath(own)) ? Data(own) : Data("match");
+            if (File.Exists(DataPath(own))) return Data(own);
+            // A practice match that the stand-in scheduled: the user against its opponent (profiles), not played yet.
+            var practice = Practice(matchId);
+            if (practice == null) return Data("match");
+            var teams = (JArray)Profiles(new JArray((string)_user?["user_id"], (string)practice["team_id"])).Item2["profiles"];
+            var match = new JObject { ["match_id"] = matchId, ["home_goals"] = 0, ["away_goals"] = 0, ["home_team"] = teams.First?["team"], ["away_team"] = teams.Last?["team"], ["history"] = new JArray() };
+            return (200, new JObject { ["match"] = match, ["rewards"] = new JObject() });
+        }
+
+        // The practice match of practice_schedule.json with that id.
+        static JToken Practice(string matchId)
+        {
+            var (_, practices) = Data("practice_schedule");
+            return (practices as JObject)?.Properties().Select(p => p.Value).FirstOrDefault(p => (string)p["match_id"] == matchId);
         }
 
         // The schedule with the match setups the game saved.
