@@ -112,7 +112,7 @@ namespace RoadToGlory.Tests
                 Assert.Contains(cell + "/ClaimAmountText: \"2\"", screen);
 
                 session.Do("click " + cell + "/ClaimTokensButton");
-                screen = session.Screen();
+                screen = session.WaitFor("Tokens reclaimed");
 
                 Assert.Contains("ModalSuccess(Clone)/message: \"Tokens reclaimed\"", screen);
                 Assert.DoesNotContain("playerName: \"Smit\"", screen);
