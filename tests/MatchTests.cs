@@ -75,19 +75,21 @@ namespace RoadToGlory.Tests
             {
                 OpenMatchList(session);
                 session.Do("click " + List + "MatchListCell(Clone)#2/middleButton");
-                session.WaitFor("MatchSetup(Clone)/markField");
+                session.WaitFor("MatchSetup(Clone)/markedLabel: \"0/2 marked\"");
+                session.Do("click Canvas/PopUp/MatchSetup(Clone)/markField/SelectableOpponent(Clone)#2/Button");
+                session.WaitFor("MatchSetup(Clone)/markedLabel: \"1/2 marked\"");
                 session.Do(
-                    "click Canvas/PopUp/MatchSetup(Clone)/markField/SelectableOpponent(Clone)#2/Button",
                     "click Canvas/PopUp/MatchSetup(Clone)/markField/SelectableOpponent(Clone)#4/Button",
                     "click Canvas/PopUp/MatchSetup(Clone)/continueButton",
                     "click Canvas/PopUp/MatchSetup(Clone)/tempoHigh",
                     "click Canvas/PopUp/MatchSetup(Clone)/continueButton",
                     "click Canvas/PopUp/MatchSetup(Clone)/tackleEasy",
-                    "click Canvas/PopUp/MatchSetup(Clone)/completeButton",
-                    "wait 2");
+                    "click Canvas/PopUp/MatchSetup(Clone)/completeButton");
 
+                // What the server got, once its answer has come in.
+                JsonData sent = null;
+                session.WaitUntil(() => (sent = JsonMapper.ToObject(session.Server("/schedules"))["schedule"].AsArray.First(x => (string)x["match_id"] == "m2")["match_setup"])["marked_player_ids"].AsArray.Count == 2);
                 var saved = session.Get<IMatchScheduleFacade>().MatchProvider.GetScheduleByID("m2");
-                var sent = JsonMapper.ToObject(session.Server("/schedules"))["schedule"].AsArray.First(x => (string)x["match_id"] == "m2")["match_setup"];
                 Assert.Equal(MatchTempoIntensity.High, saved.TempoIntensity);
                 Assert.Equal(MatchTacklingStyle.Soft, saved.TacklingStyle);
                 Assert.Equal(2, saved.markedPlayers.Count);
