@@ -98,6 +98,8 @@ namespace Alsanor.RoadToGlory.Models {
             foreach (var card in rewards.Cards) {
                 AddCardOfType(card, 1);
             }
+
+            DispatchCardChange();
         }
 
         private void DispatchCardChange () {
