@@ -118,7 +118,6 @@ namespace Alsanor.RoadToGlory.Commands {
 
 		private void OnLoadMatch(ViewType viewType, PostMatchVO match){
 			ViewManager.OpenView (viewType, match);
-			Release ();
 		}
 
 		private void OnLoadProfile(UserProfilesVO profile ){
