@@ -82,6 +82,10 @@ namespace Alsanor.RoadToGlory.Net.Http
             BackendService.SendRequest(request, response =>
             {
                 _polling = false;
+                if (CurrentConnectionStatus == WebsocketConnectionStatus.disconnected)
+                {
+                    return;
+                }
                 if (CurrentConnectionStatus != WebsocketConnectionStatus.connected)
                 {
                     SetStatus(WebsocketConnectionStatus.connected, null);
