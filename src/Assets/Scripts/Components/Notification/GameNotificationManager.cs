@@ -149,7 +149,7 @@ namespace Alsanor.RoadToGlory.Notification
             SetNotificationCountForTypeTo(InGameNotification.matches_prepare, matchesToPrepare);
 
             var hasPreparedPraticeMatch = MatchScheduleFacade.MatchProvider.HasScheduledPracticeMatch();
-            SetNotificationCountForTypeTo(InGameNotification.matches_prepare, !hasPreparedPraticeMatch ? 0 : 1);
+            SetNotificationCountForTypeTo(InGameNotification.matches_prepare, Math.Max(matchesToPrepare, !hasPreparedPraticeMatch ? 0 : 1));
             
         }
 
