@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using Alsanor.RoadToGlory.Teams;
+using Alsanor.Tracking;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -61,6 +63,36 @@ namespace RoadToGlory.Tests
                 Assert.Equal(100, seidel.passing.xp);
                 Assert.False(session.Get<ITrainingManager>().IsDrillAvailable());
                 Assert.Contains(Resting + "RemainingTimeLabel: \"03:59:", session.Screen());
+            }
+        }
+
+        [Fact]
+        public void AnInjuredPlayerInTheDrillDetailOpenedAgainIsHealedOnce()
+        {
+            using (var session = new GameSession())
+            {
+                JoinedGame.Start(session, state => JoinedGame.Player(state, "u12")["injured"] = 1);
+                OpenDrills(session);
+
+                // The detail opened, cancelled and opened twice more: Arnold's cell comes from the pool again, and one heal is sent for him.
+                const string Detail = "Canvas/PopUp/TeamDrillsDetail(Clone)/";
+                for (var opened = 0; opened < 3; opened++)
+                {
+                    session.WaitGone(Detail + "CancelButton");
+                    session.Do("click " + Drills + "DrillOptionButtonsVerticalList/DrillOptionButtonCell(Clone)");
+                    session.WaitFor(Detail + "CancelButton");
+                    if (opened < 2)
+                    {
+                        session.Do("click " + Detail + "CancelButton");
+                    }
+                }
+                var cure = Detail + "PlayerScrollList/content/PlayerDrillCell(Clone)#12/InjuryPanel/CureButton/Button";
+                Assert.Contains(Detail + "PlayerScrollList/content/PlayerDrillCell(Clone)#12/PlayerNameLabel: \"Arnold\"", session.Screen());
+                Tracking.Events.Clear();
+                session.Do("click " + cure, "click " + cure);
+                session.WaitFor("fit again");
+                session.Host.Wait(2f);
+                Assert.Single(Tracking.Events, e => e.Name == "event" && e.Parameters.Values.Contains("heal_player"));
             }
         }
 

@@ -40,6 +40,7 @@ namespace Alsanor.RoadToGlory.Mediators
 		private List<PlayerDrillCell>                  _playerCells = new List<PlayerDrillCell>();
 		private Dictionary<PlayerDrillCell, TeamPlayerData> _cellToPlayerMapping = new Dictionary<PlayerDrillCell, TeamPlayerData>();
 		private List<DrillOptionToggleCell>            _drillOptionToggles = new List<DrillOptionToggleCell>();
+		private Dictionary<PlayerDrillCell, System.Action> _healHandlers = new Dictionary<PlayerDrillCell, System.Action>();
 
 		public override MediatorType MediatorType { get { return MediatorType.Popup; } }
 
@@ -121,10 +122,16 @@ namespace Alsanor.RoadToGlory.Mediators
 		{
 			foreach (var playerCell in _playerCells)
 			{
+				System.Action healHandler;
+				if (_healHandlers.TryGetValue(playerCell, out healHandler))
+				{
+					playerCell.CureButton.OnConfirmClicked -= healHandler;
+				}
 				AssetPool.ReturnToPool(playerCell.gameObject);
 			}
 
 			_playerCells.Clear();
+			_healHandlers.Clear();
 		}
 
 		private void UpdatePlayerList(List<PlayerTypes> affectedPlayers)
@@ -161,7 +168,8 @@ namespace Alsanor.RoadToGlory.Mediators
 					continue;
 				}
 
-				playerCell.CureButton.OnConfirmClicked += () => { HandleHealClicked(playerCell);};
+				_healHandlers[playerCell] = () => { HandleHealClicked(playerCell);};
+				playerCell.CureButton.OnConfirmClicked += _healHandlers[playerCell];
 			}
 		}
 
