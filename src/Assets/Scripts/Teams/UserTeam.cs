@@ -144,6 +144,10 @@ namespace Alsanor.RoadToGlory.Teams
 
 		public IList<TeamPlayerData> BenchPlayerData ()
 		{
+			if ( Formation.IsNullOrEmptyCollection () )
+			{
+				return Players.ToList ();
+			}
 			return Players.Where (x => !Formation.Keys.Contains (x.ID)).ToList ();
 		}
 
