@@ -33,6 +33,7 @@ namespace Alsanor.RoadToGlory.UI
         {
             scrollSnap.ResetToFirstScreen();
             buttonBar.ResetHighlightToFirstIndex();
+            SetToggleToIndex(0);
         }
 
         public void Unlock()
