@@ -84,7 +84,7 @@ namespace Alsanor.RoadToGlory.UI
 
         public int CurrentScreen()
         {
-            return (int)(scrollRect.horizontalNormalizedPosition * (screensCount - 1));
+            return Mathf.RoundToInt(scrollRect.horizontalNormalizedPosition * (screensCount - 1));
         }
 
         public void SetMaximumHorizontalIndex(int index)
