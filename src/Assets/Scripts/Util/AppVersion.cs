@@ -7,10 +7,13 @@ public class AppVersion
         var oldVersionParts = oldVersion.Split(SEPARATOR);
         var newVersionParts = newVersion.Split(SEPARATOR);
 
-        for (var i = 0; i < oldVersionParts.Length; ++i)
+        for (var i = 0; i < System.Math.Max(oldVersionParts.Length, newVersionParts.Length); ++i)
         {
-            int oldVersionPart;
-            int.TryParse(oldVersionParts[i], out oldVersionPart);
+            int oldVersionPart = 0;
+            if (i < oldVersionParts.Length)
+            {
+                int.TryParse(oldVersionParts[i], out oldVersionPart);
+            }
 
             int newVersionPart = 0;
             if (i < newVersionParts.Length)
