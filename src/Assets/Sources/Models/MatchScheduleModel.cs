@@ -50,7 +50,7 @@ namespace Alsanor.RoadToGlory.Models
 				}
 			}
 
-			matches.Add(end);
+			if (end != null) matches.Add(end);
 
 			return matches;
 		}
@@ -104,7 +104,7 @@ namespace Alsanor.RoadToGlory.Models
 		}
 		public List<MatchSchedule> GetPastMatches(int count = 0)
 		{
-			var pastMatches = _schedules.Values.Where(m => m.isPlayed && m.matchDate < TimeUtil.CurrentTime).Reverse();
+			var pastMatches = _schedules.Values.Where(m => m.isPlayed && m.matchDate < TimeUtil.CurrentTime).OrderByDescending(m => m.matchDate);
 			if (count <= 0)
 			{
 				return pastMatches.ToList();
