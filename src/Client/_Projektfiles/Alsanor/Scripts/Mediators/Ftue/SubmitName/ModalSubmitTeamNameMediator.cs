@@ -106,6 +106,7 @@ namespace Alsanor.RoadToGlory.UI.Ftue.SubmitName
         }
 
         private bool _isEditing;
+        private int _editModeCheckId;
 
         public override void OnViewWillAppear()
         {
@@ -117,6 +118,7 @@ namespace Alsanor.RoadToGlory.UI.Ftue.SubmitName
             OnInputTextUpdated();
             HideNameSubmission();
             StartIntro();
+            _editModeCheckId++;
             ReminderUtil.StartCoroutine(CheckIfNeedsToGoIntoEditMode());
         }
 
@@ -124,6 +126,7 @@ namespace Alsanor.RoadToGlory.UI.Ftue.SubmitName
         {
             base.OnViewWillDisappear();
             RemoveListeners();
+            _editModeCheckId++;
         }
 
         public override void UpdateLocalization()
@@ -151,7 +154,8 @@ namespace Alsanor.RoadToGlory.UI.Ftue.SubmitName
 
         private IEnumerator CheckIfNeedsToGoIntoEditMode()
         {
-            while (true)
+            int checkId = _editModeCheckId;
+            while (checkId == _editModeCheckId)
             {
                 if (!_isEditing && view.TeamNameInputField.isFocused)
                 {
