@@ -8,6 +8,7 @@ namespace Alsanor.RoadToGlory.Tickable
 	{
 		readonly Dictionary<float, List<ITickable>> _tickables = new Dictionary<float, List<ITickable>> ();
 		readonly WaitForEndOfFrame _waitForEndOfFrame = new WaitForEndOfFrame ();
+		static readonly HashSet<IList<ITickable>> _runningTickLists = new HashSet<IList<ITickable>> ();
 
 		public void Add ( ITickable tickable, float tickLength = 0, bool firstTickRightAtStart = false )
 		{
@@ -34,7 +35,7 @@ namespace Alsanor.RoadToGlory.Tickable
 			
 			tickables.Add ( tickable );
 		
-			if ( tickables.Count == 1 )
+			if ( _runningTickLists.Add ( tickables ) )
 			{
 				Job.make (TickWithDuration (tickables, tickLength));
 			}
@@ -72,6 +73,7 @@ namespace Alsanor.RoadToGlory.Tickable
 					tickables[i].Tick ( Time.deltaTime , tickLength );
 				}
 			}
+			_runningTickLists.Remove ( tickables );
 		}
 
 		List<ITickable> GetTickablesForTime ( float time )
