@@ -285,7 +285,7 @@ namespace Alsanor.RoadToGlory.Announcer
 			if (action == GameEventType.Goal) return AttackOutcome.Goal;
 			if (action == GameEventType.Intercept)
 			{
-				var computedAction = _allGameEvents[index].GameEventType;
+				var computedAction = index + 1 < _allGameEvents.Count ? _allGameEvents[index + 1].GameEventType : action;
 				if (computedAction == GameEventType.Corner) return AttackOutcome.Corner;
 				return AttackOutcome.SaveByKeeper;
 			}
