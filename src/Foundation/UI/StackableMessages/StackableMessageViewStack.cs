@@ -21,6 +21,7 @@ namespace Alsanor.RoadToGlory.UI
     private int _speedCoefficient;
     private List<StackableMessageData> _notificationData;
     private RectTransform _targetTransform;
+    private int _activeCellCount;
 
     public void ShowMessages(RectTransform targetTransform, List<StackableMessageData> notificationData, int speedCoefficient)
     {
@@ -59,6 +60,7 @@ namespace Alsanor.RoadToGlory.UI
       cell.transform.localPosition = Vector3.zero;
       cell.OnShown += OnCommentaryCellShown;
       cell.OnClosed += OnCommentaryCellClosed;
+      _activeCellCount++;
     }
 
     private void OnCommentaryCellShown( StackableNotificationCell cell )
@@ -77,8 +79,9 @@ namespace Alsanor.RoadToGlory.UI
       cell.OnClosed -= OnCommentaryCellClosed;
 
       AssetPool.ReturnToPool( cell.gameObject );
+      _activeCellCount--;
 
-      if (_notificationData.Count == 0)
+      if (_notificationData.Count == 0 && _activeCellCount == 0)
       {
         DispatchAllCommentariesShown();
       }
