@@ -12,16 +12,18 @@ namespace RoadToGlory.Tests
     {
         private const string List = "Canvas/Root/MatchList(Clone)/matchList/content/";
 
-        // A joined player on the match list (the shutdown notice and the first-visit tips closed).
-        internal static void OpenMatchList(GameSession session)
+        // A joined player on the match list (the shutdown notice and the first-visit tips closed); the last tip's screen.
+        internal static string OpenMatchList(GameSession session)
         {
             session.StartJoined();
             session.Do("click Canvas/Navigation/Navigation(Clone)/MatchlistButton/button");
-            session.WaitFor("MultiStepTutorial(Clone)/ContinueButton");
+            var tip = session.WaitFor("MultiStepTutorial(Clone)/ContinueButton");
             for (int i = 0; i < 3; i++)
             {
+                tip = session.Screen();
                 session.Do("click Canvas/PopUp/MultiStepTutorial(Clone)/ContinueButton");
             }
+            return tip;
         }
 
         [Fact]
@@ -34,7 +36,8 @@ namespace RoadToGlory.Tests
                 File.WriteAllText(schedules, File.ReadAllText(schedules)
                     .Replace("\"match_time\":\"$date:now+3600\"", "\"match_time\":\"$date:now-200\"")
                     .Replace("\"home_goals\":0,\"away_goals\":0,\"competition_type\":\"league\",\"played\":false", "\"home_goals\":3,\"away_goals\":1,\"competition_type\":\"league\",\"played\":true"));
-                OpenMatchList(session);
+                // The last tip counts down to the cup match, 25 hours away.
+                Assert.Contains("\"Your next match starts in 24:59:", OpenMatchList(session));
                 Assert.Contains("MatchListCell(Clone)#2/MatchStateIndicator/ActionContainer/ActionLabel: \"Watch live\"", session.WaitFor("\"Watch live\""));
 
                 session.Do("click " + List + "MatchListCell(Clone)#2/middleButton");

@@ -145,8 +145,12 @@ namespace Alsanor.RoadToGlory.Ftue
 
             public void Tick(float delta, float totalDuration = 0)
             {
-                var timeInterval = new DateTime((_schedule.matchDate - _timeUtil.CurrentTime).Ticks);
-                var time = timeInterval.ToString("HH:mm:ss");
+                var timeInterval = _schedule.matchDate - _timeUtil.CurrentTime;
+                if (timeInterval < TimeSpan.Zero)
+                {
+                    timeInterval = TimeSpan.Zero;
+                }
+                var time = string.Format("{0:00}:{1:00}:{2:00}", (long)timeInterval.TotalHours, timeInterval.Minutes, timeInterval.Seconds);
                 _label.text = string.Format(_text, time);
             }
         }
