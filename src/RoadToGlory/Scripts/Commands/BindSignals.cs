@@ -59,6 +59,8 @@ namespace Alsanor.RoadToGlory.Commands
 			commandBinder.Unbind<ClosedPostMatchSignal>();
 			commandBinder.Unbind<OpenUnopenedCardsSignal>();
 			commandBinder.Unbind<ShowAppRatingSignal>();
+			commandBinder.Unbind<ShowTaskPreviewSignal>();
+			commandBinder.Unbind<ValidatePaymentSignal>();
 		}
 
 		private void BindFtueCommands()
