@@ -143,6 +143,7 @@ namespace Alsanor.RoadToGlory.UI.Matches.MatchList
         
         public void RenderFTUEMatch(MatchSchedule matchSchedule, MatchStateIndicator matchStateIndicator)
         {
+            _matchSchedule = matchSchedule;
             if (AmateurMatchScheduler.IsMatchBlocked(matchSchedule))
             {
                 RenderBlockedLiveMatch(matchStateIndicator);
