@@ -85,6 +85,7 @@ namespace Alsanor.RoadToGlory.UIExtensions
 
         void ReloadTeamTable()
         {
+            InitRowLookup();
             _playerTableView.ReloadData();
         }
 
