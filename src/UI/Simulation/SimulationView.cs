@@ -170,7 +170,7 @@ namespace Alsanor.RoadToGlory.UI.Simulation
       if( _lines.Count > 2 )
       {
         Image line = _lines[0];
-        Destroy( line );
+        Destroy( line.gameObject );
         _lines.RemoveAt( 0 );
       }
 
