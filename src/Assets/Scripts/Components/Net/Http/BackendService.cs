@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Net;
 using Assets.Sources.Model;
 using UnityEngine;
 using Alsanor.RoadToGlory.Commands;
@@ -229,13 +230,13 @@ namespace Alsanor.RoadToGlory.Net.Http
                 }
             }
             Finish(request);
-            if (exceptionResponse != null && (int)exceptionResponse.StatusCode == 426)
+            if (exceptionResponse != null && exceptionResponse.StatusCode == HttpStatusCode.UpgradeRequired)
             {
                 // The server no longer serves this client version: the store's update is the only way on.
                 ForceUpdateSignal.Dispatch();
                 return;
             }
-            if (exceptionResponse != null && (int)exceptionResponse.StatusCode == 403)
+            if (exceptionResponse != null && exceptionResponse.StatusCode == HttpStatusCode.Forbidden)
             {
                 error = new BackendException(request, error.BackendResponse, error.InnerException, FailureType.Forbidden);
                 ConnectionForbiddenSignal.Dispatch(error);
@@ -261,7 +262,7 @@ namespace Alsanor.RoadToGlory.Net.Http
         {
             if (exceptionResponse != null)
             {
-                return (int)exceptionResponse.StatusCode >= 500;
+                return exceptionResponse.StatusCode >= HttpStatusCode.InternalServerError;
             }
             return error.FailureType == FailureType.UnvalidSignature || error.FailureType == FailureType.EmptyResponse
                 || error.FailureType == FailureType.JsonParsingFailed || error.FailureType == FailureType.SuccessButUnhandledStatusCode;
