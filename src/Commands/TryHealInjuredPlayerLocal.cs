@@ -34,7 +34,7 @@ namespace Alsanor.RoadToGlory.Commands
 				return;	
 			}
 
-			EconomyModel.healingTokens -= (int)Math.Ceiling((double)Player.injured / Constants.INJURY_TOKEN_INJURY_SKIPTIME_IN_DAYS);
+			EconomyModel.healingTokens -= (int)Math.Ceiling(Player.injured / Constants.INJURY_TOKEN_INJURY_SKIPTIME_IN_DAYS);
 
 			Player.injured = 0;
 
