@@ -146,8 +146,6 @@ namespace Alsanor.RoadToGlory.Notification
             var matchesToViewResult = schedules.Count(x => x.isPlayed && !x.isViewed);
             SetNotificationCountForTypeTo(InGameNotification.matches_view_result, matchesToViewResult);
             var matchesToPrepare = schedules.Count(x => x.IsPreparable(TimeUtil.CurrentTime) && !x.IsPrepared);
-            SetNotificationCountForTypeTo(InGameNotification.matches_prepare, matchesToPrepare);
-
             var hasPreparedPraticeMatch = MatchScheduleFacade.MatchProvider.HasScheduledPracticeMatch();
             SetNotificationCountForTypeTo(InGameNotification.matches_prepare, Math.Max(matchesToPrepare, !hasPreparedPraticeMatch ? 0 : 1));
             
